@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class ButtonScript : MonoBehaviour {
+	TouchListener listener;
+	
+	void Awake(){
+		listener = this.gameObject.GetComponent<TouchListener>();
+	}
+	
+	void Start () {
+		// enable touch of this object, and start listening touch event
+		if (listener != null) {
+			listener.enableTouch();	
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// care about the touch status once touch is enabled
+		if (listener != null) {
+			if (listener.isTouchEnabled()){
+				if (listener.isObjectTouched()){
+					// Play starts the game only once the deck holds exactly a full hand.
+					if(this.gameObject.name == "Play" && DeckBuildingCard.deckBuildingCardEnumList.Count == GlobalDefinition.maxHandSize){
+						Application.LoadLevelAsync(2);  //Loading the gameplay staus
+						// Touch is turned off after loading starts so more taps do not load the
+						// scene again.
+						listener.disableTouch();
+					}
+				}
+			}
+		}else{
+			// Logs every frame while no listener is attached.
+			Debug.Log("There's no touch listener attached to the game object!!!! buttonScript will not work. for game object:"+gameObject.name);
+		}
+		
+	}
+	public void loadGameplayScene(){
+		Application.LoadLevelAsync(2);  //Loading the gameplay staus
+	}
+}

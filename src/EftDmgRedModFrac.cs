@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class EftDmgRedModFrac : BaseEffectClass {
+	public float dmgRedModFrac;
+	public EftDmgRedModFrac (float power) : base() {
+		dmgRedModFrac = power;
+		this.eftName = "DmgRedModFrac";
+		this.useTimer = false;
+		Debug.Log ("created DmgRedModFrac " + power);
+	}
+	
+	public override void OnAdd () {
+		if (dmgRedModFrac != 0) {
+			// Nonzero fractions are pushed to a magnitude of at least one, so any positive power
+			// becomes 1; the stored value is what removal subtracts.
+			if (dmgRedModFrac > 0) dmgRedModFrac = Mathf.Max (1, dmgRedModFrac);
+			else dmgRedModFrac = Mathf.Min (-1, dmgRedModFrac);
+		}
+		co.IncreaseDmgRedFrac (dmgRedModFrac);
+	}
+	public override void OnRemove () {
+		co.DecreaseDmgRedFrac (dmgRedModFrac);
+	}
+}
