@@ -39,7 +39,7 @@ public class AbilityFirstStrike : BaseAbilityController
         // Fires at most once per controller.
         if (triggeredCount == 0
             && GetCoCounterValIntRaw("prevTileOwner") != cardObject.GetFaction() 
-            && GetCoCounterValIntRaw("prevTileState") != (int)Tile.TileState.NEUTRAL)
+            && GetCoCounterValIntRaw("prevTileState") != (int)Enum.tileState.neutral)
         {
             Trigger();
         }

@@ -34,7 +34,7 @@ public class AbilityProximitySkin : BaseAbilityController {
         bool newTriggerState = false;
         foreach (Tile t in tiles)
         {
-            if (t.tileState == Tile.TileState.LIBERATED || t.tileOwner != cardObject.GetFaction())
+            if (t.tileState == (int)Enum.tileState.neutral || t.tileOwner != cardObject.GetFaction())
             {
                 newTriggerState = true;
             }

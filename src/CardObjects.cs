@@ -148,11 +148,11 @@ public partial class CardObjects : MonoBehaviour {
 			
 			// Every non-relic prefab needs a child named "HP", or FindChild returns null and
 			// .gameObject throws.
-			if(m_objectType != CommonTypeDef.CT_OBJECT_RELIC) // relics have no HP bar
+			if(m_objectType != (int)Enum.objectType.OBJECT_RELIC) // relics have no HP bar
             	HPBar = transform.FindChild("HP").gameObject;
 			
 			
-			if(m_objectType != CommonTypeDef.CT_OBJECT_RELIC && m_objectType != CommonTypeDef.CT_OBJECT_GENERATOR)
+			if(m_objectType != (int)Enum.objectType.OBJECT_RELIC && m_objectType != (int)Enum.objectType.OBJECT_HQ)
 			{
 				
 				if(faction == 8)
@@ -196,7 +196,7 @@ public partial class CardObjects : MonoBehaviour {
 		}
 		
 		//relics are not rotated
-			if(m_objectType != CommonTypeDef.CT_OBJECT_RELIC)
+			if(m_objectType != (int)Enum.objectType.OBJECT_RELIC)
 			{
 				Vector3 rotatedEuler = transform.eulerAngles;
 				if(faction == 8)
@@ -256,7 +256,7 @@ public partial class CardObjects : MonoBehaviour {
 		// Start calculations
 		updateMainDelegate = new UpdateDelegate(mainUpdate);
 		
-		if(m_objectType!= CommonTypeDef.CT_OBJECT_RELIC)
+		if(m_objectType!= (int)Enum.objectType.OBJECT_RELIC)
 		{
 			//a plot of code that influences territory
 			PlayerManager.getPlayer(faction).UpdateTerritoryInfluence(territoryIndexes);
@@ -272,7 +272,7 @@ public partial class CardObjects : MonoBehaviour {
 				m_summonScript = null;
 			}
 			
-			if(m_objectType != CommonTypeDef.CT_OBJECT_GENERATOR)
+			if(m_objectType != (int)Enum.objectType.OBJECT_HQ)
 			{
 				m_unitSummonedEffect.initEffects(this, this, null);
 				EffectsManager.addEffects(m_unitSummonedEffect);
@@ -540,6 +540,15 @@ public partial class CardObjects : MonoBehaviour {
 		return attackTarget;
 	}
 	
+	// Attack the given card from now on: it is told who attacks it, and the update switches to
+	// attacking, which drops the target again when it is no longer attackable.
+	public void SetAttackTarget(CardObjects target)
+	{
+		attackTarget = target;
+		target.add_attacker(this);
+		updateDelegate = new UpdateDelegate(UpdateAttack);
+	}
+	
 	public int GetCardCode()
 	{
 		return id;
@@ -710,7 +719,7 @@ public partial class CardObjects : MonoBehaviour {
 		GameAIManager.UnitDestroyed();
 		
 		//in case of generator been destroyed
-		if(m_objectType == CommonTypeDef.CT_OBJECT_GENERATOR)
+		if(m_objectType == (int)Enum.objectType.OBJECT_HQ)
 			GameFlow.onGeneratorDestroy(GetFaction());
 	}
 	
@@ -963,7 +972,7 @@ public partial class CardObjects : MonoBehaviour {
 		dist = new List<int>();
 		
 		//find all distances to vaktijas and relics
-		CardObjects[] objectArray = CardManager.GetCardsOfType(CommonTypeDef.CT_OBJECT_VAKTIJA);
+		CardObjects[] objectArray = CardManager.GetCardsOfType((int)Enum.objectType.OBJECT_LOREHUB);
 		foreach(CardObjects vkt in objectArray)
 		{
 			dist.Add(CardManager.GetRangeBetweenGo(this.gameObject, vkt.gameObject));
@@ -973,7 +982,7 @@ public partial class CardObjects : MonoBehaviour {
 		m_manipulationCalc.Add(dist.ToArray());
 		dist = new List<int>();
 		
-		objectArray = CardManager.GetCardsOfType(CommonTypeDef.CT_OBJECT_RELIC);
+		objectArray = CardManager.GetCardsOfType((int)Enum.objectType.OBJECT_RELIC);
 		for(int i=0; i<objectArray.Length; i++)
 		{
 			dist.Add(CardManager.GetRangeBetweenGo(this.gameObject, objectArray[i].gameObject));

@@ -278,21 +278,21 @@ public class CommonLib : MonoBehaviour {
 
 	// ------------ player type depend function -------------
 	public static GameObject getSummoningPreEffect(int playerType){
-		if(playerType == (int)Player.PlayerType.Player){
+		if(playerType == (int)Enum.playerType.player){
 			return m_commonLib.m_PrePlayerSpawnEffect;
 		}else
 			return m_commonLib.m_PreNonPlayerSpawnEffect;
 	}
 
 	public static float getSummoningPreTime(int playerType){
-		if(playerType == (int)Player.PlayerType.Player){
+		if(playerType == (int)Enum.playerType.player){
 			return m_commonLib.m_PrePlayerSpawnTime;
 		}else
 			return m_commonLib.m_PreNonPlayerSpawnTime;
 	}
 
 	public static float getSummoningPreYAxis(int playerType){
-		if(playerType == (int)Player.PlayerType.Player){
+		if(playerType == (int)Enum.playerType.player){
 			return m_commonLib.m_PrePlayerSpawnYAxis;
 		}else
 			return m_commonLib.m_PreNonPlayerSpawnYAxis;

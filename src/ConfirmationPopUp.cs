@@ -15,7 +15,7 @@ public class ConfirmationPopUp : PopUpBase {
 		m_cancelButton = gameObject.transform.Find("ConfirmationBtnCancel").gameObject;
 		m_textObject = gameObject.transform.Find("ConfirmationText").gameObject;
 		
-		m_popType = POP_TYPE.CONFIRMATION;
+		m_popType = (int)Enum.PopType.POP_CONFIRMATION;
 
 		m_background.guiTexture.texture = m_backgroundTexture; //for gui system
 		

@@ -50,7 +50,7 @@ public class DialogController : PopUpBase {
 		m_background = transform.Find("DialogBackground").gameObject;
 		m_nameBox = transform.Find("DialogBox").gameObject;
 
-        m_popType = (int)popType.DIALOG;
+        m_popType = (int)Enum.PopType.POP_DIALOG;
 	}
 
     void OnGUI()
@@ -98,7 +98,7 @@ public class DialogController : PopUpBase {
         // Unknown ids do nothing: no popup opens and the game is not paused.
         if (dc.dialogList.ContainsKey(id) == true)
 		{
-            PopUpManager.showPopUp((int)popType.DIALOG);
+            PopUpManager.showPopUp((int)Enum.PopType.POP_DIALOG);
             GameFlow.pauseGame();
             dc.StartShowDialog(id);
         }
@@ -150,7 +150,7 @@ public class DialogController : PopUpBase {
         currDialog = null;
         if (overQueue.Count == 0)
         {
-            PopUpManager.closePopUp((int)popType.DIALOG);
+            PopUpManager.closePopUp((int)Enum.PopType.POP_DIALOG);
             GameFlow.resumeGame();
         }
         else
@@ -326,7 +326,7 @@ public class DialogController : PopUpBase {
     {
         if(gSkin != null)
             gSkin.textArea.fontSize = (int)(30.0f * CommonLib.GameScreenRatio.y);
-        m_popType = (int)popType.DIALOG;
+        m_popType = (int)Enum.PopType.POP_DIALOG;
 
 
         m_leftChar = gameObject.transform.Find("CharLeft").gameObject;

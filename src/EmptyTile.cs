@@ -5,6 +5,6 @@ public class EmptyTile : Tile {
 		// Every empty tile counts toward the board total as it wakes.
 		GameplayController.totalTileAmount++;
 		tileOwner=-1;
-		tileState = Enum.tileState.empty;
+		tileState = (int)Enum.tileState.neutral;
 	}
 }

@@ -16,7 +16,7 @@ public class EndGamePopLose : PopUpBase {
 		m_retryButton = gameObject.transform.Find("EndGameRetryButton").gameObject;
 		m_endGameText	= gameObject.transform.Find("EndGameText").gameObject;
 		
-		m_popType = POP_TYPE.LOSE;
+		m_popType = (int)Enum.PopType.POP_ENDGAME_LOSE;
 
 		m_background.guiTexture.texture = m_backgroundTexture; //for gui system
 		

@@ -29,7 +29,7 @@ public class EndGamePopWin : PopUpBase
         m_nextButtonGUITexture = gameObject.transform.Find( "EndGameNextButton" ).gameObject.guiTexture;
 		
 		m_background.guiTexture.texture = m_backgroundTexture;
-		m_popType = (int)POPUP_TYPE.END_GAME;
+		m_popType = (int)Enum.PopType.POP_ENDGAME_WIN;
     	
 		Rect backgroundBoardRect = m_background.guiTexture.pixelInset;
 		// Centres the board using its scaled size, so x and y must be computed before width and

@@ -40,7 +40,7 @@ public class GameAI: MonoBehaviour
 		// initPrvList receives this component, so it runs in Start, after Awake has created the
 		// list.
 		m_prvList.initPrvList(this);
-		m_AiState = GameAIThread.STATE_NONE;
+		m_AiState = (int)Enum.aiState.AI_ANALYZE_BOARD;
 	}
 
 	void Update()
@@ -69,11 +69,11 @@ public class GameAI: MonoBehaviour
 		// is forced back to none, so a reset always restarts from board analysis.
 		if(m_tacticsRouteSet == false)
 		{
-			m_AiState = GameAIThread.STATE_NONE;
+			m_AiState = (int)Enum.aiState.AI_ANALYZE_BOARD;
 		}
 		switch (m_AiState) // Switch functions based on ai state
 		{
-		case GameAIThread.STATE_NONE:
+		case (int)Enum.aiState.AI_ANALYZE_BOARD:
 			m_tacticsRouteSet = true;
 			// Analysis starts only when at least one hand card can be summoned. Otherwise
 			// updateDelegate keeps whatever was last set, and that is still called below.
@@ -82,7 +82,7 @@ public class GameAI: MonoBehaviour
 				updateDelegate = analyze_board; // Set delegate function to analyse the board.
 			}
 			break;
-		case GameAIThread.STATE_ANALYSE_COMPLETED: // Delegate the decision making
+		case (int)Enum.aiState.AI_DECIDE_UNIT: // Delegate the decision making
 			// Fraction of BestTime elapsed. For example, a timer of 90 with a BestTime of 180
 			// gives 0.5, which is compared against the tier unlock thresholds.
 			float time    = GameFlow.getGameTimer() / GameFlow.BestTime;
@@ -113,10 +113,10 @@ public class GameAI: MonoBehaviour
 
 			updateDelegate = decide_unit; // Set delegate function to decide units.
 			break;
-		case GameAIThread.STATE_DECIDE_COMPLETED: // Delegate the unit placing
+		case (int)Enum.aiState.AI_PLACE_UNIT: // Delegate the unit placing
 			updateDelegate = place_unit; // Set delegate function to place units.
 			break;
-		case GameAIThread.STATE_PLACE_COMPLETED:  // Delegate the placeholding
+		case (int)Enum.aiState.AI_PENDING_TIME:  // Delegate the placeholding
 			updateDelegate = pending_waiting_time; // Set delegate function for waiting point.
 			break;
 		default:
@@ -163,7 +163,7 @@ public class GameAI: MonoBehaviour
 	{
 		// Cleared first so this runs only once; the state switch then chooses the next step.
 		updateDelegate = null;
-		m_AiState = GameAIThread.STATE_ANALYSING;
+		m_AiState = (int)Enum.aiState.AI_ANALYZING_BOARD;
 		m_prvList.set_all_default (); // reset list.
 
 		// aiGamePlay[0] holds this player's objects, [1] the other players' objects and [2] the
@@ -206,13 +206,13 @@ public class GameAI: MonoBehaviour
 				_prvValue += (int)m_AIPersonality.owLowHp.givenValue;
 			}
 
-			if (aiGamePlay [0] [i].objectType () == (int)CardObjects.CardObjectTypes.GENERATOR) {  //current tile is my gen
+			if (aiGamePlay [0] [i].objectType () == (int)Enum.objectType.OBJECT_HQ) {  //current tile is my gen
 				_prvValue += m_AIPersonality.owIsGenerator;
 			} else {
-				if (aiGamePlay [0] [i].objectType () == (int)CardObjects.CardObjectTypes.TURTLE_AURA || 
-					aiGamePlay [0] [i].objectType () == (int)CardObjects.CardObjectTypes.HARE || 
-					aiGamePlay [0] [i].objectType () == (int)CardObjects.CardObjectTypes.TUMBLER || 
-					aiGamePlay [0] [i].objectType () == (int)CardObjects.CardObjectTypes.TREBUCHET) { // current unit is my improver
+				if (aiGamePlay [0] [i].objectType () == (int)Enum.objectType.OBJECT_HaI || 
+					aiGamePlay [0] [i].objectType () == (int)Enum.objectType.OBJECT_RuI || 
+					aiGamePlay [0] [i].objectType () == (int)Enum.objectType.OBJECT_TeI || 
+					aiGamePlay [0] [i].objectType () == (int)Enum.objectType.OBJECT_TuI) { // current unit is my improver
 					_prvValue += m_AIPersonality.owIsImprover;
 				}
 
@@ -294,13 +294,13 @@ public class GameAI: MonoBehaviour
 				m_prvList.addPrv(_manipulationCalcs_tilesDistList[_t], m_AIPersonality.eyTilePRV);
 			}
 
-			if (aiGamePlay [1] [i].objectType () == (int)CardObjects.CardObjectTypes.GENERATOR) {  //current tile is enemy generator initiate summon action at this tile all the way
+			if (aiGamePlay [1] [i].objectType () == (int)Enum.objectType.OBJECT_HQ) {  //current tile is enemy generator initiate summon action at this tile all the way
 				_prvValue += m_AIPersonality.eyIsGenerator;
 			} else {
-				if (aiGamePlay [1] [i].objectType () == (int)CardObjects.CardObjectTypes.TURTLE_AURA || 
-					aiGamePlay [1] [i].objectType () == (int)CardObjects.CardObjectTypes.HARE || 
-					aiGamePlay [1] [i].objectType () == (int)CardObjects.CardObjectTypes.TUMBLER || 
-					aiGamePlay [1] [i].objectType () == (int)CardObjects.CardObjectTypes.TREBUCHET) {
+				if (aiGamePlay [1] [i].objectType () == (int)Enum.objectType.OBJECT_HaI || 
+					aiGamePlay [1] [i].objectType () == (int)Enum.objectType.OBJECT_RuI || 
+					aiGamePlay [1] [i].objectType () == (int)Enum.objectType.OBJECT_TeI || 
+					aiGamePlay [1] [i].objectType () == (int)Enum.objectType.OBJECT_TuI) {
 					_prvValue += m_AIPersonality.eyIsImprover;
 				}
 
@@ -384,7 +384,7 @@ public class GameAI: MonoBehaviour
 
 
 		// On the next tick this state leads to the decision step.
-		m_AiState = GameAIThread.STATE_ANALYSE_COMPLETED; // switch state to analysed board.
+		m_AiState = (int)Enum.aiState.AI_DECIDE_UNIT; // switch state to analysed board.
     }
 
 	/*
@@ -393,7 +393,7 @@ public class GameAI: MonoBehaviour
 	 */
 	protected void decide_unit() {
 		updateDelegate = null;
-		m_AiState = GameAIThread.STATE_DECIDING;
+		m_AiState = (int)Enum.aiState.AI_DECIDING_UNIT;
 		// A new list discards cards and cooldowns queued by the previous decision.
 		m_cardMovementStack = new List<GameAIStack>(); //reset stack
 
@@ -407,7 +407,7 @@ public class GameAI: MonoBehaviour
 			if (_handCardList.Count <= 0) // you run out of items to order
 				break;
 		}
-		m_AiState = GameAIThread.STATE_DECIDE_COMPLETED; // switch state to decided for all units.
+		m_AiState = (int)Enum.aiState.AI_PLACE_UNIT; // switch state to decided for all units.
 	}
 
 	/*
@@ -415,12 +415,12 @@ public class GameAI: MonoBehaviour
 	 */
 	protected void place_unit() {
 		updateDelegate = null;
-		m_AiState = GameAIThread.STATE_PLACING;
+		m_AiState = (int)Enum.aiState.AI_PLACING_UNIT;
 		// An empty stack returns the AI to none, which causes a fresh analysis on the next tick.
 		if(m_cardMovementStack.Count <= 0)
 		{
 			// placed all the units, return back to state_none
-			m_AiState = GameAIThread.STATE_NONE;
+			m_AiState = (int)Enum.aiState.AI_ANALYZE_BOARD;
 		}
 		for(int i=0; i < m_cardMovementStack.Count; i++)
 		{
@@ -486,7 +486,7 @@ public class GameAI: MonoBehaviour
 						int summonIndex = _summonableTile [UnityEngine.Random.Range (0, _summonableTile.Length - 1)];
 						GameFlow.placeCardOnMap (m_AI, summonIndex, stackTile.m_StackCards [0].handIndex);
                         
-                        if (m_AI.getHand().getCardObjectType(stackTile.m_StackCards[0].handIndex) == Enum.CARD_OBJECT_LEGENDARY)
+                        if (m_AI.getHand().getCardObjectType(stackTile.m_StackCards[0].handIndex) == (int)Enum.objectType.OBJECT_LEGEND)
                         {
                             m_shootLegend = false;
                         }
@@ -497,7 +497,7 @@ public class GameAI: MonoBehaviour
 						// The wait after a placement follows the personality curve for the tile's
 						// PRV, plus random jitter up to waitTimeVariation.
 						set_pending_time (CommonLib.return_according_difference (_placedTilePrvValue, m_AIPersonality.waitTime) + UnityEngine.Random.Range(0.0f, m_AIPersonality.waitTimeVariation));
-						m_AiState = GameAIThread.STATE_PLACE_COMPLETED; // switch state to AI placed the unit on the board.
+						m_AiState = (int)Enum.aiState.AI_PENDING_TIME; // switch state to AI placed the unit on the board.
 						m_startWaitingTime = Time.time;
 
 						m_cardMovementStack [i] = stackTile;
@@ -510,8 +510,8 @@ public class GameAI: MonoBehaviour
 		}
 		// If nothing was placed, the state goes back to decide-completed so placing is retried
 		// next tick without deciding again.
-		if (m_AiState == GameAIThread.STATE_PLACING) { // if nothing can be executed, try placing again.
-			m_AiState = GameAIThread.STATE_DECIDE_COMPLETED; // hardcode now to make ai place as soon as it can, so no more around whole deck wait time.
+		if (m_AiState == (int)Enum.aiState.AI_PLACING_UNIT) { // if nothing can be executed, try placing again.
+			m_AiState = (int)Enum.aiState.AI_PLACE_UNIT; // hardcode now to make ai place as soon as it can, so no more around whole deck wait time.
 		}
     }
 
@@ -552,7 +552,7 @@ public class GameAI: MonoBehaviour
                 // exactly one below the AI tier; for example, AI tier 3 offers tier-2 cards.
                 // Otherwise, any available card, including the primary, is offered while a
                 // legendary shot is pending.
-                if (cardObject != (int)Enum.handIndexes.CARD_INDEX_PRIMARY && _temp.tier < GameFlow.tierUnlock && _temp.tier == m_tempAIUnlockTier - 1){
+                if (cardObject != (int)Enum.handIndexes.cardLegendary && _temp.tier < GameFlow.tierUnlock && _temp.tier == m_tempAIUnlockTier - 1){
                     _handCards.Add(_temp);
                 }
                 else if (GameFlow.LegendaryOn && m_shootLegend == true){
@@ -570,7 +570,7 @@ public class GameAI: MonoBehaviour
 			m_pendingTime = 0;
 			m_startWaitingTime = 0;
 			Debug.Log ("END Waiting for pending");
-			m_AiState = GameAIThread.STATE_DECIDE_COMPLETED;
+			m_AiState = (int)Enum.aiState.AI_PLACE_UNIT;
 		}
 	}
 
@@ -745,35 +745,35 @@ public class GameAI: MonoBehaviour
 		if (_unitInTile.GetFaction () == m_AI.getPlayer ()) { //This is AI's unit
 
 			switch(_unitInTile.objectType ()) {
-                case ((int)CardObjects.CardObjectTypes.GENERATOR): // This is AI's generator, checked for being attacked.
+                case ((int)Enum.objectType.OBJECT_HQ): // This is AI's generator, checked for being attacked.
                     return (_unitInTile.UnderAttack ()) ? (m_AIPersonality.owGenDModifier) : (m_AIPersonality.owGenPModifier);
-                case ((int)CardObjects.CardObjectTypes.RELIC): // This is AI's relic
+                case ((int)Enum.objectType.OBJECT_RELIC): // This is AI's relic
                     return m_AIPersonality.RelicOModifier;
-                case ((int)CardObjects.CardObjectTypes.PIXIE):
-                case ((int)CardObjects.CardObjectTypes.SERAPH):
-                case ((int)CardObjects.CardObjectTypes.TURTLE):
-                case ((int)CardObjects.CardObjectTypes.HARE):
-                case ((int)CardObjects.CardObjectTypes.RUNIC_AURA):
-                case ((int)CardObjects.CardObjectTypes.TEMPEST_AURA):	
-                case ((int)CardObjects.CardObjectTypes.HARE_AURA):
-                case ((int)CardObjects.CardObjectTypes.TURTLE_AURA):
+                case ((int)Enum.objectType.OBJECT_RuC):
+                case ((int)Enum.objectType.OBJECT_RuD):
+                case ((int)Enum.objectType.OBJECT_RuS):
+                case ((int)Enum.objectType.OBJECT_RuI):
+                case ((int)Enum.objectType.OBJECT_HaC):
+                case ((int)Enum.objectType.OBJECT_HaD):	
+                case ((int)Enum.objectType.OBJECT_HaS):
+                case ((int)Enum.objectType.OBJECT_HaI):
                 default:
 				    return (_unitInTile.UnderAttack ()) ? (m_AIPersonality.owUnitUAModifier) : (m_AIPersonality.owUnitNUAModifier);
             }
 		} else { //This is enemy's unit
 			switch(_unitInTile.objectType ()) {
-                case ((int)CardObjects.CardObjectTypes.GENERATOR): // This is Enemy's generator
+                case ((int)Enum.objectType.OBJECT_HQ): // This is Enemy's generator
                     return (_unitInTile.UnderAttack ()) ? (m_AIPersonality.eyGenUAModifier) : (m_AIPersonality.eyGenNUAModifier);
-                case ((int)CardObjects.CardObjectTypes.RELIC): // This is Enemy's relic
+                case ((int)Enum.objectType.OBJECT_RELIC): // This is Enemy's relic
                     return m_AIPersonality.RelicNOModifier;
-                case ((int)CardObjects.CardObjectTypes.PIXIE):
-                case ((int)CardObjects.CardObjectTypes.SERAPH):
-                case ((int)CardObjects.CardObjectTypes.TURTLE):
-                case ((int)CardObjects.CardObjectTypes.HARE):
-                case ((int)CardObjects.CardObjectTypes.RUNIC_AURA):
-                case ((int)CardObjects.CardObjectTypes.TEMPEST_AURA):	
-                case ((int)CardObjects.CardObjectTypes.HARE_AURA):
-                case ((int)CardObjects.CardObjectTypes.TURTLE_AURA):
+                case ((int)Enum.objectType.OBJECT_RuC):
+                case ((int)Enum.objectType.OBJECT_RuD):
+                case ((int)Enum.objectType.OBJECT_RuS):
+                case ((int)Enum.objectType.OBJECT_RuI):
+                case ((int)Enum.objectType.OBJECT_HaC):
+                case ((int)Enum.objectType.OBJECT_HaD):	
+                case ((int)Enum.objectType.OBJECT_HaS):
+                case ((int)Enum.objectType.OBJECT_HaI):
                 default:
 				    // Enemy units are judged by whether they have an attack target, not by whether
 				    // they are being attacked.
@@ -794,52 +794,52 @@ public class GameAI: MonoBehaviour
 	protected int getCardValueBaseOnSelection(int _objectType, UnitSelection _unitSelectionSet){
 		int _temp = 0;
 		switch(_objectType) {
-		case ((int)CardObjects.CardObjectTypes.PIXIE):
+		case ((int)Enum.objectType.OBJECT_RuC):
 			_temp = _unitSelectionSet.RuC;
 			break;
-		case ((int)CardObjects.CardObjectTypes.SERAPH):
+		case ((int)Enum.objectType.OBJECT_RuD):
 			_temp = _unitSelectionSet.RuD;
 			break;
-		case ((int)CardObjects.CardObjectTypes.TURTLE):
+		case ((int)Enum.objectType.OBJECT_RuS):
 			_temp = _unitSelectionSet.RuS;
 			break;
-		case ((int)CardObjects.CardObjectTypes.HARE):
+		case ((int)Enum.objectType.OBJECT_RuI):
 			_temp = _unitSelectionSet.RuI;
 			break;
-		case ((int)CardObjects.CardObjectTypes.RUNIC_AURA):
+		case ((int)Enum.objectType.OBJECT_HaC):
 			_temp = _unitSelectionSet.HaC;
 			break;
-		case ((int)CardObjects.CardObjectTypes.TEMPEST_AURA):	
+		case ((int)Enum.objectType.OBJECT_HaD):	
 			_temp = _unitSelectionSet.HaD;
 			break;
-		case ((int)CardObjects.CardObjectTypes.HARE_AURA):
+		case ((int)Enum.objectType.OBJECT_HaS):
 			_temp = _unitSelectionSet.HaS;
 			break;
-		case ((int)CardObjects.CardObjectTypes.TURTLE_AURA):
+		case ((int)Enum.objectType.OBJECT_HaI):
 			_temp = _unitSelectionSet.HaI;
 			break;
-		case ((int)CardObjects.CardObjectTypes.CANNON):
+		case ((int)Enum.objectType.OBJECT_TuC):
 			_temp = _unitSelectionSet.TuC;
 			break;
-		case ((int)CardObjects.CardObjectTypes.CATAPULT):
+		case ((int)Enum.objectType.OBJECT_TuD):
 			_temp = _unitSelectionSet.TuD;
 			break;
-		case ((int)CardObjects.CardObjectTypes.BALLISTA):
+		case ((int)Enum.objectType.OBJECT_TuS):
 			_temp = _unitSelectionSet.TuS;
 			break;
-		case ((int)CardObjects.CardObjectTypes.TREBUCHET):
+		case ((int)Enum.objectType.OBJECT_TuI):
 			_temp = _unitSelectionSet.TuI;
 			break;
-		case ((int)CardObjects.CardObjectTypes.SIREN):
+		case ((int)Enum.objectType.OBJECT_TeC):
 			_temp = _unitSelectionSet.TeC;
 			break;
-		case ((int)CardObjects.CardObjectTypes.AQUATIC):
+		case ((int)Enum.objectType.OBJECT_TeD):
 			_temp = _unitSelectionSet.TeD;
 			break;
-		case ((int)CardObjects.CardObjectTypes.BIRD):
+		case ((int)Enum.objectType.OBJECT_TeS):
 			_temp = _unitSelectionSet.TeS;
 			break;
-		case ((int)CardObjects.CardObjectTypes.TUMBLER):
+		case ((int)Enum.objectType.OBJECT_TeI):
 			_temp = _unitSelectionSet.TeI;
 			break;
 		}

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Xml;
 using System.Collections.Generic;
 
-using Enum;
 
 //Purpose:
 // - Manage all the AI game play of all the AI player
@@ -148,7 +147,7 @@ public class GameAIManager : MonoBehaviour {
             // range 1 of the AI's territory, so the returned index may differ from _destIndex.
             if (_untilTerritory)
             {
-                if ((guideTile.tileState != Tile.State.Obstacle) && (guideTile.GetOwner() == _aiFaction) && (PlayerManager.getPlayer(_aiFaction).IsIndexInRange(guide.m_currentTile, 1)))
+                if ((!guideTile.isObstacle) && (guideTile.GetOwner() == _aiFaction) && (PlayerManager.getPlayer(_aiFaction).IsIndexInRange(guide.m_currentTile, 1)))
                 {
                     retVal = new KeyValuePair<int, int>(guide.m_currentTile, guide.m_cost);
                     break;

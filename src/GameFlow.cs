@@ -1,5 +1,4 @@
 using UnityEngine;
-using Enum;
 
 public class GameFlow : MonoBehaviour {
 
@@ -22,8 +21,8 @@ public class GameFlow : MonoBehaviour {
 
     //Game Status
     protected float m_gameTimer;
-    protected GameProgress m_gameCheckPoint;
-    protected GameProgress m_prePauseState;
+    protected Enum.GameProgress m_gameCheckPoint;
+    protected Enum.GameProgress m_prePauseState;
 
     //Gameover
     static protected int m_winner = -1;
@@ -53,7 +52,7 @@ public class GameFlow : MonoBehaviour {
     
     void Awake()
     {
-        m_gameCheckPoint = GameProgress.PREPARE_MAP;
+        m_gameCheckPoint = Enum.GameProgress.PREPARE_MAP;
         m_gameFlow = this;
     }
 
@@ -75,11 +74,11 @@ public class GameFlow : MonoBehaviour {
 	void Update () {
 	    // State order: PREPARE_MAP until tiles exist, PREPARE_PLAYER until PlayerManager calls
 	    // onPlayerManagerInit, READY for one frame of setup, then RUNNING.
-	    if (m_gameCheckPoint == GameProgress.PREPARE_MAP)
+	    if (m_gameCheckPoint == Enum.GameProgress.PREPARE_MAP)
         {
             checkMapDone();
         }
-        else if (m_gameCheckPoint == GameProgress.READY)
+        else if (m_gameCheckPoint == Enum.GameProgress.READY)
         {
 
             AudioManager.setBgMusic(m_bgmName);
@@ -90,13 +89,13 @@ public class GameFlow : MonoBehaviour {
             // changes once m_winner is not -1.
             m_gameTimer = 0f;
             m_winner = -1;
-            m_gameCheckPoint = GameProgress.RUNNING;
+            m_gameCheckPoint = Enum.GameProgress.RUNNING;
 
             guiTexture.texture = m_bgTexture;
             Debug.Log("BOOYAS");
             MissionController.ShowStartDialog();
         }
-        else if (m_gameCheckPoint == GameProgress.RUNNING)
+        else if (m_gameCheckPoint == Enum.GameProgress.RUNNING)
         {
             // The timer advances only while RUNNING, so paused time is not counted in completion
             // time.
@@ -108,7 +107,7 @@ public class GameFlow : MonoBehaviour {
     {
         if (HexGrid.tileGenerated)
         {
-            m_gameCheckPoint = GameProgress.PREPARE_PLAYER;
+            m_gameCheckPoint = Enum.GameProgress.PREPARE_PLAYER;
             PlayerManager.initPlayer(playerHQ);
         }
     }
@@ -116,9 +115,9 @@ public class GameFlow : MonoBehaviour {
     void LoadGameOverScene()
     {
         AudioManager.stopTheBGM();
-        if(m_winner == (int)Faction.PLAYER)
+        if(m_winner == (int)Enum.player.player1)
         {
-            EndGamePopWin endGameScript = (EndGamePopWin)PopUpManager.showPopUp((int)PopUpType.POP_ENDGAME_WIN);
+            EndGamePopWin endGameScript = (EndGamePopWin)PopUpManager.showPopUp((int)Enum.PopType.POP_ENDGAME_WIN);
             Player player = PlayerManager.currentPlayer;
             // Time score is capped at the multiplier: bestTime 120, multiplier 2 and 60 s played
             // gives 1.0; any time over 120 s gives 2.0.
@@ -144,7 +143,7 @@ public class GameFlow : MonoBehaviour {
         }
         else
         {
-            EndGamePopLose endGameScript = (EndGamePopLose)PopUpManager.showPopUp((int)PopUpType.POP_ENDGAME_LOSE);
+            EndGamePopLose endGameScript = (EndGamePopLose)PopUpManager.showPopUp((int)Enum.PopType.POP_ENDGAME_LOSE);
             endGameScript.setText("You have been defeated. \nTry Again or Return to Main Menu!");
         }
     }
@@ -152,7 +151,7 @@ public class GameFlow : MonoBehaviour {
     static public void onPlayerManagerInit()
     {
         GameAIManager.StartAllGameAI();
-        m_gameFlow.m_gameCheckPoint = GameProgress.READY;
+        m_gameFlow.m_gameCheckPoint = Enum.GameProgress.READY;
     }
 
     //For Gameover
@@ -161,13 +160,13 @@ public class GameFlow : MonoBehaviour {
         //Here, 999 is for draw
         int winner = 999;
 
-        if (faction == (int)Faction.ENEMY)
+        if (faction == (int)Enum.player.AI1)
         {
-            winner = (int)Faction.PLAYER;
+            winner = (int)Enum.player.player1;
         }
-        else if(faction == (int)Faction.PLAYER)
+        else if(faction == (int)Enum.player.player1)
         {
-            winner = (int)Faction.ENEMY;
+            winner = (int)Enum.player.AI1;
         }
 
         endGame(winner);
@@ -176,7 +175,7 @@ public class GameFlow : MonoBehaviour {
     static public void endGame(int _winner)
     {
         //if the game hasn't already ended
-        if (m_gameFlow.m_gameCheckPoint != GameProgress.ENDGAME)
+        if (m_gameFlow.m_gameCheckPoint != Enum.GameProgress.ENDGAME)
         {
             //Do some necessary asset and gameplay stuff, to freeze the gameplay
             setWinner(_winner);
@@ -186,17 +185,17 @@ public class GameFlow : MonoBehaviour {
             CardManager.stopAllCardObjectsAction();
             
             //if the game isn't in pause mode
-            if (m_gameFlow.m_gameCheckPoint != GameProgress.PAUSE)
+            if (m_gameFlow.m_gameCheckPoint != Enum.GameProgress.PAUSE)
             {
                 //change game state
-                m_gameFlow.m_gameCheckPoint = GameProgress.ENDGAME;
+                m_gameFlow.m_gameCheckPoint = Enum.GameProgress.ENDGAME;
                 //Call Game Over Scene
                 m_gameFlow.Invoke("LoadGameOverScene", 3.0f);
             }
             else
             {
                 //if the game is currently in pause mode, just change pastState
-                m_gameFlow.m_prePauseState = GameProgress.ENDGAME;
+                m_gameFlow.m_prePauseState = Enum.GameProgress.ENDGAME;
             }
         }
     }
@@ -209,20 +208,20 @@ public class GameFlow : MonoBehaviour {
         EffectsManager.pauseEffects();
         // Stored so resumeGame restarts AI and cards only if the match was RUNNING before pausing.
         m_gameFlow.m_prePauseState = m_gameFlow.m_gameCheckPoint;
-        m_gameFlow.m_gameCheckPoint = GameProgress.PAUSE;
+        m_gameFlow.m_gameCheckPoint = Enum.GameProgress.PAUSE;
 
         PlayerManager.pausePlayersAction();
     }
 
     static public void resumeGame()
     {
-        if (m_gameFlow.m_prePauseState == GameProgress.RUNNING)
+        if (m_gameFlow.m_prePauseState == Enum.GameProgress.RUNNING)
         {
             GameAIManager.StartAllGameAI();
             CardManager.startAllCardObjectsAction();
             PlayerManager.resumePlayersAction();
         }
-        else if (m_gameFlow.m_prePauseState == GameProgress.ENDGAME)
+        else if (m_gameFlow.m_prePauseState == Enum.GameProgress.ENDGAME)
         {
             m_gameFlow.Invoke("LoadGameOverScene", 3.0f);
         }
@@ -235,11 +234,11 @@ public class GameFlow : MonoBehaviour {
 
     static public string getWinner()
     {
-        if (m_winner == (int)Faction.ENEMY)
+        if (m_winner == (int)Enum.player.AI1)
         {
             return "AI Win!";
         }
-        else if (m_winner == (int)Faction.PLAYER)
+        else if (m_winner == (int)Enum.player.player1)
         {
             return "Player Win!";
         }
@@ -257,13 +256,13 @@ public class GameFlow : MonoBehaviour {
             return;
         }
 
-        if (faction == (int)Faction.ENEMY )
+        if (faction == (int)Enum.player.AI1 )
         {
-            m_winner = (int)Faction.ENEMY;
+            m_winner = (int)Enum.player.AI1;
         }
-        else if (faction == (int)Faction.PLAYER )
+        else if (faction == (int)Enum.player.player1 )
         {
-            m_winner = (int)Faction.PLAYER;
+            m_winner = (int)Enum.player.player1;
         }
         else
         {
@@ -290,7 +289,7 @@ public class GameFlow : MonoBehaviour {
 
     static public bool isGameRunning()
     {
-        return (m_gameFlow.m_gameCheckPoint == GameProgress.RUNNING);
+        return (m_gameFlow.m_gameCheckPoint == Enum.GameProgress.RUNNING);
     }
 
     static public MissionType getMissionType()
@@ -558,7 +557,7 @@ public class GameFlow : MonoBehaviour {
         }
     }
 
-    static public bool placeCardOnMap(Player player, int tileIndex, handIndexes cardIndex)
+    static public bool placeCardOnMap(Player player, int tileIndex, Enum.handIndexes cardIndex)
     {
         if (HexGrid.getTilePlacable(tileIndex))
         {

@@ -33,7 +33,7 @@ public class HealPointBar : MonoBehaviour {
 	void Start () {
 		cardObject = transform.parent.gameObject.GetComponent<CardObjects>();
 		mainCameraTransform = Camera.main.transform;
-		if(cardObject.GetFaction() == (int)Faction.Faction.faction_Player){
+		if(cardObject.GetFaction() == (int)Enum.player.player1){
 			healthBar.transform.renderer.material.color = Color.green;
 		}else{
 			healthBar.transform.renderer.material.color = Color.red;

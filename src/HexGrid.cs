@@ -115,9 +115,9 @@ public class HexGrid : MonoBehaviour {
 	/// </summary>
 	public static int getCurrentMapGeneratorLocationAccordingToPlayer(int _faction ) {
 		switch(_faction) {
-		case (int)Factions.Human:
+		case (int)Enum.player.player1:
 			return hexGrid.currentMap.player_generator_location;
-		case (int)Factions.Alien:
+		case (int)Enum.player.AI1:
 			return hexGrid.currentMap.ai_generator_location;
 		default:
 			break;
@@ -282,10 +282,10 @@ public class HexGrid : MonoBehaviour {
 							tmpUnit.AddComponent<MapEditorUnits>();						
 							MapEditorUnits uo = tmpUnit.GetComponent<MapEditorUnits>();
 							if (uo != null) {
-								if (tmpPreSetUnit.ownerId == (int)Factions.Alien) {
+								if (tmpPreSetUnit.ownerId == (int)Enum.player.AI1) {
 									uo.owner_ai1 = true;
 									uo.owner_player1 = false;								
-								} else if (tmpPreSetUnit.ownerId == (int)Factions.Human){
+								} else if (tmpPreSetUnit.ownerId == (int)Enum.player.player1){
 									uo.owner_player1 = true;
 									uo.owner_ai1 = false;
 								}

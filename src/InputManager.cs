@@ -45,8 +45,8 @@ public class InputManager : MonoBehaviour{
 					// Placing needs all three: a Tile was hit, a card is attached to the cursor,
 					// and the base world scene is loaded. Otherwise the click does nothing and
 					// plays no sound.
-					if(hit.transform.gameObject.tag=="Tile"&&Cursor.isCursorAttached()&&Application.loadedLevel == LevelConsts.kBaseWorld){
-						if(GameFlow.placeCardOnMap(PlayerManager.getPlayer(Enum.playerNumber.player),hit.transform.gameObject.GetComponent<Tile>().tileIndex,Cursor.GetCurrentHandCardIndex())){
+					if(hit.transform.gameObject.tag=="Tile"&&Cursor.isCursorAttached()&&Application.loadedLevel == (int)Enum.scene.gamePlay){
+						if(GameFlow.placeCardOnMap(PlayerManager.getPlayer((int)Enum.player.player1),hit.transform.gameObject.GetComponent<Tile>().tileIndex,Cursor.GetCurrentHandCardIndex())){
 							CommonLib.PlayPlaceCardSound();
 						}else
 						{
@@ -99,41 +99,41 @@ public class InputManager : MonoBehaviour{
 					CardDeckUi.setCardSlotOpen(GUIHitResult.gameObject.transform.parent.GetComponent<CardSlot>().slotIndex);
 					theAudio = GUIHitResult.transform.parent.gameObject.GetComponent<AudioSoundEffect>();
 				}else if(GUIHitResult.gameObject.name=="PauseGameButton"){
-					PopUpManager.showPopUp(Enum.popUpTypes.Option);
+					PopUpManager.showPopUp((int)Enum.PopType.POP_OPTION);
 					GameFlow.pauseGame();
 				}else if(GUIHitResult.gameObject.name=="OptionBackButton"){
-					PopUpManager.closePopUp(Enum.popUpTypes.Option);
+					PopUpManager.closePopUp((int)Enum.PopType.POP_OPTION);
 					GameFlow.resumeGame();
 				}else if(GUIHitResult.gameObject.name=="OptionMainMenuButton"){
-					PopUpManager.closePopUp(Enum.popUpTypes.Option);
+					PopUpManager.closePopUp((int)Enum.PopType.POP_OPTION);
 					// The cast assumes showPopUp returns a ConfirmationPopUp for this type.
-					ConfirmationPopUp temp = (ConfirmationPopUp)PopUpManager.showPopUp(Enum.popUpTypes.Confirmation);
+					ConfirmationPopUp temp = (ConfirmationPopUp)PopUpManager.showPopUp((int)Enum.PopType.POP_CONFIRMATION);
 					temp.setText("Are you sure you wish to quit?");
 				}else if(GUIHitResult.gameObject.name=="EndGameMainMenuButton"){
-					CommonLib.prepareLoadScene(LevelConsts.kMainMenu);
+					CommonLib.prepareLoadScene((int)Enum.scene.menu);
 				}else if(GUIHitResult.gameObject.name=="EndGameRetryButton"){
 					// Retry and Next behave the same: a mission id other than -1 loads the world
 					// gen screen, and -1 loads map selection.
 					if(GameFlow.CurrentMissionId!=-1)
-						CommonLib.prepareLoadScene(LevelConsts.kWorldGenScreen);
+						CommonLib.prepareLoadScene((int)Enum.scene.missionSelection);
 					else
-						CommonLib.prepareLoadScene(LevelConsts.kMapSelectionScreen);
+						CommonLib.prepareLoadScene((int)Enum.scene.mapSelect);
 				}else if(GUIHitResult.gameObject.name=="EndGameNextButton"){
 					if(GameFlow.CurrentMissionId!=-1)
-						CommonLib.prepareLoadScene(LevelConsts.kWorldGenScreen);
+						CommonLib.prepareLoadScene((int)Enum.scene.missionSelection);
 					else
-						CommonLib.prepareLoadScene(LevelConsts.kMapSelectionScreen);
+						CommonLib.prepareLoadScene((int)Enum.scene.mapSelect);
 				}else if(GUIHitResult.gameObject.name=="MissionObjectivesButton"){
 					MissionObjectivesUI.ToggleDisplay();
 				}else if(GUIHitResult.gameObject.name=="BtnAbout"){
 					Debug.Log("About Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kCreditsScreen);
+					CommonLib.prepareLoadScene((int)Enum.scene.howToPlay);
 				}else if(GUIHitResult.gameObject.name=="BtnCampaign"){
 					Debug.Log("Campaign Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kWorldGenScreen);
+					CommonLib.prepareLoadScene((int)Enum.scene.missionSelection);
 				}else if(GUIHitResult.gameObject.name=="BtnAction2"){
 					Debug.Log("Action2 Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kMapSelectionScreen);
+					CommonLib.prepareLoadScene((int)Enum.scene.mapSelect);
 				
 				/*Mission Selection*/
 				}else if(GUIHitResult.gameObject.name=="mSelectionBtnNext"){
@@ -150,7 +150,7 @@ public class InputManager : MonoBehaviour{
 					}
 				}else if(GUIHitResult.gameObject.name=="mSelectionBtnBack"){
 					Debug.Log("mSelectionBtnBack Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kMainMenu);
+					CommonLib.prepareLoadScene((int)Enum.scene.menu);
 				
 				/*QPlay Selection*/
 				}else if(GUIHitResult.gameObject.name=="QPlayBtnNext"){
@@ -167,27 +167,27 @@ public class InputManager : MonoBehaviour{
 					}
 				}else if(GUIHitResult.gameObject.name=="QPlayBtnBack"){
 					Debug.Log("QPlayBtnBack Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kMainMenu);
+					CommonLib.prepareLoadScene((int)Enum.scene.menu);
 				
 				/*Confirmation PopUp*/
 				}else if(GUIHitResult.gameObject.name=="ConfirmationBtnOk"){
 					Debug.Log("ConfirmationBtnOk Button Pressed!");
-					PopUpManager.closePopUp(Enum.popUpTypes.Confirmation);
-					CommonLib.prepareLoadScene(LevelConsts.kMainMenu);
+					PopUpManager.closePopUp((int)Enum.PopType.POP_CONFIRMATION);
+					CommonLib.prepareLoadScene((int)Enum.scene.menu);
 				}else if(GUIHitResult.gameObject.name=="ConfirmationBtnCancel"){
 					Debug.Log("ConfirmationBtnCancel Button Pressed!");
-					PopUpManager.closePopUp(Enum.popUpTypes.Confirmation);
+					PopUpManager.closePopUp((int)Enum.PopType.POP_CONFIRMATION);
 					// The option pop-up was closed when the confirmation opened, so cancelling
 					// reopens it.
-					PopUpManager.showPopUp(Enum.popUpTypes.Option);
+					PopUpManager.showPopUp((int)Enum.PopType.POP_OPTION);
 				
 				/*Option PopUp*/
 				}else if(GUIHitResult.gameObject.name=="OptionBGMToggleButton"){
 					Debug.Log("OptionBGMToggleButton Button Pressed!");
-					((OptionMenu)PopUpManager.getPop(Enum.popUpTypes.Option)).toggleBGMButton();
+					((OptionMenu)PopUpManager.getPop((int)Enum.PopType.POP_OPTION)).toggleBGMButton();
 				}else if(GUIHitResult.gameObject.name=="OptionSoundToggleButton"){
 					Debug.Log("OptionSoundToggleButton Button Pressed!");
-					((OptionMenu)PopUpManager.getPop(Enum.popUpTypes.Option)).toggleSoundButton();
+					((OptionMenu)PopUpManager.getPop((int)Enum.PopType.POP_OPTION)).toggleSoundButton();
 				}
 
 				/*Dialog*/
@@ -212,7 +212,7 @@ public class InputManager : MonoBehaviour{
 					DeckBuilderCore.GoToNextCard();
 				}else if(GUIHitResult.gameObject.name=="DbuilderBtnBack"){
 					Debug.Log("DbuilderBtnBack Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kMapSelectionScreen);
+					CommonLib.prepareLoadScene((int)Enum.scene.mapSelect);
 				}else if(GUIHitResult.gameObject.name=="DbuilderBtnStart"){
 					Debug.Log("DbuilderBtnStart Button Pressed!");
 					if(!DeckBuilderCore.StartTheGame()){
@@ -241,7 +241,7 @@ public class InputManager : MonoBehaviour{
 				/*HowToPlay*/
 				}else if(GUIHitResult.gameObject.name=="HowToBtnBack"){
 					Debug.Log("HowToBtnBack Button Pressed!");
-					CommonLib.prepareLoadScene(LevelConsts.kMainMenu);
+					CommonLib.prepareLoadScene((int)Enum.scene.menu);
 				}else if(GUIHitResult.gameObject.name=="HowToBtnNext"){
 					Debug.Log("HowToBtnNext Button Pressed!");
 					HowToPlay.nextPage();

@@ -96,7 +96,7 @@ public class MissionObjectivesUI : MonoBehaviour {
 			if(missionObj.GetWinLose() == MissionObject.WinLose.WIN) {
 				// Finished missions get their status appended; ongoing ones show only the
 				// description.
-				if(missionObj.GetMissionStatus() != MissionObject.MissionStatus.ON_GOING) {
+				if(missionObj.GetMissionStatus() != MissionObject.MissionStatus.UNRESOLVED) {
 					objectiveMsg += missionObj.description+" "+missionObj.GetMissionStatus()+"\n";
 				} else {
 					objectiveMsg += missionObj.description+"\n";
@@ -104,7 +104,7 @@ public class MissionObjectivesUI : MonoBehaviour {
 			}
 			
 			if(missionObj.GetWinLose() == MissionObject.WinLose.LOSE) {
-				if(missionObj.GetMissionStatus() != MissionObject.MissionStatus.ON_GOING) {
+				if(missionObj.GetMissionStatus() != MissionObject.MissionStatus.UNRESOLVED) {
 					loseMsg += missionObj.description+" "+missionObj.GetMissionStatus()+"\n";
 				} else {
 					loseMsg += missionObj.description+"\n";

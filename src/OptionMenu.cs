@@ -28,7 +28,7 @@ public class OptionMenu : PopUpBase
 		m_ToggleSoundButton = gameObject.transform.Find("OptionSoundToggleButton").gameObject;
 		
 		
-        m_popType = (int)POPUP_TYPE.OPTION;
+        m_popType = (int)Enum.PopType.POP_OPTION;
     	
         m_background.guiTexture.texture = m_backgroundTexture;
     	

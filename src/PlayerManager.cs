@@ -20,7 +20,7 @@ public class PlayerManager : MonoBehaviour {
 	
 	/// <summary>
 	/// One Player is built per Enum.player value, and the list index equals the player number, as
-	/// getPlayer relies on. Only PLAYER9 (human) and PLAYER1 (when AIOn) get an HQ, a deck and the
+	/// getPlayer relies on. Only player1 (human) and AI1 (when AIOn) get an HQ, a deck and the
 	/// active flag. The others exist without them.
 	/// </summary>
 	public static void initPlayer(GameObject HQObject){
@@ -30,10 +30,10 @@ public class PlayerManager : MonoBehaviour {
 			GameObject playerGameObject = new GameObject("Player" + i);
 			playerGameObject.AddComponent<Player>();
 			Player player = playerGameObject.GetComponent<Player>();
-			if(i == (int) Enum.player.PLAYER9){
-				player.setPlayerType((int) Enum.playerType.HUMAN);
+			if(i == (int) Enum.player.player1){
+				player.setPlayerType((int) Enum.playerType.player);
 			}else{
-				player.setPlayerType((int) Enum.playerType.AI);
+				player.setPlayerType((int) Enum.playerType.nonPlayer);
 			}
 			player.setPlayer(i);
 			m_playerManager.playerList.Add(player);
@@ -41,7 +41,7 @@ public class PlayerManager : MonoBehaviour {
 
 			int generatorType = GameFlow.getSelectedGeneratorType(i);
 			
-			if(i == (int) Enum.player.PLAYER9){ // Human Player.
+			if(i == (int) Enum.player.player1){ // Human Player.
 				GameObject HQ = UnitDataReader.getGameObjectResource(generatorType);
 
 				player.placeCardObjectOnMap(HexGrid.getCurrentMapGeneratorLocationAccordingToPlayer(i), HQ, 1, generatorType);
@@ -49,7 +49,7 @@ public class PlayerManager : MonoBehaviour {
 				Deck.populateDeck(player);
 				EvoBarUi.setEvoPlayer(player);
 				m_playerManager.m_currentPlayer = player;
-			}else if(i == (int) Enum.player.PLAYER1 && GameFlow.AIOn == true){ // AI Player.
+			}else if(i == (int) Enum.player.AI1 && GameFlow.AIOn == true){ // AI Player.
 
 				GameObject HQ = UnitDataReader.getGameObjectResource(generatorType);
 				player.placeCardObjectOnMap(HexGrid.getCurrentMapGeneratorLocationAccordingToPlayer(i), HQ, 1, generatorType);

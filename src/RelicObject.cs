@@ -18,7 +18,7 @@ public class RelicObject : CardObjects {
 		faction = -1;
 		ownerFaction = -1;
 		contested = false;
-		m_objectType = CommonTypeDef.CT_OBJECT_RELIC;
+		m_objectType = (int)Enum.objectType.OBJECT_RELIC;
 		updateDelegate = new UpdateDelegate(UpdateRelic);
 	}
 

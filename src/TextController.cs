@@ -25,7 +25,7 @@ public class TextController : MonoBehaviour
     {
         if (guiText != null)
         {
-            Player mPlayer = PlayerManager.getPlayer((int)(PLAYER.HUMAN));
+            Player mPlayer = PlayerManager.getPlayer((int)(Enum.player.player1));
             string info = "Tier : " + mPlayer.GetTier() + " Evolution Points : " + mPlayer.GetEvoPoints();
             guiText.text = info;
         }

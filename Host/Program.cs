@@ -1,0 +1,158 @@
+// The host program that plays the Unity engine's part for the game (not part of the game): it registers
+// every scene (Scenes.cs) and prefab (Prefabs.cs), loads the first scene, runs the frame loop, and turns
+// the commands typed on standard input into mouse and touch input.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Program
+	{
+		static Vector3 s_mouse;
+
+		public static int Main(string[] args)
+		{
+			int scene = 0;
+			bool touch = false;
+			int? seed = null;
+			string prefs = null;
+			for (int i = 0; i < args.Length; i++)
+			{
+				if (args[i] == "--scene") scene = int.Parse(args[++i]);
+				else if (args[i] == "--touch") touch = true;
+				else if (args[i] == "--seed") seed = int.Parse(args[++i]);
+				else if (args[i] == "--prefs") prefs = args[++i];
+				else { Console.Error.WriteLine("usage: Host [--scene N] [--touch] [--seed N] [--prefs FILE]"); return 2; }
+			}
+			Start(scene, touch, seed, prefs);
+			string line;
+			while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+				if (!Execute(line)) break;
+			return 0;
+		}
+
+		/// <summary>Registers the scenes and prefabs and loads the first scene, as at program start.</summary>
+		public static void Start(int scene, bool touch = false, int? seed = null, string prefs = null)
+		{
+			Engine.Reset();
+			if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
+			PlayerPrefs.File = prefs ?? "playerprefs.txt";
+			Scenes.Register(touch);
+			Prefabs.Register();
+			s_mouse = Vector3.zero;
+			Engine.LoadScene(scene);
+		}
+
+		/// <summary>Runs one command line; false when the program should end.</summary>
+		public static bool Execute(string line)
+		{
+			string[] a = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+			if (a.Length == 0 || a[0].StartsWith("#")) return true;
+			try
+			{
+				switch (a[0])
+				{
+					case "wait": Wait(F(a[1])); break;
+					case "click": ClickElement(a[1]); break;
+					case "clickat": Click(new Vector3(F(a[1]), F(a[2]), 0)); break;
+					case "gui": Click(new Vector3(F(a[1]), Screen.height - F(a[2]), 0)); break;
+					case "type": GUI.Type(line.Trim().Substring(4).Trim()); Frame(s_mouse, false); break;
+					case "set": Set(a[1], a[2], string.Join(" ", a.Skip(3))); break;
+					case "show": Show(); break;
+					case "quit": return false;
+					default: Say("unknown command: " + a[0]); break;
+				}
+			}
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+			{
+				Say("bad command: " + line.Trim() + " (" + e.Message + ")");
+			}
+			return !Engine.QuitRequested;
+		}
+
+		static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+		static void Say(string text) { Engine.Output(text); }
+
+		static void Frame(Vector3 mouse, bool held)
+		{
+			if (Engine.QuitRequested) return;
+			s_mouse = mouse;
+			Input.SetMouse(mouse, held);
+			Engine.Step();
+		}
+
+		/// <summary>Runs frames for this many seconds of game time.</summary>
+		public static void Wait(float seconds)
+		{
+			int frames = (int)Math.Round(seconds / Time.deltaTime);
+			for (int i = 0; i < frames && !Engine.QuitRequested; i++) Frame(s_mouse, false);
+		}
+
+		/// <summary>Presses the left button at a screen point in one frame and releases it in the next.</summary>
+		public static void Click(Vector3 point)
+		{
+			Frame(point, false);
+			Frame(point, true);
+			Frame(point, false);
+		}
+
+		/// <summary>The active GUITexture or GUIText named NAME, or by a path Parent/Child.</summary>
+		public static GUIElement FindElement(string path)
+		{
+			string[] parts = path.Split('/');
+			foreach (GameObject go in Engine.Objects())
+			{
+				if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
+				Transform t = go.transform;
+				bool match = true;
+				for (int i = parts.Length - 2; i >= 0 && match; i--) { t = t.parent; match = t != null && t.name == parts[i]; }
+				GUIElement e = go.GetComponent<GUIElement>();
+				if (match && e != null && e.enabled) return e;
+			}
+			return null;
+		}
+
+		static void ClickElement(string name)
+		{
+			GUIElement e = FindElement(name);
+			if (e == null) { Say("no active element named " + name); return; }
+			Rect r = e.GetScreenRect();
+			Click(new Vector3(r.center.x, r.center.y, 0));
+		}
+
+		/// <summary>What the engine's inspector does: sets a field of a component of a named object.</summary>
+		static void Set(string objectName, string componentField, string value)
+		{
+			string[] cf = componentField.Split('.');
+			GameObject go = Engine.Objects().FirstOrDefault(o => o.name == objectName);
+			Component c = go == null ? null : go.GetComponent(cf[0]);
+			FieldInfo f = c == null ? null : c.GetType().GetField(cf[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f == null) { Say("no field " + componentField + " on " + objectName); return; }
+			object v = f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture);
+			f.SetValue(c, v);
+			Say(objectName + " " + componentField + " = " + v);
+		}
+
+		/// <summary>Prints the screen: scene, active GUITextures and GUITexts, OnGUI buttons and labels of the last frame.</summary>
+		public static void Show()
+		{
+			Say("scene " + Application.loadedLevel);
+			foreach (GameObject go in Engine.Objects())
+			{
+				if (!go.activeInHierarchy) continue;
+				GUITexture tex = go.GetComponent<GUITexture>();
+				if (tex != null && tex.enabled)
+					Say("  texture " + go.name + " " + tex.GetScreenRect() + (tex.texture != null ? " " + tex.texture.name : "") + (tex.color.a < 0.5f ? " alpha " + tex.color.a.ToString("F2") : ""));
+				GUIText text = go.GetComponent<GUIText>();
+				if (text != null && text.enabled && text.text != "")
+					Say("  text " + go.name + " \"" + text.text.Replace("\n", "|") + "\"");
+			}
+			foreach (GUI.Drawn d in GUI.LastFrame)
+				Say("  gui " + d.kind + " \"" + d.text + "\" " + d.rect);
+		}
+	}
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.IO;
+using System.Xml.Serialization;
+
+/// <summary>
+/// Reads the XML text assets under Resources into objects; callers cast the result to the type
+/// they asked for.
+/// </summary>
+public static class XmlManager
+{
+	/// <summary>
+	/// Deserialises the TextAsset at path (a Resources path without extension) into type. Returns
+	/// null, with a log line, when there is no such asset or its text does not parse as type.
+	/// </summary>
+	public static object LoadInstanceAsXml(string path, System.Type type)
+	{
+		TextAsset asset = Resources.Load(path) as TextAsset;
+		if (asset == null)
+		{
+			Debug.LogError("XmlManager: no XML asset at " + path);
+			return null;
+		}
+
+		try
+		{
+			XmlSerializer serializer = new XmlSerializer(type);
+			using (StringReader reader = new StringReader(asset.text))
+			{
+				return serializer.Deserialize(reader);
+			}
+		}
+		catch (System.Exception ex)
+		{
+			string reason = ex.Message;
+			if (ex.InnerException != null)
+			{
+				reason += " " + ex.InnerException.Message;
+			}
+			Debug.LogError("XmlManager: " + path + " does not parse as " + type.Name + ": " + reason);
+			return null;
+		}
+	}
+}
