@@ -31,39 +31,45 @@ public class iTween : MonoBehaviour
 	public static void FadeTo(GameObject target, Hashtable args) { Fade(target, args, false); }
 	public static void FadeFrom(GameObject target, Hashtable args) { Fade(target, args, true); }
 
-	/// <summary>Alpha of the GUITexture, GUIText and renderer colours of the object and its children; "amount" before "alpha".</summary>
+	// The alpha each element had before it was first faded: what FadeFrom returns to.
+	static readonly System.Runtime.CompilerServices.ConditionalWeakTable<object, object> s_restAlpha = new System.Runtime.CompilerServices.ConditionalWeakTable<object, object>();
+
+	/// <summary>
+	/// Alpha of the GUITexture, GUIText and renderer colours of the object and its children ("amount", else
+	/// "alpha"): FadeTo fades to the value, FadeFrom jumps to it and fades back to the element's own alpha.
+	/// </summary>
 	static void Fade(GameObject target, Hashtable args, bool from)
 	{
 		args = Clean(args);
 		float value = Convert.ToSingle(args.ContainsKey("amount") ? args["amount"] : args.ContainsKey("alpha") ? args["alpha"] : 0f);
-		List<Func<float>> getters = new List<Func<float>>();
+		List<Func<float>> alphas = new List<Func<float>>();
 		List<Action<float>> setters = new List<Action<float>>();
+		List<float> rests = new List<float>();
 		foreach (GUITexture t in target.GetComponentsInChildren<GUITexture>(true))
 		{
 			GUITexture e = t;
-			getters.Add(() => e.color.a);
-			setters.Add(a => { Color c = e.color; c.a = a; e.color = c; });
+			Add(e, () => e.color.a, a => { Color c = e.color; c.a = a; e.color = c; }, alphas, setters, rests);
 		}
-		foreach (GUIText t in target.GetComponentsInChildren<GUIText>(true))
+		List<Material> materials = new List<Material>();
+		foreach (GUIText t in target.GetComponentsInChildren<GUIText>(true)) materials.Add(t.material);
+		foreach (Renderer r in target.GetComponentsInChildren<Renderer>(true)) materials.Add(r.material);
+		foreach (Material m in materials)
+			Add(m, () => m.color.a, a => m.color = new Color(m.color.r, m.color.g, m.color.b, a), alphas, setters, rests);
+		float[] start = new float[setters.Count], end = new float[setters.Count];
+		for (int i = 0; i < setters.Count; i++)
 		{
-			Material m = t.material;
-			getters.Add(() => m.color.a);
-			setters.Add(a => m.color = new Color(m.color.r, m.color.g, m.color.b, a));
-		}
-		foreach (Renderer r in target.GetComponentsInChildren<Renderer>(true))
-		{
-			Material m = r.material;
-			getters.Add(() => m.color.a);
-			setters.Add(a => m.color = new Color(m.color.r, m.color.g, m.color.b, a));
-		}
-		float[] start = new float[getters.Count], end = new float[getters.Count];
-		for (int i = 0; i < getters.Count; i++)
-		{
-			start[i] = from ? value : getters[i]();
-			end[i] = from ? getters[i]() : value;
+			start[i] = from ? value : alphas[i]();
+			end[i] = from ? rests[i] : value;
 			setters[i](start[i]);
 		}
 		Launch(target, "fade", args, t => { for (int i = 0; i < setters.Count; i++) setters[i](start[i] + (end[i] - start[i]) * t); });
+	}
+
+	static void Add(object element, Func<float> alpha, Action<float> setter, List<Func<float>> alphas, List<Action<float>> setters, List<float> rests)
+	{
+		alphas.Add(alpha);
+		setters.Add(setter);
+		rests.Add((float)s_restAlpha.GetValue(element, e => alpha()));
 	}
 
 	/// <summary>Moves to "position", or along the points of "path"; turns to "looktarget" or along the path with "orienttopath".</summary>

@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+namespace Game.Tests
+{
+	/// <summary>Runs the game as the host program does, with its own PlayerPrefs file and the log kept.</summary>
+	public abstract class HostTest : IDisposable
+	{
+		protected readonly StringWriter Log = new StringWriter();
+		protected readonly string PrefsFile = Path.GetTempFileName();
+
+		protected void Start(int scene, string prefs = "", bool touch = false, int seed = 1)
+		{
+			File.WriteAllText(PrefsFile, prefs);
+			Engine.Output = line => Log.WriteLine(line);
+			Host.Program.Start(scene, touch, seed, PrefsFile);
+		}
+
+		/// <summary>Runs host commands; false once one of them ended the program.</summary>
+		protected bool Run(params string[] commands)
+		{
+			foreach (string c in commands) if (!Host.Program.Execute(c)) return false;
+			return true;
+		}
+
+		protected static T Find<T>(string name) where T : Component
+		{
+			GameObject go = GameObject.Find(name);
+			return go == null ? null : go.GetComponent<T>();
+		}
+
+		public void Dispose()
+		{
+			Engine.Output = Console.WriteLine;
+			File.Delete(PrefsFile);
+		}
+	}
+}
