@@ -7,6 +7,16 @@ namespace Host
 {
 	public static class Prefabs
 	{
+		static readonly Type[] s_objectClasses = {
+			typeof(ObjectHQ), typeof(SoldierObject), typeof(JesterObject), typeof(BerserkerObject), typeof(LeaderObject),
+			typeof(TankerObject), typeof(SniperObject), typeof(HealerObject), typeof(CardObjects) };
+		static readonly string[] s_props = {
+			"Prop", "lava01", "lava02", "lava03", "3seperate_rocks_01", "3tip_rock_01", "3tip_rock_02", "3tip_rock_03",
+			"hook_rock_01", "hook_rock_02", "hook_rock_03", "greenMountain1", "new_prop1", "new_prop2", "new_prop3",
+			"new_prop4", "new_prop5", "new_prop6", "new_prop7", "new_prop8", "new_prop9", "new_prop10" };
+		/// <summary>The board's hex side (HexGrid.HexSideLength): a tile's collider is one hex wide.</summary>
+		public const float HexSide = 0.0105f;
+
 		static readonly Type[] s_cardClasses = {
 			typeof(CardHQ), typeof(SoldierCard), typeof(JesterCard), typeof(BerserkerCard), typeof(LeaderCard),
 			typeof(TankerCard), typeof(SniperCard), typeof(HealerCard), typeof(LegendaryCard) };
@@ -18,7 +28,23 @@ namespace Host
 			{
 				Unit u = unit;
 				Engine.RegisterPrefab("Prefab/Card/" + u.name + "Card", () => Card(u));
+				Engine.RegisterPrefab("Prefab/CardObjects/" + u.name, () => Unit(u));
 			}
+			foreach (string name in new[] { "HexTile", "HexTile2", "Tile001", "Tile002", "Tile003", "Tile004", "Tile005", "Tile006",
+				"Tile007", "Tile008", "Tile009", "Tile010", "Tile011", "Tile012", "Tile013", "Tile014" })
+			{
+				string n = name;
+				Engine.RegisterPrefab("Prefab/Tile/" + n, () => Tile(n));
+			}
+			Engine.RegisterPrefab("Prefab/Tile/TileGlow", () => Model("TileGlow"));
+			Engine.RegisterPrefab("Prefab/Relics/LavaRock", Relic);
+			foreach (string name in s_props)
+			{
+				string n = name;
+				Engine.RegisterPrefab("Prefab/Props/" + n, () => Model(n));
+			}
+			Engine.RegisterPrefab("Particles/Prefab/DefaultAttack", () => Model("DefaultAttack"));
+			Engine.RegisterPrefab("Particles/Prefab/DefaultAura", () => Model("DefaultAura"));
 			foreach (string name in new[] { "Error", "SelectCard", "UpgradeCard", "PlaceCard" })
 				Engine.RegisterPrefab("Sound/Effect/" + name, () => SoundObject(name));
 			foreach (string name in new[] { "bgm_Menu", "bgm_DrumOfWar" })
@@ -40,6 +66,68 @@ namespace Host
 			card.cardBulletLockedTexture = Scenes.Placeholder("cardBulletLockedTexture", 64, 64);
 			card.unit = Resources.Load("Prefab/CardObjects/" + unit.name, typeof(GameObject)) as GameObject;
 			Scenes.Text("Cost", go.transform, 0, 0, 16, 0.1f);
+			return go;
+		}
+
+		/// <summary>An object drawn by a mesh renderer (props, glows, effects); nothing is drawn here.</summary>
+		static GameObject Model(string name)
+		{
+			GameObject go = new GameObject(name);
+			go.AddComponent<MeshRenderer>();
+			return go;
+		}
+
+		/// <summary>A board tile: Tile, renderer, a collider one hex wide, touch listener, layer 8.</summary>
+		static GameObject Tile(string name)
+		{
+			GameObject go = Model(name);
+			go.layer = 8;
+			Tile tile = go.AddComponent<Tile>();
+			tile.prvTextPrefab = new GameObject("PrvText");
+			tile.prvTextPrefab.AddComponent<TextMesh>();
+			Mesh hex = new Mesh();
+			hex.vertices = new Vector3[6];
+			for (int i = 0; i < 6; i++)
+				hex.vertices[i] = Quaternion.Euler(0, 60 * i, 0) * new Vector3(0, 0, HexSide * 0.8660254f);
+			go.AddComponent<MeshCollider>().sharedMesh = hex;
+			go.AddComponent<TouchListener>();
+			return go;
+		}
+
+		static GameObject Relic()
+		{
+			GameObject go = new GameObject("LavaRock");
+			go.AddComponent<RelicObject>();
+			Model("model").AddComponent<Animation>().transform.parent = go.transform;
+			return go;
+		}
+
+		/// <summary>
+		/// A unit: its *Object class (by unit type; the HQ an ObjectHQ, the legendary weapon a plain CardObjects), an
+		/// EffectStruct whose type makes its attack a real effect (melee a teleport, ranged a projectile, the HQ and
+		/// the legendary weapon a line), children model (with an animation and a mesh) and HP (HealPointBar), tag Unit.
+		/// </summary>
+		static GameObject Unit(Unit unit)
+		{
+			GameObject go = new GameObject(unit.name);
+			go.tag = "Unit";
+			CardObjects co = (CardObjects)go.AddComponent(s_objectClasses[unit.type]);
+			co.m_EffectStruct = new EffectStruct {
+				m_Type = unit.type == 0 || unit.type == 8 ? (int)Enum.EffectType.ATTACK_LINE
+					: unit.attackRange > 1 ? (int)Enum.EffectType.ATTACK_PROJECTILE : (int)Enum.EffectType.ATTACK_TELEPORT,
+				m_PreTime = 0.2f, m_ProjectileTime = 0.4f, m_PostTime = 0.2f };
+			co.m_summoningEffect = new EffectStruct();
+			co.unitIdForMapEditor = unit.id;
+			GameObject model = new GameObject("model");
+			model.transform.parent = go.transform;
+			model.AddComponent<Animation>();
+			Model("mesh").transform.parent = model.transform;
+			GameObject hp = new GameObject("HP");
+			hp.transform.parent = go.transform;
+			hp.transform.localPosition = new Vector3(0, 0.02f, 0);
+			hp.AddComponent<HealPointBar>();
+			Model("hpBar").transform.parent = hp.transform;
+			Model("hpBarBase").transform.parent = hp.transform;
 			return go;
 		}
 

@@ -60,6 +60,9 @@ namespace Host
 					case "click": ClickElement(a[1]); break;
 					case "clickat": Click(new Vector3(F(a[1]), F(a[2]), 0)); break;
 					case "gui": Click(new Vector3(F(a[1]), Screen.height - F(a[2]), 0)); break;
+					case "tile": ClickTile(int.Parse(a[1])); break;
+					case "drag": Drag(new Vector3(F(a[1]), F(a[2]), 0), new Vector3(F(a[3]), F(a[4]), 0)); break;
+					case "board": Board(); break;
 					case "type": GUI.Type(line.Trim().Substring(4).Trim()); Frame(s_mouse, false); break;
 					case "set": Set(a[1], a[2], string.Join(" ", a.Skip(3))); break;
 					case "show": Show(); break;
@@ -98,6 +101,37 @@ namespace Host
 			Frame(point, false);
 			Frame(point, true);
 			Frame(point, false);
+		}
+
+		/// <summary>Holds the left button and moves from one screen point to the other over ten frames.</summary>
+		public static void Drag(Vector3 from, Vector3 to)
+		{
+			Frame(from, false);
+			for (int i = 0; i <= 10; i++) Frame(from + (to - from) * (i / 10f), true);
+			Frame(to, false);
+		}
+
+		/// <summary>Clicks at the screen point of HexGrid tile N.</summary>
+		public static void ClickTile(int index)
+		{
+			if (HexGrid.HexTiles == null || index < 0 || index >= HexGrid.HexTiles.Count) { Say("no tile " + index); return; }
+			Vector3 p = Camera.main.WorldToScreenPoint(HexGrid.GetTileGO(index).transform.position);
+			if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x >= Screen.width || p.y >= Screen.height) { Say("tile " + index + " is off screen"); return; }
+			Click(new Vector3(p.x, p.y, 0));
+		}
+
+		/// <summary>Prints each tile that has a unit or an owner: index, owner, state, unit, faction, HP.</summary>
+		public static void Board()
+		{
+			if (HexGrid.HexTiles == null) { Say("no board"); return; }
+			for (int i = 0; i < HexGrid.HexTiles.Count; i++)
+			{
+				Tile t = HexGrid.GetTile(i);
+				CardObjects u = t.unitInTile;
+				if (u == null && t.tileOwner == -1 && t.tileState == 0) continue;
+				string unit = u == null ? "" : "  " + u.name + " faction " + u.GetFaction() + " HP " + u.GetHP() + "/" + u.GetHPMax() + (u.HasInit() ? "" : " (summoning)");
+				Say("  tile " + i + " owner " + t.tileOwner + " state " + (Enum.tileState)t.tileState + unit);
+			}
 		}
 
 		/// <summary>The active GUITexture or GUIText named NAME, or by a path Parent/Child.</summary>

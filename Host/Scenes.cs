@@ -13,6 +13,7 @@ namespace Host
 		{
 			Engine.RegisterScene((int)Enum.scene.splash, Splash);
 			Engine.RegisterScene((int)Enum.scene.menu, Menu);
+			Engine.RegisterScene((int)Enum.scene.gamePlay, GamePlay);
 		}
 
 		// ---------------------------------------------------------------- helpers
@@ -67,6 +68,17 @@ namespace Host
 			Camera cam = MainCamera();
 			CommonLib lib = Obj("CommonLib").AddComponent<CommonLib>();
 			lib.m_actualGameSize = new Vector2(1024, 768);
+			lib.m_cardDeckStartPos = new Vector2(212, 0);
+			lib.m_cardSize = new Vector2(116, 100);
+			lib.m_cardBulletSize = new Vector2(60, 60);
+			lib.m_superWeaponSize = new Vector2(60, 60);
+			lib.m_shaderTransparent = Shader.Find("Transparent/Diffuse");
+			lib.m_shaderOriginal = Shader.Find("Toon/Basic");
+			GameObject aura = (GameObject)Resources.Load("Particles/Prefab/DefaultAura");
+			lib.m_PrePlayerSpawnEffect = aura;
+			lib.m_PreNonPlayerSpawnEffect = aura;
+			lib.m_UnitDieEffect = new EffectStruct { m_Type = (int)Enum.EffectType.ONE_TILE, m_PreEffect = aura, m_PreTime = 0.5f };
+			lib.m_UnitSummonFinishEffect = new EffectStruct { m_Type = (int)Enum.EffectType.ONE_TILE, m_PreEffect = aura, m_PreTime = 0.5f };
 			lib.m_errorSoundPrefab = Prefabs.Sound("Error");
 			lib.m_selectCardSoundPrefab = Prefabs.Sound("SelectCard");
 			lib.m_upgradeCardSoundPrefab = Prefabs.Sound("UpgradeCard");
@@ -88,6 +100,15 @@ namespace Host
 			InputManager input = Obj("InputManager").AddComponent<InputManager>();
 			input.m_uiCamera = cam;
 			return input;
+		}
+
+		/// <summary>A pop-up under PopUpManager: the object with its script and the named GUITexture children.</summary>
+		public static T PopUp<T>(Transform manager, string name, params string[] children) where T : Component
+		{
+			GameObject go = Obj(name, manager);
+			go.transform.position = new Vector3(0, 0, 11);
+			foreach (string child in children) Tex(child, go.transform, 0, 0, 128, 48, 12);
+			return go.AddComponent<T>();
 		}
 
 		// ---------------------------------------------------------------- scenes
@@ -123,6 +144,79 @@ namespace Host
 			Tex("BtnAbout", root.transform, 0, 0, 128, 48, 1);
 			Tex("BtnCampaign", root.transform, 0, 0, 128, 48, 1);
 			Tex("BtnAction2", root.transform, 0, 0, 128, 48, 1);
+		}
+	
+
+		/// <summary>The match: board, players, hand, evo bar, timer, pop-ups, and the camera above the board.</summary>
+		static void GamePlay()
+		{
+			Camera cam = Shared();
+			cam.transform.position = new Vector3(0.02f, 0.15f, -0.05f);
+			cam.transform.rotation = Quaternion.Euler(65, 45, 0);
+			cam.gameObject.AddComponent<MouseCameraControl>();
+			Input(cam);
+			Obj("CameraController", null, typeof(CameraController));
+			Obj("Cursor", null, typeof(Cursor));
+
+			Tex("GameFlow", null, 0, 0, 0, 0, -1).gameObject.AddComponent<GameFlow>();
+			HexGrid grid = Obj("GridGenerator").AddComponent<HexGrid>();
+			grid.mapName = grid.mapDataFileName = "Map01";
+			grid.HexSideLength = Prefabs.HexSide;
+			grid.HexTilePrefab = (GameObject)Resources.Load("Prefab/Tile/HexTile");
+			Obj("PlayerManager", null, typeof(PlayerManager));
+			Obj("CardManager", null, typeof(CardManager));
+			Obj("EffectsManager", null, typeof(EffectsManager));
+			Obj("GameAIManager", null, typeof(GameAIManager));
+			Obj("MissionController", null, typeof(MissionController));
+
+			Transform pops = Obj("PopUpManager", null, typeof(PopUpManager)).transform;
+			Tex("PopUpMask", pops, 0, 0, 1024, 768, 10);
+			DialogController dialog = PopUp<DialogController>(pops, "DialogController", "DialogBackground", "DialogBox", "CharLeft", "CharRight", "CharMid");
+			dialog.gSkin = new GUISkin();
+
+			GUITexture deck = Tex("CardDeckUi", null, 0, 0, 600, 40, 1);
+			CardDeckUi deckUi = deck.gameObject.AddComponent<CardDeckUi>();
+			deckUi.startPosition = 212;
+			deckUi.m_deckBgTexture = Placeholder("m_deckBgTexture", 600, 40);
+			deckUi.m_cancelButtonTexture = Placeholder("m_cancelButtonTexture", 96, 48);
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject slot = Obj("CardSlot" + i, deck.transform);
+				slot.transform.position = new Vector3(0, 0, 2);
+				CardSlot cs = slot.AddComponent<CardSlot>();
+				cs.slotIndex = i;
+				cs.m_CardSlotCover = Placeholder("m_CardSlotCover", 116, 150);
+				cs.m_FilledStar = Placeholder("m_FilledStar", 16, 16);
+				Tex("CardSlotImage", slot.transform, 0, 0, 116, 100, 2.1f);
+				Tex("CardSlotMask", slot.transform, 0, 0, 116, 100, 2.2f).color = new Color(0, 0, 0, 0.5f);
+				Tex("CardSlotCover", slot.transform, 0, 0, 116, 150, 2.3f).tag = "cardSlot";
+				for (int s = 0; s < 3; s++) Tex("CardSlotStar" + s, slot.transform, 0, 0, 16, 16, 2.4f);
+			}
+			Tex("CardDeckCancel", deck.transform, 0, 0, 96, 48, 2.5f);
+
+			Transform evo = Obj("EvoBarUi").transform;
+			evo.position = new Vector3(0, 0, 1);
+			EvoBarUi evoBar = evo.gameObject.AddComponent<EvoBarUi>();
+			evoBar.m_backgroundTexture = Placeholder("m_backgroundTexture", 80, 520);
+			evoBar.m_fillTexture = Placeholder("m_fillTexture", 40, 280);
+			evoBar.m_coverTexture = Placeholder("m_coverTexture", 50, 300);
+			Tex("EvoBarBackground", evo, 0, 0, 80, 520, 1);
+			Tex("EvoBarFill", evo, 0, 0, 40, 280, 1.1f);
+			Tex("EvoBarCover", evo, 0, 0, 50, 300, 1.2f);
+
+			Transform top = Obj("TopPart").transform;
+			top.gameObject.AddComponent<TopPart>().m_backgroundTexture = Placeholder("m_backgroundTexture", 400, 60);
+			Tex("background", top, 0, 0, 400, 60, 1);
+			Tex("PauseGameButton", top, 0, 0, 40, 40, 1.5f).gameObject.AddComponent<PauseGameButton>().m_buttonTexture = Placeholder("m_buttonTexture", 40, 40);
+			Text("GamePlayTimerUi", top, 0, 0, 24, 1.5f);
+
+			GUIText objectivesText = Text("MissionObjectivesUI", null, 0, 0, 16, 1.5f);
+			MissionObjectivesUI objectives = objectivesText.gameObject.AddComponent<MissionObjectivesUI>();
+			objectives.m_ObjectivesButtonExpandTexture = Placeholder("m_ObjectivesButtonExpandTexture", 40, 40);
+			objectives.m_ObjectivesButtonCollapsedTexture = Placeholder("m_ObjectivesButtonCollapsedTexture", 40, 40);
+			objectives.m_ObjectivesBackgroundTexture = Placeholder("m_ObjectivesBackgroundTexture", 300, 120);
+			Tex("MissionObjectivesBackground", objectivesText.transform, 0, 0, 300, 120, 1.4f);
+			Tex("MissionObjectivesButton", objectivesText.transform, 0, 0, 40, 40, 1.6f);
 		}
 	}
 }

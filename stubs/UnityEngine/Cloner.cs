@@ -52,6 +52,29 @@ namespace UnityEngine
 			return copy;
 		}
 
+		/// <summary>
+		/// As Unity's serialiser leaves them on a new component: no serialised string, array, list or
+		/// [Serializable] value is null (strings are empty, collections empty, values new).
+		/// </summary>
+		internal static void FillDefaults(object target, int depth)
+		{
+			for (Type t = target.GetType(); t != null && t != typeof(object) && t.Namespace != "UnityEngine"; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (!IsSerialized(f) || f.GetValue(target) != null || typeof(Object).IsAssignableFrom(f.FieldType)) continue;
+					Type ft = f.FieldType;
+					if (ft == typeof(string)) f.SetValue(target, "");
+					else if (ft.IsArray) f.SetValue(target, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft.IsGenericType) f.SetValue(target, Activator.CreateInstance(ft));
+					else if (depth < 7 && !ft.IsValueType && ft.GetConstructor(Type.EmptyTypes) != null)
+					{
+						object value = Activator.CreateInstance(ft);
+						FillDefaults(value, depth + 1);
+						f.SetValue(target, value);
+					}
+				}
+		}
+
 		static void CopyFields(object from, object to, Type type, Dictionary<Object, Object> map)
 		{
 			for (Type t = type; t != null && t != typeof(object) && t != typeof(Object); t = t.BaseType)

@@ -95,7 +95,9 @@ namespace UnityEngine
 		internal static void ComponentAdded(Component c)
 		{
 			MonoBehaviour b = c as MonoBehaviour;
-			if (b == null || c.gameObject.m_template) return;
+			if (b == null) return;
+			Cloner.FillDefaults(b, 0);
+			if (c.gameObject.m_template) return;
 			s_behaviours.Add(b);
 			if (!s_deferAwake && !Cloner.s_cloning && c.gameObject.activeInHierarchy) { b.m_awoken = true; Call(b, "Awake", null, false); }
 		}

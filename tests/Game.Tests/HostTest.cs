@@ -17,6 +17,17 @@ namespace Game.Tests
 			Host.Program.Start(scene, touch, seed, PrefsFile);
 		}
 
+		/// <summary>Starts the match (scene 2) as quick play on a map; the human gets these card types if given.</summary>
+		protected void StartMatch(string map = "Map01", int[] humanCards = null, int seed = 1)
+		{
+			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 1, mapName = map, mapBGMName = "bgm_DrumOfWar", mapBestTime = 120, mapBestTimeMultipler = 2 });
+			if (humanCards != null) GameFlow.setSelectedCards(new[] { new CardSet { playerId = "8", cards = humanCards, legendaryId = 22 } });
+			Start(2, seed: seed);
+			Run("wait 1");
+		}
+
+		protected static Player Human { get { return PlayerManager.getPlayer((int)Enum.player.player1); } }
+
 		/// <summary>Runs host commands; false once one of them ended the program.</summary>
 		protected bool Run(params string[] commands)
 		{
