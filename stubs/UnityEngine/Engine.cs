@@ -19,6 +19,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Func<GameObject>> s_prefabBuilders = new Dictionary<string, Func<GameObject>>();
 		static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
 		static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
+		static readonly Dictionary<Tuple<Type, string, bool>, MethodInfo> s_methods = new Dictionary<Tuple<Type, string, bool>, MethodInfo>();
 		static int s_pendingScene = -1;
 		static bool s_deferAwake;
 		internal static bool s_buildingTemplate;
@@ -164,16 +165,21 @@ namespace UnityEngine
 		/// </summary>
 		internal static bool Call(Component target, string method, object arg, bool withArg)
 		{
-			MethodInfo m = null;
-			for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
+			MethodInfo m;
+			var key = Tuple.Create(target.GetType(), method, withArg);
+			if (!s_methods.TryGetValue(key, out m))
 			{
-				foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				for (Type t = target.GetType(); t != null && m == null; t = t.BaseType)
 				{
-					if (mi.Name != method) continue;
-					int n = mi.GetParameters().Length;
-					if (withArg && n == 1) { m = mi; break; }
-					if (n == 0 && m == null) m = mi;
+					foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (mi.Name != method) continue;
+						int n = mi.GetParameters().Length;
+						if (withArg && n == 1) { m = mi; break; }
+						if (n == 0 && m == null) m = mi;
+					}
 				}
+				s_methods[key] = m;
 			}
 			if (m == null) return false;
 			try { m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null); }
