@@ -13,6 +13,9 @@ namespace Host
 		{
 			Engine.RegisterScene((int)Enum.scene.splash, Splash);
 			Engine.RegisterScene((int)Enum.scene.menu, Menu);
+			Engine.RegisterScene((int)Enum.scene.missionSelection, MissionSelection);
+			Engine.RegisterScene((int)Enum.scene.mapSelect, MapSelect);
+			Engine.RegisterScene((int)Enum.scene.howToPlay, HowToPlayScreen);
 		}
 
 		// ---------------------------------------------------------------- helpers
@@ -123,6 +126,66 @@ namespace Host
 			Tex("BtnAbout", root.transform, 0, 0, 128, 48, 1);
 			Tex("BtnCampaign", root.transform, 0, 0, 128, 48, 1);
 			Tex("BtnAction2", root.transform, 0, 0, 128, 48, 1);
+		}
+
+		static void MissionSelection()
+		{
+			Input(Shared("bgm_Menu"));
+			Obj("MissionSelectionCore").AddComponent<MissionSelectionCore>();
+			GameObject root = Obj("MissionSelectionUi");
+			MissionSelectionUi ui = root.AddComponent<MissionSelectionUi>();
+			ui.m_backgroundTexture = Placeholder("m_backgroundTexture", 1024, 768);
+			ui.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			ui.m_startButtonTexture = Placeholder("m_startButtonTexture", 128, 48);
+			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
+			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
+			ui.m_missionLockedTexture = Placeholder("m_missionLockedTexture", 400, 300);
+			Tex("mSelectionBg", root.transform, 0, 0, 1024, 768, 0);
+			Tex("mSelectionMissionPic", root.transform, 0, 0, 400, 300, 1);
+			Tex("mSelectionBtnPrev", root.transform, 0, 0, 64, 64, 2);
+			Tex("mSelectionBtnNext", root.transform, 0, 0, 64, 64, 2);
+			Tex("mSelectionBtnBack", root.transform, 0, 0, 128, 48, 2);
+			Tex("mSelectionBtnStart", root.transform, 0, 0, 128, 48, 2);
+			Text("mSelectionMapSelect", root.transform, 0, 0, 32, 1.5f);
+			Text("mSelectionDescription", root.transform, 0, 0, 20, 1.5f);
+		}
+
+		static void MapSelect()
+		{
+			Input(Shared("bgm_Menu"));
+			Obj("MapSelectionCore").AddComponent<MapSelectionCore>();
+			GameObject root = Obj("MapSelectionUi");
+			MapSelectionUi ui = root.AddComponent<MapSelectionUi>();
+			ui.m_backgroundTexture = Placeholder("m_backgroundTexture", 1024, 768);
+			ui.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			ui.m_startButtonTexture = Placeholder("m_startButtonTexture", 128, 48);
+			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
+			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
+			ui.m_missionLockedTexture = Placeholder("m_missionLockedTexture", 400, 300);
+			Tex("QPlayBg", root.transform, 0, 0, 1024, 768, 0);
+			Tex("QPlayMapPic", root.transform, 0, 0, 400, 300, 1);
+			Tex("QPlayBtnPrev", root.transform, 0, 0, 64, 64, 2);
+			Tex("QPlayBtnNext", root.transform, 0, 0, 64, 64, 2);
+			Tex("QPlayBtnBack", root.transform, 0, 0, 128, 48, 2);
+			Tex("QPlayBtnStart", root.transform, 0, 0, 128, 48, 2);
+			Text("QPlayMapSelect", root.transform, 0, 0, 32, 1.5f);
+			Text("QPlayDescription", root.transform, 0, 0, 20, 1.5f);
+		}
+
+		static void HowToPlayScreen()
+		{
+			Input(Shared("bgm_Menu"));
+			GameObject root = Obj("HowToPlay");
+			HowToPlay how = root.AddComponent<HowToPlay>();
+			how.m_backButtonTexture = Placeholder("m_backButtonTexture", 96, 40);
+			how.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 40);
+			how.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 40);
+			how.m_howToTextureList = new System.Collections.Generic.List<Texture2D>();
+			for (int i = 0; i < 3; i++) how.m_howToTextureList.Add(Placeholder("m_howToTextureList" + i, 1024, 768));
+			Tex("HowToContent", root.transform, 0, 0, 1024, 768, 0);
+			Tex("HowToBtnBack", root.transform, 0, 0, 96, 40, 1);
+			Tex("HowToBtnNext", root.transform, 0, 0, 64, 40, 2);
+			Tex("HowToBtnPrev", root.transform, 0, 0, 64, 40, 2);
 		}
 	}
 }

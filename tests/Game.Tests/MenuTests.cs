@@ -1,0 +1,104 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// The menu screens: campaign mission selection (4), quick-play map selection (5), how to play (6).
+	public class MenuTests : HostTest
+	{
+		static string Shown(string name) { return Find<GUIText>(name).text; }
+		static string Picture(string name) { Texture t = Find<GUITexture>(name).texture; return t == null ? null : t.name; }
+
+		[Fact]
+		public void CampaignStepsThroughMissionsRefusesALockedOneAndStartsTheFirst()
+		{
+			Start(0);   // the splash reads LevelLock 0 from the empty prefs
+			Run("wait 10", "click BtnCampaign", "wait 0.5");
+			Assert.Equal(4, Application.loadedLevel);
+			Assert.Equal("First Watch", Shown("mSelectionMapSelect"));
+			Assert.Null(Picture("mSelectionMissionPic"));
+			Run("click mSelectionBtnNext", "click mSelectionBtnStart", "wait 0.5");
+			Assert.Equal("m_missionLockedTexture", Picture("mSelectionMissionPic"));
+			Assert.Contains("[sound] Error", Log.ToString());
+			Assert.Equal(4, Application.loadedLevel);
+			Assert.Equal(-1, GameFlow.CurrentMissionId);
+			Run("click mSelectionBtnNext", "click mSelectionBtnNext");
+			Assert.Equal("First Watch", Shown("mSelectionMapSelect"));
+			Run("click mSelectionBtnPrev");
+			Assert.Equal("Last Stand", Shown("mSelectionMapSelect"));
+			Run("click mSelectionBtnBack", "wait 0.5");
+			Assert.Equal(1, Application.loadedLevel);
+
+			Run("click BtnCampaign", "wait 0.5", "click mSelectionBtnStart");
+			Assert.Equal(1, GameFlow.CurrentMissionId);
+			Assert.Equal("Map01", GameFlow.getSelectedMapName());
+			Assert.Equal(new[] { 1, 2, 4, 5, 7 }, GameFlow.getSelectedCardSet((int)Enum.player.player1));
+			Assert.Equal("Balanced", GameFlow.getSelectedAIType((int)Enum.player.AI1));
+			Assert.IsType<MissionKillTarget>(GameFlow.getMissionType().missionObjects[0]);
+		}
+
+		[Fact]
+		public void MissionIsOpenUpToOneAboveLevelLockAndTheScreenOpensOnTheNewest()
+		{
+			Start(0, "Level=1\n");
+			Run("wait 10", "click BtnCampaign", "wait 0.5");
+			Assert.Equal("The Ford", Shown("mSelectionMapSelect"));
+			Assert.Null(Picture("mSelectionMissionPic"));
+			Run("click mSelectionBtnNext", "click mSelectionBtnStart");
+			Assert.Equal("m_missionLockedTexture", Picture("mSelectionMissionPic"));
+			Assert.Equal(-1, GameFlow.CurrentMissionId);
+			Run("click mSelectionBtnPrev", "click mSelectionBtnStart");
+			Assert.Equal(2, GameFlow.CurrentMissionId);
+			MissionObject[] objectives = GameFlow.getMissionType().missionObjects;
+			Assert.IsType<MissionCaptureTile>(objectives[0]);
+			Assert.Equal(6, Assert.IsType<MissionKillNumber>(objectives[2]).number);
+		}
+
+		[Fact]
+		public void QuickPlayStepsThroughMapsStartsTheShownOneAndReopensOnIt()
+		{
+			Start(1);
+			Run("wait 0.1", "click BtnAction2", "wait 0.5");
+			Assert.Equal(5, Application.loadedLevel);
+			Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
+			Run("click QPlayBtnNext", "click QPlayBtnNext");
+			Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
+			Run("click QPlayBtnPrev", "click QPlayBtnStart");
+			Assert.Equal(2, GameFlow.CurrentQuickPlayId);
+			Assert.Equal("Map02", GameFlow.getSelectedMapName());
+			Assert.Equal(-1, GameFlow.CurrentMissionId);
+
+			Start(5);   // as the match's retry button loads it
+			Run("wait 0.1");
+			Assert.Equal("River Ford", Shown("QPlayMapSelect"));
+			Run("click QPlayBtnBack", "wait 0.5");
+			Assert.Equal(1, Application.loadedLevel);
+		}
+
+		[Fact]
+		public void UnknownPreviousQuickPlayMapFallsBackToTheFirst()
+		{
+			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 99 });
+			Start(5);
+			Run("wait 0.1");
+			Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
+		}
+
+		[Fact]
+		public void HowToPlayPagesWrapBothWaysAndBackReturnsToTheMenu()
+		{
+			Start(1);
+			Run("wait 0.1", "click BtnAbout", "wait 0.5");
+			Assert.Equal(6, Application.loadedLevel);
+			Assert.Equal("m_howToTextureList0", Picture("HowToContent"));
+			Run("click HowToBtnNext", "click HowToBtnNext");
+			Assert.Equal("m_howToTextureList2", Picture("HowToContent"));
+			Run("click HowToBtnNext");
+			Assert.Equal("m_howToTextureList0", Picture("HowToContent"));
+			Run("click HowToBtnPrev");
+			Assert.Equal("m_howToTextureList2", Picture("HowToContent"));
+			Run("click HowToBtnBack", "wait 0.5");
+			Assert.Equal(1, Application.loadedLevel);
+		}
+	}
+}
