@@ -13,6 +13,7 @@ namespace Host
 		{
 			Engine.RegisterScene((int)Enum.scene.splash, Splash);
 			Engine.RegisterScene((int)Enum.scene.menu, Menu);
+			Engine.RegisterScene((int)Enum.scene.deckBuilder, DeckBuilder);
 			Engine.RegisterScene((int)Enum.scene.missionSelection, MissionSelection);
 			Engine.RegisterScene((int)Enum.scene.mapSelect, MapSelect);
 			Engine.RegisterScene((int)Enum.scene.howToPlay, HowToPlayScreen);
@@ -186,6 +187,36 @@ namespace Host
 			Tex("HowToBtnBack", root.transform, 0, 0, 96, 40, 1);
 			Tex("HowToBtnNext", root.transform, 0, 0, 64, 40, 2);
 			Tex("HowToBtnPrev", root.transform, 0, 0, 64, 40, 2);
+		}
+
+		static void DeckBuilder()
+		{
+			Input(Shared("bgm_Menu"));
+			GameObject.Find("CommonLib").GetComponent<CommonLib>().m_cardSize = new Vector2(96, 128);
+			Obj("DeckBuilderCore").AddComponent<DeckBuilderCore>().m_availableCardTypes = new[] { 1, 2, 3, 4, 5, 6, 7 };
+			GameObject root = Obj("DeckBuilderUi");
+			DeckBuilderUi ui = root.AddComponent<DeckBuilderUi>();
+			ui.m_backgroundTexture = Placeholder("m_backgroundTexture", 1024, 768);
+			ui.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			ui.m_startButtonTexture = Placeholder("m_startButtonTexture", 128, 48);
+			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
+			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
+			ui.m_selectButtonTexture = Placeholder("m_selectButtonTexture", 128, 48);
+			ui.m_selectedCardEmptyTexture = Placeholder("m_selectedCardEmptyTexture", 96, 128);
+			ui.m_cardPicTexture = Placeholder("m_cardPicTexture", 192, 256);
+			ui.m_selectedCardStartPos = new Vector2(262, 200);
+			Tex("DbuilderBg", root.transform, 0, 0, 1024, 768, 0);
+			Tex("DbuilderCardSlot", root.transform, 0, 0, 192, 256, 1);
+			Tex("DbuilderBtnPrev", root.transform, 0, 0, 64, 64, 2);
+			Tex("DbuilderBtnNext", root.transform, 0, 0, 64, 64, 2);
+			Tex("DbuilderBtnSelect", root.transform, 0, 0, 128, 48, 2);
+			Tex("DbuilderBtnBack", root.transform, 0, 0, 128, 48, 2);
+			Tex("DbuilderBtnStart", root.transform, 0, 0, 128, 48, 2);
+			Text("DbuilderCardName", root.transform, 0, 0, 32, 1.5f);
+			Text("DbuilderDescription", root.transform, 0, 0, 20, 1.5f);
+			Text("DbuilderSelectedCardsTips", root.transform, 0, 0, 20, 1.5f, "Pick five cards; click a picked card to put it back");
+			Transform row = Obj("DbuilderSelectedCards", root.transform).transform;
+			for (int i = 0; i < GlobalDefinition.maxHandSize; i++) Tex("DbuilderSlot" + i, row, 0, 0, 96, 128, 1);
 		}
 	}
 }

@@ -68,8 +68,9 @@ namespace Game.Tests
 			Assert.Equal("Map02", GameFlow.getSelectedMapName());
 			Assert.Equal(-1, GameFlow.CurrentMissionId);
 
-			Start(5);   // as the match's retry button loads it
-			Run("wait 0.1");
+			Run("wait 0.5");
+			Assert.Equal(3, Application.loadedLevel);
+			Run("click DbuilderBtnBack", "wait 0.5");
 			Assert.Equal("River Ford", Shown("QPlayMapSelect"));
 			Run("click QPlayBtnBack", "wait 0.5");
 			Assert.Equal(1, Application.loadedLevel);
