@@ -14,6 +14,10 @@ namespace Host
 			Engine.RegisterScene((int)Enum.scene.splash, Splash);
 			Engine.RegisterScene((int)Enum.scene.menu, Menu);
 			Engine.RegisterScene((int)Enum.scene.gamePlay, GamePlay);
+			Engine.RegisterScene((int)Enum.scene.deckBuilder, DeckBuilder);
+			Engine.RegisterScene((int)Enum.scene.missionSelection, MissionSelection);
+			Engine.RegisterScene((int)Enum.scene.mapSelect, MapSelect);
+			Engine.RegisterScene((int)Enum.scene.howToPlay, HowToPlayScreen);
 		}
 
 		// ---------------------------------------------------------------- helpers
@@ -145,7 +149,6 @@ namespace Host
 			Tex("BtnCampaign", root.transform, 0, 0, 128, 48, 1);
 			Tex("BtnAction2", root.transform, 0, 0, 128, 48, 1);
 		}
-	
 
 		/// <summary>The match: board, players, hand, evo bar, timer, pop-ups, and the camera above the board.</summary>
 		static void GamePlay()
@@ -217,6 +220,96 @@ namespace Host
 			objectives.m_ObjectivesBackgroundTexture = Placeholder("m_ObjectivesBackgroundTexture", 300, 120);
 			Tex("MissionObjectivesBackground", objectivesText.transform, 0, 0, 300, 120, 1.4f);
 			Tex("MissionObjectivesButton", objectivesText.transform, 0, 0, 40, 40, 1.6f);
+		}
+
+		static void MissionSelection()
+		{
+			Input(Shared("bgm_Menu"));
+			Obj("MissionSelectionCore").AddComponent<MissionSelectionCore>();
+			GameObject root = Obj("MissionSelectionUi");
+			MissionSelectionUi ui = root.AddComponent<MissionSelectionUi>();
+			ui.m_backgroundTexture = Placeholder("m_backgroundTexture", 1024, 768);
+			ui.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			ui.m_startButtonTexture = Placeholder("m_startButtonTexture", 128, 48);
+			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
+			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
+			ui.m_missionLockedTexture = Placeholder("m_missionLockedTexture", 400, 300);
+			Tex("mSelectionBg", root.transform, 0, 0, 1024, 768, 0);
+			Tex("mSelectionMissionPic", root.transform, 0, 0, 400, 300, 1);
+			Tex("mSelectionBtnPrev", root.transform, 0, 0, 64, 64, 2);
+			Tex("mSelectionBtnNext", root.transform, 0, 0, 64, 64, 2);
+			Tex("mSelectionBtnBack", root.transform, 0, 0, 128, 48, 2);
+			Tex("mSelectionBtnStart", root.transform, 0, 0, 128, 48, 2);
+			Text("mSelectionMapSelect", root.transform, 0, 0, 32, 1.5f);
+			Text("mSelectionDescription", root.transform, 0, 0, 20, 1.5f);
+		}
+
+		static void MapSelect()
+		{
+			Input(Shared("bgm_Menu"));
+			Obj("MapSelectionCore").AddComponent<MapSelectionCore>();
+			GameObject root = Obj("MapSelectionUi");
+			MapSelectionUi ui = root.AddComponent<MapSelectionUi>();
+			ui.m_backgroundTexture = Placeholder("m_backgroundTexture", 1024, 768);
+			ui.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			ui.m_startButtonTexture = Placeholder("m_startButtonTexture", 128, 48);
+			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
+			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
+			ui.m_missionLockedTexture = Placeholder("m_missionLockedTexture", 400, 300);
+			Tex("QPlayBg", root.transform, 0, 0, 1024, 768, 0);
+			Tex("QPlayMapPic", root.transform, 0, 0, 400, 300, 1);
+			Tex("QPlayBtnPrev", root.transform, 0, 0, 64, 64, 2);
+			Tex("QPlayBtnNext", root.transform, 0, 0, 64, 64, 2);
+			Tex("QPlayBtnBack", root.transform, 0, 0, 128, 48, 2);
+			Tex("QPlayBtnStart", root.transform, 0, 0, 128, 48, 2);
+			Text("QPlayMapSelect", root.transform, 0, 0, 32, 1.5f);
+			Text("QPlayDescription", root.transform, 0, 0, 20, 1.5f);
+		}
+
+		static void HowToPlayScreen()
+		{
+			Input(Shared("bgm_Menu"));
+			GameObject root = Obj("HowToPlay");
+			HowToPlay how = root.AddComponent<HowToPlay>();
+			how.m_backButtonTexture = Placeholder("m_backButtonTexture", 96, 40);
+			how.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 40);
+			how.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 40);
+			how.m_howToTextureList = new System.Collections.Generic.List<Texture2D>();
+			for (int i = 0; i < 3; i++) how.m_howToTextureList.Add(Placeholder("m_howToTextureList" + i, 1024, 768));
+			Tex("HowToContent", root.transform, 0, 0, 1024, 768, 0);
+			Tex("HowToBtnBack", root.transform, 0, 0, 96, 40, 1);
+			Tex("HowToBtnNext", root.transform, 0, 0, 64, 40, 2);
+			Tex("HowToBtnPrev", root.transform, 0, 0, 64, 40, 2);
+		}
+
+		static void DeckBuilder()
+		{
+			Input(Shared("bgm_Menu"));
+			GameObject.Find("CommonLib").GetComponent<CommonLib>().m_cardSize = new Vector2(96, 128);
+			Obj("DeckBuilderCore").AddComponent<DeckBuilderCore>().m_availableCardTypes = new[] { 1, 2, 3, 4, 5, 6, 7 };
+			GameObject root = Obj("DeckBuilderUi");
+			DeckBuilderUi ui = root.AddComponent<DeckBuilderUi>();
+			ui.m_backgroundTexture = Placeholder("m_backgroundTexture", 1024, 768);
+			ui.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			ui.m_startButtonTexture = Placeholder("m_startButtonTexture", 128, 48);
+			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
+			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
+			ui.m_selectButtonTexture = Placeholder("m_selectButtonTexture", 128, 48);
+			ui.m_selectedCardEmptyTexture = Placeholder("m_selectedCardEmptyTexture", 96, 128);
+			ui.m_cardPicTexture = Placeholder("m_cardPicTexture", 192, 256);
+			ui.m_selectedCardStartPos = new Vector2(262, 200);
+			Tex("DbuilderBg", root.transform, 0, 0, 1024, 768, 0);
+			Tex("DbuilderCardSlot", root.transform, 0, 0, 192, 256, 1);
+			Tex("DbuilderBtnPrev", root.transform, 0, 0, 64, 64, 2);
+			Tex("DbuilderBtnNext", root.transform, 0, 0, 64, 64, 2);
+			Tex("DbuilderBtnSelect", root.transform, 0, 0, 128, 48, 2);
+			Tex("DbuilderBtnBack", root.transform, 0, 0, 128, 48, 2);
+			Tex("DbuilderBtnStart", root.transform, 0, 0, 128, 48, 2);
+			Text("DbuilderCardName", root.transform, 0, 0, 32, 1.5f);
+			Text("DbuilderDescription", root.transform, 0, 0, 20, 1.5f);
+			Text("DbuilderSelectedCardsTips", root.transform, 0, 0, 20, 1.5f, "Pick five cards; click a picked card to put it back");
+			Transform row = Obj("DbuilderSelectedCards", root.transform).transform;
+			for (int i = 0; i < GlobalDefinition.maxHandSize; i++) Tex("DbuilderSlot" + i, row, 0, 0, 96, 128, 1);
 		}
 	}
 }
