@@ -32,6 +32,11 @@ namespace Game.Tests
 			Assert.Equal(5, ai.Length);
 			Assert.All(ai, type => Assert.InRange(type, 1, 7));
 			Assert.Equal(22, GameFlow.getLegendaryWeaponId((int)Enum.player.player1));
+			// In the match the human's five slots hold exactly the chosen trees.
+			Run("wait 1.5");
+			Assert.Equal(2, Application.loadedLevel);
+			Enum.handIndexes[] slots = { Enum.handIndexes.card00, Enum.handIndexes.card10, Enum.handIndexes.card20, Enum.handIndexes.card30, Enum.handIndexes.card40 };
+			Assert.Equal(new[] { 1, 3, 4, 5, 5 }, System.Array.ConvertAll(slots, i => (int)Human.getHand().getCard(i).getParentCategory()));
 		}
 
 		[Fact]
