@@ -146,5 +146,6 @@ public class GUIButtonMapEditorScript : MonoBehaviour {
             mapData.maps[0].tiles[tileIndex].unitOwner = owner;                         //assign the unitOwner as an index of the tile in tiles[]
             mapData.maps[0].tiles[tileIndex].unitId = card.unitIdForMapEditor;          //assign the unitId using the cardObject on the unit
         }
+        XmlManager.SaveInstanceAsXml("Xml/" + mapName, mapData);
     }
 }

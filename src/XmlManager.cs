@@ -40,4 +40,17 @@ public static class XmlManager
 			return null;
 		}
 	}
+
+	/// <summary>
+	/// Serialises obj with its own type into the XML text asset at path (a Resources path without
+	/// extension) in the Resources folder the game reads, so LoadInstanceAsXml finds it there.
+	/// </summary>
+	public static void SaveInstanceAsXml(string path, object obj)
+	{
+		XmlSerializer serializer = new XmlSerializer(obj.GetType());
+		using (StreamWriter writer = new StreamWriter(Path.Combine(Resources.Folder, path + ".xml")))
+		{
+			serializer.Serialize(writer, obj);
+		}
+	}
 }
