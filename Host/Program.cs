@@ -20,15 +20,17 @@ namespace Host
 			bool touch = false;
 			int? seed = null;
 			string prefs = null;
+			string map = null;
 			for (int i = 0; i < args.Length; i++)
 			{
 				if (args[i] == "--scene") scene = int.Parse(args[++i]);
 				else if (args[i] == "--touch") touch = true;
 				else if (args[i] == "--seed") seed = int.Parse(args[++i]);
 				else if (args[i] == "--prefs") prefs = args[++i];
-				else { Console.Error.WriteLine("usage: Host [--scene N] [--touch] [--seed N] [--prefs FILE]"); return 2; }
+				else if (args[i] == "--map") map = args[++i];
+				else { Console.Error.WriteLine("usage: Host [--scene N] [--touch] [--seed N] [--prefs FILE] [--map NAME]"); return 2; }
 			}
-			Start(scene, touch, seed, prefs);
+			Start(scene, touch, seed, prefs, map);
 			string line;
 			while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 				if (!Execute(line)) break;
@@ -36,12 +38,12 @@ namespace Host
 		}
 
 		/// <summary>Registers the scenes and prefabs and loads the first scene, as at program start.</summary>
-		public static void Start(int scene, bool touch = false, int? seed = null, string prefs = null)
+		public static void Start(int scene, bool touch = false, int? seed = null, string prefs = null, string map = null)
 		{
 			Engine.Reset();
 			if (seed.HasValue) UnityEngine.Random.seed = seed.Value;
 			PlayerPrefs.File = prefs ?? "playerprefs.txt";
-			Scenes.Register(touch);
+			Scenes.Register(touch, map);
 			Prefabs.Register();
 			s_mouse = Vector3.zero;
 			Engine.LoadScene(scene);

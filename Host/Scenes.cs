@@ -9,11 +9,16 @@ namespace Host
 {
 	public static class Scenes
 	{
-		public static void Register(bool touch)
+		/// <summary>The map name the scenes' GridGenerator is authored with (the host's --map); null for the default.</summary>
+		static string s_map;
+
+		public static void Register(bool touch, string map = null)
 		{
+			s_map = map;
 			Engine.RegisterScene((int)Enum.scene.splash, Splash);
 			Engine.RegisterScene((int)Enum.scene.menu, Menu);
 			Engine.RegisterScene((int)Enum.scene.gamePlay, GamePlay);
+			Engine.RegisterScene((int)Enum.scene.mapEditor, MapEditor);
 		}
 
 		// ---------------------------------------------------------------- helpers
@@ -160,7 +165,7 @@ namespace Host
 
 			Tex("GameFlow", null, 0, 0, 0, 0, -1).gameObject.AddComponent<GameFlow>();
 			HexGrid grid = Obj("GridGenerator").AddComponent<HexGrid>();
-			grid.mapName = grid.mapDataFileName = "Map01";
+			grid.mapName = grid.mapDataFileName = s_map ?? "Map01";
 			grid.HexSideLength = Prefabs.HexSide;
 			grid.HexTilePrefab = (GameObject)Resources.Load("Prefab/Tile/HexTile");
 			Obj("PlayerManager", null, typeof(PlayerManager));
@@ -217,6 +222,27 @@ namespace Host
 			objectives.m_ObjectivesBackgroundTexture = Placeholder("m_ObjectivesBackgroundTexture", 300, 120);
 			Tex("MissionObjectivesBackground", objectivesText.transform, 0, 0, 300, 120, 1.4f);
 			Tex("MissionObjectivesButton", objectivesText.transform, 0, 0, 40, 40, 1.6f);
+		}
+
+		/// <summary>
+		/// The map editor: the map named by --map with its preset units, else (createEmptyMap clears the grid's
+		/// map name) a blank board of 8 columns and 10 rows of the default tile; the camera straight above it.
+		/// </summary>
+		static void MapEditor()
+		{
+			Camera cam = Shared();
+			cam.transform.position = new Vector3(0.065f, 0.25f, 0.07f);
+			cam.transform.rotation = Quaternion.Euler(90, 0, 0);
+			MapEditorVars vars = Obj("MapInitialize").AddComponent<MapEditorVars>();
+			vars.createEmptyMap = s_map == null;
+			vars.mapRow = 10;
+			vars.mapCol = 8;
+			vars.defaultTile = (GameObject)Resources.Load("Prefab/Tile/Tile001");
+			HexGrid grid = Obj("GridGenerator").AddComponent<HexGrid>();
+			grid.mapName = grid.mapDataFileName = s_map ?? "Map01";
+			grid.HexSideLength = Prefabs.HexSide;
+			grid.HexTilePrefab = (GameObject)Resources.Load("Prefab/Tile/HexTile");
+			Obj("GUIButtonMapEditorScript", null, typeof(GUIButtonMapEditorScript));
 		}
 	}
 }
