@@ -21,7 +21,7 @@ namespace Game.Tests
 		protected void StartMatch(string map = "Map01", int[] humanCards = null, int seed = 1)
 		{
 			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 1, mapName = map, mapBGMName = "bgm_DrumOfWar", mapBestTime = 120, mapBestTimeMultipler = 2 });
-			if (humanCards != null) GameFlow.setSelectedCards(new[] { new CardSet { playerId = "8", cards = humanCards, legendaryId = 22 } });
+			GameFlow.setSelectedCards(humanCards == null ? null : new[] { new CardSet { playerId = "8", cards = humanCards, legendaryId = 22 } });
 			Start(2, seed: seed);
 			Run("wait 1");
 		}
