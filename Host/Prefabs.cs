@@ -45,7 +45,7 @@ namespace Host
 			}
 			Engine.RegisterPrefab("Particles/Prefab/DefaultAttack", () => Model("DefaultAttack"));
 			Engine.RegisterPrefab("Particles/Prefab/DefaultAura", () => Model("DefaultAura"));
-			foreach (string name in new[] { "Error", "SelectCard", "UpgradeCard", "PlaceCard" })
+			foreach (string name in new[] { "Error", "SelectCard", "UpgradeCard", "PlaceCard", "PopUp" })
 				Engine.RegisterPrefab("Sound/Effect/" + name, () => SoundObject(name));
 			foreach (string name in new[] { "bgm_Menu", "bgm_DrumOfWar" })
 				Engine.RegisterPrefab("Sound/BGM/Prefab/" + name, () => SoundObject(name));

@@ -111,6 +111,14 @@ namespace Host
 			return go.AddComponent<T>();
 		}
 
+		/// <summary>Gives a pop-up's child its authored size and depth (a background lies below its buttons).</summary>
+		static void Inset(Component popUp, string child, float w, float h, float z)
+		{
+			Transform t = popUp.transform.Find(child);
+			t.position = new Vector3(0, 0, z);
+			t.guiTexture.pixelInset = new Rect(0, 0, w, h);
+		}
+
 		// ---------------------------------------------------------------- scenes
 
 		static void Splash()
@@ -173,6 +181,23 @@ namespace Host
 			Tex("PopUpMask", pops, 0, 0, 1024, 768, 10);
 			DialogController dialog = PopUp<DialogController>(pops, "DialogController", "DialogBackground", "DialogBox", "CharLeft", "CharRight", "CharMid");
 			dialog.gSkin = new GUISkin();
+			OptionMenu options = PopUp<OptionMenu>(pops, "OptionMenu", "Optionbackground", "OptionBackButton", "OptionMainMenuButton", "OptionBGMToggleButton", "OptionSoundToggleButton");
+			Inset(options, "Optionbackground", 420, 420, 11.5f);
+			Inset(options, "OptionBGMToggleButton", 32, 32, 12);
+			Inset(options, "OptionSoundToggleButton", 32, 32, 12);
+			options.m_backgroundTexture = Placeholder("m_backgroundTexture", 420, 420);
+			options.m_backButtonTexture = Placeholder("m_backButtonTexture", 128, 48);
+			options.m_mainMenuButtonTexture = Placeholder("m_mainMenuButtonTexture", 128, 48);
+			options.m_tickButtonTexture = Placeholder("m_tickButtonTexture", 32, 32);
+			options.m_untickButtonTexture = Placeholder("m_untickButtonTexture", 32, 32);
+			options.gameObject.AddComponent<AudioSoundEffect>().Sound = Prefabs.Sound("PopUp");
+			ConfirmationPopUp confirmation = PopUp<ConfirmationPopUp>(pops, "ConfirmationPopUp", "ConfirmationBg", "ConfirmationBtnOk", "ConfirmationBtnCancel");
+			Inset(confirmation, "ConfirmationBg", 400, 200, 11.5f);
+			Text("ConfirmationText", confirmation.transform, 0, 0, 20, 11.6f);
+			confirmation.m_backgroundTexture = Placeholder("m_backgroundTexture", 400, 200);
+			confirmation.m_OkButtonTexture = Placeholder("m_OkButtonTexture", 128, 48);
+			confirmation.m_CancelButtonTexture = Placeholder("m_CancelButtonTexture", 128, 48);
+			confirmation.gameObject.AddComponent<AudioSoundEffect>().Sound = Prefabs.Sound("PopUp");
 
 			GUITexture deck = Tex("CardDeckUi", null, 0, 0, 600, 40, 1);
 			CardDeckUi deckUi = deck.gameObject.AddComponent<CardDeckUi>();
