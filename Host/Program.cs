@@ -13,6 +13,7 @@ namespace Host
 	public static class Program
 	{
 		static Vector3 s_mouse;
+		static Vector2 s_touch;
 
 		public static int Main(string[] args)
 		{
@@ -44,6 +45,7 @@ namespace Host
 			Scenes.Register(touch);
 			Prefabs.Register();
 			s_mouse = Vector3.zero;
+			s_touch = Vector2.zero;
 			Engine.LoadScene(scene);
 		}
 
@@ -63,6 +65,8 @@ namespace Host
 					case "tile": ClickTile(int.Parse(a[1])); break;
 					case "drag": Drag(new Vector3(F(a[1]), F(a[2]), 0), new Vector3(F(a[3]), F(a[4]), 0)); break;
 					case "board": Board(); break;
+					case "touch": TouchFrame(new Vector2(F(a[1]), F(a[2])), (TouchPhase)System.Enum.Parse(typeof(TouchPhase), a[3], true)); break;
+					case "tap": TapElement(a[1]); break;
 					case "type": GUI.Type(line.Trim().Substring(4).Trim()); Frame(s_mouse, false); break;
 					case "set": Set(a[1], a[2], string.Join(" ", a.Skip(3))); break;
 					case "show": Show(); break;
@@ -111,6 +115,15 @@ namespace Host
 			Frame(to, false);
 		}
 
+		/// <summary>One frame with one touch (finger 0) at a screen point; its delta is the move since the previous touch, none when it begins.</summary>
+		public static void TouchFrame(Vector2 position, TouchPhase phase)
+		{
+			Vector2 delta = phase == TouchPhase.Began ? Vector2.zero : position - s_touch;
+			s_touch = position;
+			Input.AddTouch(new Touch { fingerId = 0, position = position, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase });
+			Frame(s_mouse, false);
+		}
+
 		/// <summary>Clicks at the screen point of HexGrid tile N.</summary>
 		public static void ClickTile(int index)
 		{
@@ -156,6 +169,15 @@ namespace Host
 			if (e == null) { Say("no active element named " + name); return; }
 			Rect r = e.GetScreenRect();
 			Click(new Vector3(r.center.x, r.center.y, 0));
+		}
+
+		static void TapElement(string name)
+		{
+			GUIElement e = FindElement(name);
+			if (e == null) { Say("no active element named " + name); return; }
+			Rect r = e.GetScreenRect();
+			TouchFrame(r.center, TouchPhase.Began);
+			TouchFrame(r.center, TouchPhase.Ended);
 		}
 
 		/// <summary>What the engine's inspector does: sets a field of a component of a named object.</summary>
