@@ -60,7 +60,7 @@ namespace Host
 			tex.pixelInset = new Rect(0, 0, 96, 128);
 			Card card = (Card)go.AddComponent(s_cardClasses[unit.type]);
 			card.deckBuilderCardTexture = Scenes.Placeholder("deckBuilderCardTexture", 192, 256);
-			card.cardTexture = Scenes.Placeholder("cardTexture", 96, 128);
+			card.cardTexture = Scenes.Placeholder(unit.name + "Card.cardTexture", 96, 128);
 			card.cardBulletTexture = Scenes.Placeholder("cardBulletTexture", 64, 64);
 			card.cardBulletReadyTexture = Scenes.Placeholder("cardBulletReadyTexture", 64, 64);
 			card.cardBulletLockedTexture = Scenes.Placeholder("cardBulletLockedTexture", 64, 64);

@@ -9,12 +9,15 @@ namespace Host
 {
 	public static class Scenes
 	{
+		static bool s_touch;
+
 		public static void Register(bool touch)
 		{
+			s_touch = touch;
 			Engine.RegisterScene((int)Enum.scene.splash, Splash);
 			Engine.RegisterScene((int)Enum.scene.menu, Menu);
 			Engine.RegisterScene((int)Enum.scene.gamePlay, GamePlay);
-			Engine.RegisterScene((int)Enum.scene.deckBuilder, DeckBuilder);
+			Engine.RegisterScene((int)Enum.scene.deckBuilder, touch ? TouchDeckBuilder : DeckBuilder);
 			Engine.RegisterScene((int)Enum.scene.missionSelection, MissionSelection);
 			Engine.RegisterScene((int)Enum.scene.mapSelect, MapSelect);
 			Engine.RegisterScene((int)Enum.scene.howToPlay, HowToPlayScreen);
@@ -106,6 +109,14 @@ namespace Host
 			return input;
 		}
 
+		/// <summary>TouchInput, delivering the touches in place of InputManager.</summary>
+		public static TouchInput Touches(Camera cam)
+		{
+			TouchInput input = Obj("TouchInput").AddComponent<TouchInput>();
+			input.m_uiCamera = cam;
+			return input;
+		}
+
 		/// <summary>A pop-up under PopUpManager: the object with its script and the named GUITexture children.</summary>
 		public static T PopUp<T>(Transform manager, string name, params string[] children) where T : Component
 		{
@@ -157,7 +168,7 @@ namespace Host
 			cam.transform.position = new Vector3(0.02f, 0.15f, -0.05f);
 			cam.transform.rotation = Quaternion.Euler(65, 45, 0);
 			cam.gameObject.AddComponent<MouseCameraControl>();
-			Input(cam);
+			if (s_touch) Touches(cam); else Input(cam);
 			Obj("CameraController", null, typeof(CameraController));
 			Obj("Cursor", null, typeof(Cursor));
 
@@ -310,6 +321,24 @@ namespace Host
 			Text("DbuilderSelectedCardsTips", root.transform, 0, 0, 20, 1.5f, "Pick five cards; click a picked card to put it back");
 			Transform row = Obj("DbuilderSelectedCards", root.transform).transform;
 			for (int i = 0; i < GlobalDefinition.maxHandSize; i++) Tex("DbuilderSlot" + i, row, 0, 0, 96, 128, 1);
+		}
+
+		/// <summary>The touch deck builder: a card per type above the hand row (cells 128 px from the left), and Play.
+		/// ButtonScript switches on each object's touch (copies included).</summary>
+		static void TouchDeckBuilder()
+		{
+			Touches(Shared("bgm_Menu"));
+			string[] cards = { "SoldierCard", "JesterCard", "BerserkerCard", "LeaderCard", "TankerCard", "SniperCard", "HealerCard" };
+			for (int i = 0; i < cards.Length; i++)
+			{
+				GameObject card = Tex(cards[i], null, 64 + 128 * i, 400, 128, 160, 1).gameObject;
+				card.AddComponent<TouchListener>();
+				card.AddComponent<DeckBuildingCard>();
+				card.AddComponent<ButtonScript>();
+			}
+			GameObject play = Tex("Play", null, 832, 40, 128, 48, 1).gameObject;
+			play.AddComponent<TouchListener>();
+			play.AddComponent<ButtonScript>();
 		}
 	}
 }

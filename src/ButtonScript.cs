@@ -22,6 +22,14 @@ public class ButtonScript : MonoBehaviour {
 				if (listener.isObjectTouched()){
 					// Play starts the game only once the deck holds exactly a full hand.
 					if(this.gameObject.name == "Play" && DeckBuildingCard.deckBuildingCardEnumList.Count == GlobalDefinition.maxHandSize){
+						// hand the chosen types to the match as the human player's card set
+						CardSet cardSet = new CardSet();
+						cardSet.playerId = ((int)Enum.player.player1).ToString();
+						cardSet.legendaryId = 22;
+						cardSet.cards = new int[DeckBuildingCard.deckBuildingCardEnumList.Count];
+						for(int i=0; i<cardSet.cards.Length; ++i)
+							cardSet.cards[i] = (int)DeckBuildingCard.deckBuildingCardEnumList[i];
+						GameFlow.setSelectedCards(new CardSet[] { cardSet });
 						Application.LoadLevelAsync(2);  //Loading the gameplay staus
 						// Touch is turned off after loading starts so more taps do not load the
 						// scene again.

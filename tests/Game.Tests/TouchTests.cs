@@ -1,0 +1,44 @@
+using UnityEngine;
+using Xunit;
+
+namespace Game.Tests
+{
+	// Touch play (--touch): the touch deck builder, scene 3, and panning the match's board by touch.
+	public class TouchTests : HostTest
+	{
+		[Fact]
+		public void TappedCardsFillTheHandRowAndPlayHandsAFullHandToTheMatch()
+		{
+			Start(3, touch: true);
+			Run("wait 0.1", "tap SoldierCard", "tap JesterCard", "tap TankerCard", "tap JesterCard(Clone)");
+			Assert.Equal(new[] { Enum.card.soldier, Enum.card.tanker }, DeckBuildingCard.deckBuildingCardEnumList);
+			Assert.Equal(new Rect(128, 0, 128, 160), Find<GUITexture>("TankerCard(Clone)").pixelInset);
+			Assert.Null(GameObject.Find("JesterCard(Clone)"));
+			Run("tap Play", "wait 0.2");
+			Assert.Equal(3, Application.loadedLevel);
+			Run("tap SniperCard", "tap HealerCard", "tap LeaderCard", "tap BerserkerCard");
+			Assert.Equal(5, DeckBuildingCard.deckBuildingCardEnumList.Count);
+			Assert.Null(GameObject.Find("BerserkerCard(Clone)"));
+			Run("tap Play", "wait 1.5");
+			Assert.Equal(2, Application.loadedLevel);
+			Enum.handIndexes[] slots = { Enum.handIndexes.card00, Enum.handIndexes.card10, Enum.handIndexes.card20, Enum.handIndexes.card30, Enum.handIndexes.card40 };
+			Assert.Equal(new[] { 1, 5, 6, 7, 4 }, System.Array.ConvertAll(slots, i => (int)Human.getHand().getCard(i).getParentCategory()));
+			Assert.Equal(22, GameFlow.getLegendaryWeaponId((int)Enum.player.player1));
+			GameFlow.setSelectedCards(null); // the other matches start with the default hands
+		}
+
+		[Fact]
+		public void OneFingerDragOnTheBoardPansTheCameraUntilTheTouchEnds()
+		{
+			Start(2, touch: true);
+			Run("wait 1");
+			Vector3 before = Camera.main.transform.position;
+			Run("touch 500 400 began", "touch 550 425 moved", "touch 600 450 moved");
+			Vector3 after = Camera.main.transform.position;
+			Assert.True(after.x > before.x && after.z > before.z);
+			Assert.Equal(before.y, after.y);
+			Run("touch 600 450 ended", "wait 0.5");
+			Assert.Equal(after, Camera.main.transform.position);
+		}
+	}
+}
