@@ -117,7 +117,7 @@ namespace UnityEngine
 		public static void Type(string text) { s_typed = text; }
 
 		internal static void Reset() { s_drawn.Clear(); s_lastDrawn.Clear(); s_focus = null; s_typed = null; }
-		internal static void BeginFrame() { s_lastDrawn = s_drawn; s_drawn = new List<Drawn>(); }
+		internal static void BeginFrame() { s_drawn = new List<Drawn>(); s_lastDrawn = s_drawn; }
 
 		internal static IEnumerable<GUIElement> Elements()
 		{
