@@ -98,8 +98,13 @@ public class DialogController : PopUpBase {
         // Unknown ids do nothing: no popup opens and the game is not paused.
         if (dc.dialogList.ContainsKey(id) == true)
 		{
-            PopUpManager.showPopUp((int)Enum.PopType.POP_DIALOG);
-            GameFlow.pauseGame();
+            // A dialog already showing has opened the popup and paused the game; pausing again
+            // would make resumeGame restore the paused state.
+            if (dc.currDialog == null)
+            {
+                PopUpManager.showPopUp((int)Enum.PopType.POP_DIALOG);
+                GameFlow.pauseGame();
+            }
             dc.StartShowDialog(id);
         }
     }

@@ -10,8 +10,8 @@ public class MissionObject {
 	
 	public WinLose winLose;
 	public bool isCritical;
-	public string dialogWin;
-	public string dialogLose;
+	public string dialogWin = string.Empty;
+	public string dialogLose = string.Empty;
 	public string description;
 
     public int phase;
