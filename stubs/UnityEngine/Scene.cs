@@ -123,8 +123,14 @@ namespace UnityEngine
 	{
 		[SerializeField] bool m_enabled = true;
 		[SerializeField] Material m_material = new Material((Shader)null);
+		Material m_instance;
 		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
-		public Material material { get { return m_material; } set { m_material = value; } }
+		/// <summary>As Unity: this renderer's own copy of its material, made on first use, so changing it leaves other renderers alone.</summary>
+		public Material material
+		{
+			get { if (m_material != null && !ReferenceEquals(m_material, m_instance)) m_material = m_instance = new Material(m_material); return m_material; }
+			set { m_material = value; }
+		}
 		public Material sharedMaterial { get { return m_material; } set { m_material = value; } }
 		public Material[] materials { get { return new[] { m_material }; } set { m_material = value.Length > 0 ? value[0] : null; } }
 	}
