@@ -877,11 +877,10 @@ public partial class CardObjects : MonoBehaviour {
 			{
 				int rangeToCard = CardManager.GetRangeBetweenCards((CardObjects)this, sames[i]);
 				int cHP = sames[i].GetHP();
-				// Picks the nearest target; at equal distance it replaces the choice only when the
-				// candidate's HP is below this unit's own HP.
+				// Picks the nearest target; at equal distance the one with the least HP.
 				if(leastDist == -1 || rangeToCard <= leastDist)
 				{
-					if(leastHP == -1 || cHP < GetHP())
+					if(leastHP == -1 || rangeToCard < leastDist || cHP < leastHP)
 					{
 						leastDist = rangeToCard;
 						leastHP = cHP;
