@@ -216,6 +216,23 @@ namespace Host
 			confirmation.m_OkButtonTexture = Placeholder("m_OkButtonTexture", 128, 48);
 			confirmation.m_CancelButtonTexture = Placeholder("m_CancelButtonTexture", 128, 48);
 			confirmation.gameObject.AddComponent<AudioSoundEffect>().Sound = Prefabs.Sound("PopUp");
+			EndGamePopWin win = PopUp<EndGamePopWin>(pops, "EndGamePopWin", "EndGameBackground", "EndGameNextButton", "EndGameRetryButton", "EndGameMainMenuButton",
+				"EndGameScoreStar0", "EndGameScoreStar1", "EndGameScoreStar2");
+			Inset(win, "EndGameBackground", 500, 450, 11.5f);
+			for (int i = 0; i < 3; i++) Inset(win, "EndGameScoreStar" + i, 40, 40, 12);
+			win.transform.Find("EndGameRetryButton").guiTexture.pixelInset = new Rect(282, 239, 128, 48);   // the script leaves these two where they are authored
+			win.transform.Find("EndGameMainMenuButton").guiTexture.pixelInset = new Rect(614, 239, 128, 48);
+			for (int i = 0; i < 5; i++) Text("EndGameScore" + i, win.transform, 0, 0, 20, 12);
+			win.m_backgroundTexture = Placeholder("m_backgroundTexture", 500, 450);
+			win.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 128, 48);
+			win.m_retryButtonTexture = Placeholder("m_retryButtonTexture", 128, 48);
+			win.m_starTexture = Placeholder("m_starTexture", 40, 40);
+			EndGamePopLose lose = PopUp<EndGamePopLose>(pops, "EndGamePopLose", "EndGameBackground", "EndGameMainMenuButton", "EndGameRetryButton");
+			Inset(lose, "EndGameBackground", 400, 300, 11.5f);
+			Text("EndGameText", lose.transform, 0, 0, 20, 12);
+			lose.m_backgroundTexture = Placeholder("m_backgroundTexture", 400, 300);
+			lose.m_mainMenuButtonTexture = Placeholder("m_mainMenuButtonTexture", 128, 48);
+			lose.m_retryButtonTexture = Placeholder("m_retryButtonTexture", 128, 48);
 
 			GUITexture deck = Tex("CardDeckUi", null, 0, 0, 600, 40, 1);
 			CardDeckUi deckUi = deck.gameObject.AddComponent<CardDeckUi>();
