@@ -17,7 +17,7 @@ public class MissionSelectionCore : MonoBehaviour {
 	{
 		MissionSelectionUi.initUi();
 		
-		// An unknown id falls back to the LevelLock index, which must be within the list length.
+		// An unknown id falls back to the newest open mission.
 		m_selectedMisIndex = getMisIndexByMisId(GameFlow.CurrentMissionId);
 		MissionSelectionUi.loadMission(m_missionDataList.m_types[m_selectedMisIndex]);
 	}
@@ -30,8 +30,8 @@ public class MissionSelectionCore : MonoBehaviour {
 				return i;
 			}
 		}
-		// The fallback is used as an array index, not a mission id.
-		return GameFlow.LevelLock;
+		// Index LevelLock holds mission LevelLock + 1; once every mission is won, the last one.
+		return Mathf.Min(GameFlow.LevelLock, m_missionDataList.m_types.Length - 1);
 	}
 	
 	public static void nextMission(){
