@@ -858,6 +858,7 @@ public partial class CardObjects : MonoBehaviour {
 			
 			AddCounterValue("atkCt",1);
 			AddCounterValue("atkDmg",Mathf.Max(GetModdedAttackDmg(),0));
+			counters["attackTargetTile"] = attackTarget.getTileIndexForUnit();
 		}
 	}
 
