@@ -124,5 +124,10 @@ public class BaseAuraController : BaseAbilityController {
 
     void OnDestroy()
     {
+        // The effects this aura gave go with it.
+        foreach (BaseAuraEffectClass eft in effects.ToArray())
+        {
+            eft.co.RemoveEffect(eft);
+        }
     }
 }
