@@ -66,7 +66,7 @@ public class AbilityCripple : BaseAbilityController
             VisualEffectBase visE = null;
             if (effect != null)
             {
-                if (cardObject.RemoveEffect(effect))
+                if (currTarget.RemoveEffect(effect))
                 {
                     // Rebuilds the penalty from the stored effect. For example, an effect at -2
                     // with dmgPenalty -1 gives -3.
