@@ -23,6 +23,6 @@ public class EftDmgMod : BaseEffectClass {
 	}
 	
 	public override void Update (float elapsedTime) {
-		
+		base.Update (elapsedTime);
 	}
 }

@@ -22,6 +22,6 @@ public class EftDmgModFrac : BaseEffectClass {
 	}
 	
 	public override void Update (float elapsedTime) {
-		
+		base.Update (elapsedTime);
 	}
 }
