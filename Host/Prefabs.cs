@@ -105,7 +105,8 @@ namespace Host
 		/// <summary>
 		/// A unit: its *Object class (by unit type; the HQ an ObjectHQ, the legendary weapon a plain CardObjects), an
 		/// EffectStruct whose type makes its attack a real effect (melee a teleport, ranged a projectile, the HQ and
-		/// the legendary weapon a line), children model (with an animation and a mesh) and HP (HealPointBar), tag Unit.
+		/// the legendary weapon a line), its abilities, children model (with an animation and a mesh) and HP (HealPointBar),
+		/// tag Unit.
 		/// </summary>
 		static GameObject Unit(Unit unit)
 		{
@@ -118,6 +119,7 @@ namespace Host
 				m_PreTime = 0.2f, m_ProjectileTime = 0.4f, m_PostTime = 0.2f };
 			co.m_summoningEffect = new EffectStruct();
 			co.unitIdForMapEditor = unit.id;
+			Abilities(go, unit.id);
 			GameObject model = new GameObject("model");
 			model.transform.parent = go.transform;
 			model.AddComponent<Animation>();
@@ -129,6 +131,47 @@ namespace Host
 			Model("hpBar").transform.parent = hp.transform;
 			Model("hpBarBase").transform.parent = hp.transform;
 			return go;
+		}
+
+		/// <summary>
+		/// The abilities and auras a unit carries (by unit id; its description in UnitData.xml names them), each with the
+		/// effects it shows: on the unit itself a one-off (for an aura, the aura around it); on a target a one-off, one
+		/// that stays until the ability takes it off (Stay), or for Link Pain the projectile that carries the shared damage.
+		/// </summary>
+		static void Abilities(GameObject go, int id)
+		{
+			const Enum.EffectType Stay = Enum.EffectType.ONE_TILE_STAY_EFFECT;
+			switch (id)
+			{
+				case 6: Ability<AbilityFirstStrike>(go); break;
+				case 7: Ability<AbilityAdvClassSynergy>(go); break;
+				case 8: Ability<AbilityEvasion>(go); break;
+				case 9: Ability<AbilityLinkPain>(go, Enum.EffectType.ATTACK_PROJECTILE); break;
+				case 10: Ability<AbilityFrenzy>(go, Stay); break;
+				case 11: Ability<AbilityRagingRoar>(go); Ability<AbilityGloat>(go); break;
+				case 12: Ability<AuraLeadershipAura>(go, Stay).range = 2; break;
+				case 13: Ability<AbilityFearAttack>(go, Stay); break;
+				case 14: Ability<AbilityProximitySkin>(go, Stay); break;
+				case 15: Ability<AbilitySummoningTaunt>(go); Ability<AuraChannelPain>(go).range = 1; break;
+				case 17: Ability<AbilityCripple>(go, Stay); break;
+				case 18: Ability<AbilityProximityShy>(go); break;
+				case 19: Ability<AbilityHeal>(go); break;
+				case 20: Ability<AbilityHealingHands>(go); break;
+				case 21: Ability<AbilityHeal>(go); Ability<AbilityOvercharge>(go).m_auraStruct = Effect(Enum.EffectType.AURA); break;
+			}
+		}
+
+		static T Ability<T>(GameObject go, Enum.EffectType target = Enum.EffectType.ONE_TILE) where T : BaseAbilityController
+		{
+			T ability = go.AddComponent<T>();
+			ability.m_EffectStruct = Effect(ability is BaseAuraController ? Enum.EffectType.AURA : Enum.EffectType.ONE_TILE);
+			ability.m_targetEffectStruct = Effect(target);
+			return ability;
+		}
+
+		static EffectStruct Effect(Enum.EffectType type)
+		{
+			return new EffectStruct { m_Type = (int)type, m_PreTime = 0.2f, m_ProjectileTime = 0.4f, m_PostTime = 0.2f };
 		}
 
 		static GameObject SoundObject(string name)
