@@ -48,7 +48,7 @@ public static class XmlManager
 	public static void SaveInstanceAsXml(string path, object obj)
 	{
 		XmlSerializer serializer = new XmlSerializer(obj.GetType());
-		using (StreamWriter writer = new StreamWriter(Path.Combine(Resources.Folder, path + ".xml")))
+		using (StreamWriter writer = new StreamWriter(Path.Combine(Application.dataPath, "Resources/" + path + ".xml")))
 		{
 			serializer.Serialize(writer, obj);
 		}

@@ -26,6 +26,8 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel { get; internal set; } = -1;
+		/// <summary>The folder that holds the game's Resources folder: the program's own.</summary>
+		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static void LoadLevel(int index) { Engine.RequestScene(index); }
 		public static AsyncOperation LoadLevelAsync(int index) { Engine.RequestScene(index); return new AsyncOperation(index); }
@@ -57,7 +59,7 @@ namespace UnityEngine
 	public static class Resources
 	{
 		/// <summary>The data folder: Resources/ beside the program.</summary>
-		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
+		public static string Folder { get { return Path.Combine(Application.dataPath, "Resources"); } }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type type)
