@@ -26,8 +26,6 @@ namespace UnityEngine
 
 		/// <summary>True once Application.Quit was called.</summary>
 		public static bool QuitRequested { get; internal set; }
-		/// <summary>Number of errors logged (script exceptions and Debug.LogError).</summary>
-		public static int ErrorCount { get; internal set; }
 		/// <summary>Where every log line goes; the console by default.</summary>
 		public static Action<string> Output = Console.WriteLine;
 
@@ -40,8 +38,8 @@ namespace UnityEngine
 		{
 			foreach (GameObject go in s_objects.ToArray()) DestroyNow(go);
 			s_objects.Clear(); s_behaviours.Clear(); s_destroyQueue.Clear(); s_invokes.Clear();
-			s_pendingScene = -1; QuitRequested = false; ErrorCount = 0;
-			Time.time = 0f; Time.frameCount = 0; Application.loadedLevel = -1;
+			s_pendingScene = -1; QuitRequested = false;
+			Time.time = 0f; Application.loadedLevel = -1;
 			Input.Reset(); GUI.Reset();
 		}
 
@@ -65,7 +63,6 @@ namespace UnityEngine
 		/// <summary>Runs one frame: Starts, Updates, due Invokes, OnGUI, destroys, then a pending scene load.</summary>
 		public static void Step()
 		{
-			Time.frameCount++;
 			Time.time += Time.deltaTime;
 			Input.BeginFrame();
 			MonoBehaviour[] all = s_behaviours.ToArray();

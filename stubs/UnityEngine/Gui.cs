@@ -95,13 +95,6 @@ namespace UnityEngine
 		public GUIStyle button = new GUIStyle();
 	}
 
-	public class GUIContent
-	{
-		public string text;
-		public Texture image;
-		public GUIContent(string text) { this.text = text; }
-	}
-
 	public static class GUI
 	{
 		/// <summary>What OnGUI drew in the last frame: "button", "label" or "textfield", its rect and text.</summary>

@@ -36,7 +36,6 @@ namespace UnityEngine
 		}
 		public static int touchCount { get { return s_touches.Length; } }
 		public static Touch[] touches { get { return (Touch[])s_touches.Clone(); } }
-		public static Touch GetTouch(int index) { return s_touches[index]; }
 
 		/// <summary>The host's hand on the mouse for the next frame: where it is and whether the left button is held.</summary>
 		public static void SetMouse(Vector3 position, bool held) { s_nextMouse = position; s_nextHeld = held; }

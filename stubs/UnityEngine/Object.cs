@@ -40,7 +40,6 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
 	public sealed class GameObject : Object
 	{
@@ -115,14 +114,14 @@ namespace UnityEngine
 			foreach (Transform child in transform) child.gameObject.CollectInChildren(found, includeInactive);
 		}
 
-		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		public void SendMessage(string methodName) { SendMessage(methodName, null); }
+		/// <summary>Calls the method on every script of the object; as Unity, no receiver is an error.</summary>
+		public void SendMessage(string methodName, object value)
 		{
 			bool received = false;
 			foreach (Component c in m_components.ToArray())
 				if (c is MonoBehaviour && !c.m_destroyed) received |= Engine.Call(c, methodName, value, true);
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
@@ -185,8 +184,5 @@ namespace UnityEngine
 		internal bool m_awoken, m_started;
 
 		public void Invoke(string methodName, float time) { Engine.QueueInvoke(this, methodName, time); }
-		public void CancelInvoke() { Engine.CancelInvoke(this, null); }
-		public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-		public static void print(object message) { Debug.Log(message); }
 	}
 }

@@ -11,16 +11,12 @@ namespace UnityEngine
 	{
 		public static float deltaTime { get { return 1f / 30f; } }
 		public static float time { get; internal set; }
-		public static int frameCount { get; internal set; }
 	}
 
 	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, LinuxPlayer }
 
 	public class AsyncOperation
 	{
-		public bool isDone { get { return Application.loadedLevel == m_level; } }
-		readonly int m_level;
-		internal AsyncOperation(int level) { m_level = level; }
 	}
 
 	public static class Application
@@ -30,7 +26,7 @@ namespace UnityEngine
 		public static string dataPath { get { return AppContext.BaseDirectory; } }
 		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
 		public static void LoadLevel(int index) { Engine.RequestScene(index); }
-		public static AsyncOperation LoadLevelAsync(int index) { Engine.RequestScene(index); return new AsyncOperation(index); }
+		public static AsyncOperation LoadLevelAsync(int index) { Engine.RequestScene(index); return new AsyncOperation(); }
 		public static void Quit() { Engine.QuitRequested = true; }
 	}
 
@@ -46,7 +42,7 @@ namespace UnityEngine
 		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Engine.Output("[warning] " + message); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
-		public static void LogError(object message) { Engine.ErrorCount++; Engine.Output("[error] " + message); }
+		public static void LogError(object message) { Engine.Output("[error] " + message); }
 		public static void LogError(object message, Object context) { LogError(message); }
 	}
 
@@ -124,7 +120,5 @@ namespace UnityEngine
 		}
 		public static void SetInt(string key, int value) { Set(key, value.ToString(CultureInfo.InvariantCulture)); }
 		public static string GetString(string key) { string v; return Values().TryGetValue(key, out v) ? v : ""; }
-		public static void SetString(string key, string value) { Set(key, value); }
-		public static void DeleteKey(string key) { if (Values().Remove(key)) Set(key, null); }
 	}
 }

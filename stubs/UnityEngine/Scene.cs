@@ -114,9 +114,8 @@ namespace UnityEngine
 	{
 		public Color color = Color.white;
 		public Shader shader;
-		public Texture mainTexture;
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { color = source.color; shader = source.shader; mainTexture = source.mainTexture; }
+		public Material(Material source) { color = source.color; shader = source.shader; }
 	}
 
 	public class Renderer : Component
@@ -131,8 +130,6 @@ namespace UnityEngine
 			get { if (m_material != null && !ReferenceEquals(m_material, m_instance)) m_material = m_instance = new Material(m_material); return m_material; }
 			set { m_material = value; }
 		}
-		public Material sharedMaterial { get { return m_material; } set { m_material = value; } }
-		public Material[] materials { get { return new[] { m_material }; } set { m_material = value.Length > 0 ? value[0] : null; } }
 	}
 	public sealed class MeshRenderer : Renderer { }
 
@@ -195,8 +192,6 @@ namespace UnityEngine
 	public sealed class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public bool loop, mute, playOnAwake = true;
-		public float volume = 1f;
 		public bool isPlaying { get; private set; }
 		public void Play()
 		{
