@@ -279,6 +279,17 @@ namespace Host
 			Tex("MissionObjectivesButton", objectivesText.transform, 0, 0, 40, 40, 1.6f);
 		}
 
+		/// <summary>The children a selection screen's UI finds: background, picture, prev/next/back/start, title and description.</summary>
+		static void SelectionChildren(Transform root, string prefix, string picture)
+		{
+			Tex(prefix + "Bg", root, 0, 0, 1024, 768, 0);
+			Tex(prefix + picture, root, 0, 0, 400, 300, 1);
+			foreach (string button in new[] { "BtnPrev", "BtnNext" }) Tex(prefix + button, root, 0, 0, 64, 64, 2);
+			foreach (string button in new[] { "BtnBack", "BtnStart" }) Tex(prefix + button, root, 0, 0, 128, 48, 2);
+			Text(prefix + "MapSelect", root, 0, 0, 32, 1.5f);
+			Text(prefix + "Description", root, 0, 0, 20, 1.5f);
+		}
+
 		static void MissionSelection()
 		{
 			Input(Shared("bgm_Menu"));
@@ -291,14 +302,7 @@ namespace Host
 			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
 			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
 			ui.m_missionLockedTexture = Placeholder("m_missionLockedTexture", 400, 300);
-			Tex("mSelectionBg", root.transform, 0, 0, 1024, 768, 0);
-			Tex("mSelectionMissionPic", root.transform, 0, 0, 400, 300, 1);
-			Tex("mSelectionBtnPrev", root.transform, 0, 0, 64, 64, 2);
-			Tex("mSelectionBtnNext", root.transform, 0, 0, 64, 64, 2);
-			Tex("mSelectionBtnBack", root.transform, 0, 0, 128, 48, 2);
-			Tex("mSelectionBtnStart", root.transform, 0, 0, 128, 48, 2);
-			Text("mSelectionMapSelect", root.transform, 0, 0, 32, 1.5f);
-			Text("mSelectionDescription", root.transform, 0, 0, 20, 1.5f);
+			SelectionChildren(root.transform, "mSelection", "MissionPic");
 		}
 
 		static void MapSelect()
@@ -313,14 +317,7 @@ namespace Host
 			ui.m_prevButtonTexture = Placeholder("m_prevButtonTexture", 64, 64);
 			ui.m_nextButtonTexture = Placeholder("m_nextButtonTexture", 64, 64);
 			ui.m_missionLockedTexture = Placeholder("m_missionLockedTexture", 400, 300);
-			Tex("QPlayBg", root.transform, 0, 0, 1024, 768, 0);
-			Tex("QPlayMapPic", root.transform, 0, 0, 400, 300, 1);
-			Tex("QPlayBtnPrev", root.transform, 0, 0, 64, 64, 2);
-			Tex("QPlayBtnNext", root.transform, 0, 0, 64, 64, 2);
-			Tex("QPlayBtnBack", root.transform, 0, 0, 128, 48, 2);
-			Tex("QPlayBtnStart", root.transform, 0, 0, 128, 48, 2);
-			Text("QPlayMapSelect", root.transform, 0, 0, 32, 1.5f);
-			Text("QPlayDescription", root.transform, 0, 0, 20, 1.5f);
+			SelectionChildren(root.transform, "QPlay", "MapPic");
 		}
 
 		static void HowToPlayScreen()
