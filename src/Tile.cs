@@ -205,7 +205,8 @@ public class Tile : MonoBehaviour
 			// tied level keeps the tile contested.
 			if(newOwner == surpassingUnit.GetFaction())
 			{
-				continue;	// If another unit of the same owner, basically nothing happens
+				topSuperiority = Mathf.Max(topSuperiority, surpassingUnit.GetTerritorySuperiority());	// Another unit of the same owner only raises the level to beat
+				continue;
 			}
 			
 			if(topSuperiority > surpassingUnit.GetTerritorySuperiority())

@@ -129,6 +129,18 @@ namespace Game.Tests
 			Owns(tile, 8, count + 1);
 		}
 
+		[Fact]
+		public void ASidesStrongerUnitCountsWhenItsWeakerUnitReachedTheTileFirst()
+		{
+			StartWithoutAi();
+			Run("click CardSlot3/CardSlotCover", "click CardSlot3/Soldier", "tile 28", "wait 3");
+			Run("click CardSlot0/CardSlotCover", "click CardSlot0/Leader", "tile 27", "wait 3");
+			PlaceAi(37, 4);
+			Run("wait 3");
+			Assert.Equal(-1, HexGrid.GetTile(29).tileOwner);
+			Assert.Equal((int)Enum.tileState.contested, HexGrid.GetTile(29).tileState);
+		}
+
 		void Owns(Tile tile, int owner, int humanCount)
 		{
 			Run("wait 0.1");
