@@ -97,12 +97,15 @@ public class Hand : MonoBehaviour
                 hand2.TryGetValue((Enum.handIndexes)i, out theCard);
                 // Only tier 2 cards are promoted here. Slot i-1 is the tier 1 card of the same
                 // tree, so a tier 2 card moves from cantBeUnlocked to locked once its tree's tier
-                // 1 card is unlocked.
+                // 1 card is unlocked, and on to readyToUnlock at once if the points held cover it.
                 if (theCard.tier == 2)
                 {
                     hand2.TryGetValue((Enum.handIndexes)(i - 1), out prevTreeCard);
                     if (prevTreeCard.getCardState() == Enum.cardState.unlocked && theCard.getCardState() == Enum.cardState.cantBeUnlocked)
+                    {
                         theCard.setCardState(Enum.cardState.locked);
+                        refreshCardState(theCard);
+                    }
                 }
 
                 if (tempStruct.handCooldownRefreshTime <= 0)

@@ -54,6 +54,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void UnlockingTierTwoLeavesTierThreeReadyWhenThePointsLeftCoverIt()
+		{
+			StartWithoutAi();
+			Card leader3 = Human.getHand().getCard(Enum.handIndexes.card02);
+			Human.AddEvoPoints(36);
+			Run("click CardSlot0/CardSlotCover", "click CardSlot0/Leader2", "wait 0.5");
+			Assert.Equal(24, Human.GetEvoPoints());
+			Assert.Equal(Enum.cardState.readyToUnlock, leader3.getCardState());
+		}
+
+		[Fact]
 		public void LegendaryWeaponIsUsableOnceThePointsCoverItsCostAndUsingItRaisesTheCost()
 		{
 			StartWithoutAi();
