@@ -14,6 +14,8 @@ namespace Host
 	{
 		static Vector3 s_mouse;
 		static Vector2 s_touch;
+		/// <summary>A touch that began and has not ended: down, held still, on the frames other commands run.</summary>
+		static Touch? s_heldTouch;
 
 		public static int Main(string[] args)
 		{
@@ -48,6 +50,7 @@ namespace Host
 			Prefabs.Register();
 			s_mouse = Vector3.zero;
 			s_touch = Vector2.zero;
+			s_heldTouch = null;
 			Engine.LoadScene(scene);
 		}
 
@@ -91,6 +94,7 @@ namespace Host
 			if (Engine.QuitRequested) return;
 			s_mouse = mouse;
 			Input.SetMouse(mouse, held);
+			if (s_heldTouch.HasValue) Input.AddTouch(s_heldTouch.Value);
 			Engine.Step();
 		}
 
@@ -117,13 +121,15 @@ namespace Host
 			Frame(to, false);
 		}
 
-		/// <summary>One frame with one touch (finger 0) at a screen point; its delta is the move since the previous touch, none when it begins.</summary>
+		/// <summary>One frame with one touch (finger 0) at a screen point; its delta is the move since the previous touch, none when it begins.
+		/// Until it ends, the touch then stays down, Stationary, on the following frames.</summary>
 		public static void TouchFrame(Vector2 position, TouchPhase phase)
 		{
 			Vector2 delta = phase == TouchPhase.Began ? Vector2.zero : position - s_touch;
 			s_touch = position;
-			Input.AddTouch(new Touch { fingerId = 0, position = position, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase });
+			s_heldTouch = new Touch { fingerId = 0, position = position, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase };
 			Frame(s_mouse, false);
+			s_heldTouch = phase == TouchPhase.Ended ? (Touch?)null : new Touch { fingerId = 0, position = position, deltaTime = Time.deltaTime, tapCount = 1, phase = TouchPhase.Stationary };
 		}
 
 		/// <summary>Clicks at the screen point of HexGrid tile N.</summary>

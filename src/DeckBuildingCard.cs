@@ -31,10 +31,10 @@ public class DeckBuildingCard : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Touch toggles the state each time the object is reported touched.
+		// Touch toggles the state once a touch, on the frame the touch begins.
 		if (listener.isTouchEnabled ())
 		{
-			if(listener.isObjectTouched())
+			if(listener.isObjectTouched() && listener.getCachedTouch().phase == TouchPhase.Began)
 			{
 				if (!isSelected) 
 				{

@@ -41,7 +41,7 @@ namespace Game.Tests
 			return go == null ? null : go.GetComponent<T>();
 		}
 
-		public void Dispose()
+		public virtual void Dispose()
 		{
 			Engine.Output = Console.WriteLine;
 			File.Delete(PrefsFile);

@@ -6,6 +6,15 @@ namespace Game.Tests
 	// Touch play (--touch): the touch deck builder, scene 3, and panning the match's board by touch.
 	public class TouchTests : HostTest
 	{
+		/// <summary>The hands built here are static: the deck builder's outlive its scene, and the other matches start with the default hands.</summary>
+		public override void Dispose()
+		{
+			typeof(DeckBuildingCard).GetField("selectedCards", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+			DeckBuildingCard.deckBuildingCardEnumList = null;
+			GameFlow.setSelectedCards(null);
+			base.Dispose();
+		}
+
 		[Fact]
 		public void TappedCardsFillTheHandRowAndPlayHandsAFullHandToTheMatch()
 		{
@@ -24,11 +33,28 @@ namespace Game.Tests
 			Enum.handIndexes[] slots = { Enum.handIndexes.card00, Enum.handIndexes.card10, Enum.handIndexes.card20, Enum.handIndexes.card30, Enum.handIndexes.card40 };
 			Assert.Equal(new[] { 1, 5, 6, 7, 4 }, System.Array.ConvertAll(slots, i => (int)Human.getHand().getCard(i).getParentCategory()));
 			Assert.Equal(22, GameFlow.getLegendaryWeaponId((int)Enum.player.player1));
-			GameFlow.setSelectedCards(null); // the other matches start with the default hands
 		}
 
 		[Fact]
-		public void OneFingerDragOnTheBoardPansTheCameraUntilTheTouchEnds()
+		public void AHeldTouchAddsOneCopyOfACardAndOnACopyRemovesThatOneOnly()
+		{
+			Start(3, touch: true);
+			Run("wait 0.1", "tap JesterCard");
+			Hold("SoldierCard");
+			Assert.Equal(new[] { Enum.card.jester, Enum.card.soldier }, DeckBuildingCard.deckBuildingCardEnumList);
+			Hold("JesterCard(Clone)");
+			Assert.Equal(new[] { Enum.card.soldier }, DeckBuildingCard.deckBuildingCardEnumList);
+			Assert.NotNull(GameObject.Find("SoldierCard(Clone)"));
+		}
+
+		void Hold(string card)
+		{
+			Vector2 p = Host.Program.FindElement(card).GetScreenRect().center;
+			Run("touch " + p.x + " " + p.y + " began", "wait 0.3", "touch " + p.x + " " + p.y + " ended", "wait 0.1");
+		}
+
+		[Fact]
+		public void OneFingerDragOnTheBoardPansTheCameraOnlyWhileTheFingerMoves()
 		{
 			Start(2, touch: true);
 			Run("wait 1");
@@ -37,6 +63,8 @@ namespace Game.Tests
 			Vector3 after = Camera.main.transform.position;
 			Assert.True(after.x > before.x && after.z > before.z);
 			Assert.Equal(before.y, after.y);
+			Run("wait 0.5");
+			Assert.Equal(after, Camera.main.transform.position);
 			Run("touch 600 450 ended", "wait 0.5");
 			Assert.Equal(after, Camera.main.transform.position);
 		}
