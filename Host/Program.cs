@@ -74,12 +74,13 @@ namespace Host
 					case "tap": TapElement(a[1]); break;
 					case "type": GUI.Type(line.Trim().Substring(4).Trim()); Frame(s_mouse, false); break;
 					case "set": Set(a[1], a[2], string.Join(" ", a.Skip(3))); break;
+					case "place": Place(a[1], int.Parse(a[2])); break;
 					case "show": Show(); break;
 					case "quit": return false;
 					default: Say("unknown command: " + a[0]); break;
 				}
 			}
-			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+			catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidCastException || e is OverflowException)
 			{
 				Say("bad command: " + line.Trim() + " (" + e.Message + ")");
 			}
@@ -188,7 +189,8 @@ namespace Host
 			TouchFrame(r.center, TouchPhase.Ended);
 		}
 
-		/// <summary>What the engine's inspector does: sets a field of a component of a named object.</summary>
+		/// <summary>What the engine's inspector does: sets a field of a component of a named object; a field that holds an
+		/// engine object takes a registered prefab by its Resources path, as the inspector takes a dragged prefab.</summary>
 		static void Set(string objectName, string componentField, string value)
 		{
 			string[] cf = componentField.Split('.');
@@ -196,9 +198,25 @@ namespace Host
 			Component c = go == null ? null : go.GetComponent(cf[0]);
 			FieldInfo f = c == null ? null : c.GetType().GetField(cf[1], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (f == null) { Say("no field " + componentField + " on " + objectName); return; }
-			object v = f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, value) : Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture);
+			object v = f.FieldType.IsEnum ? System.Enum.Parse(f.FieldType, value)
+				: typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType) ? Resources.Load(value, f.FieldType) ?? throw new ArgumentException("no prefab " + value)
+				: Convert.ChangeType(value, f.FieldType, CultureInfo.InvariantCulture);
 			f.SetValue(c, v);
 			Say(objectName + " " + componentField + " = " + v);
+		}
+
+		/// <summary>The scene view's drag of a registered prefab onto the board: an instance standing on tile N, placed as HexGrid
+		/// places a preset unit in the map editor (a child of the tile, at its centre, with MapEditorUnits).</summary>
+		static void Place(string path, int index)
+		{
+			GameObject prefab = Resources.Load(path, typeof(GameObject)) as GameObject;
+			if (prefab == null || HexGrid.HexTiles == null || index < 0 || index >= HexGrid.HexTiles.Count) { Say("bad command: no prefab " + path + " or no tile " + index); return; }
+			GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
+			go.name = prefab.name;
+			go.transform.parent = HexGrid.GetTileGO(index).transform;
+			go.transform.localPosition = Vector3.zero;
+			go.AddComponent<MapEditorUnits>();
+			Say("placed " + go.name + " on tile " + index);
 		}
 
 		/// <summary>Prints the screen: scene, active GUITextures and GUITexts, OnGUI buttons and labels of the last frame.</summary>

@@ -33,7 +33,8 @@ namespace Game.Tests
 			Assert.Equal(80, HexGrid.HexTiles.Count);
 			try
 			{
-				Save("set Tile33 MapEditorTileVars.isObstacle true", "set Tile0 MapEditorTileVars.visible false",
+				Save("set Tile33 MapEditorTileVars.isObstacle true", "set Tile0 MapEditorTileVars.visible false", "set Tile36 MapEditorTileVars.relic Prefab/Relics/LavaRock",
+					"set Tile36 MapEditorTileVars.relic NoSuchPrefab", "place Prefab/CardObjects/Soldier 52", "set Soldier MapEditorUnits.owner_ai1 true",
 					"set Tile35 MapEditorTileVars.prvPoint 4", "set Tile34 MapEditorTileVars.rotation 2",
 					"set MapInitialize MapEditorVars.aiGeneratorTileIndex 68", "set MapInitialize MapEditorVars.playerGeneratorTileIndex 11");
 				Maps map = Load("MyMap");
@@ -42,6 +43,8 @@ namespace Game.Tests
 				Assert.Equal("33 Tile001 True True 0 0  -1 -1", Describe(map.tiles[33]));
 				Assert.Equal("34 Tile001 True False 2 0  -1 -1", Describe(map.tiles[34]));
 				Assert.Equal("35 Tile001 True False 0 4  -1 -1", Describe(map.tiles[35]));
+				Assert.Equal("36 Tile001 True False 0 0 LavaRock -1 -1", Describe(map.tiles[36]));
+				Assert.Equal("52 Tile001 True False 0 0  1 0", Describe(map.tiles[52]));
 				Assert.False(map.tiles[0].visible);
 
 				StartMatch("MyMap");
@@ -51,6 +54,8 @@ namespace Game.Tests
 				Assert.Equal(4, HexGrid.getTileDefaultPrv(35));
 				Assert.Equal("PlayerHQ", HexGrid.GetTile(11).unitInTile.name);
 				Assert.Equal("AIHQ", HexGrid.GetTile(68).unitInTile.name);
+				Assert.Equal("LavaRock", HexGrid.GetTile(36).unitInTile.name);
+				Assert.Equal(0, HexGrid.GetTile(52).unitInTile.GetFaction());
 			}
 			finally
 			{
