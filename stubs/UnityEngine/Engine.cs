@@ -18,7 +18,6 @@ namespace UnityEngine
 		static readonly Dictionary<int, Action> s_scenes = new Dictionary<int, Action>();
 		static readonly Dictionary<string, Func<GameObject>> s_prefabBuilders = new Dictionary<string, Func<GameObject>>();
 		static readonly Dictionary<string, GameObject> s_prefabs = new Dictionary<string, GameObject>();
-		static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
 		static readonly Dictionary<Tuple<Type, string, bool>, MethodInfo> s_methods = new Dictionary<Tuple<Type, string, bool>, MethodInfo>();
 		static int s_pendingScene = -1;
 		static bool s_deferAwake;
@@ -182,20 +181,6 @@ namespace UnityEngine
 			try { m.Invoke(target, m.GetParameters().Length == 1 ? new object[] { arg } : null); }
 			catch (TargetInvocationException e) { Debug.LogError(target.GetType().Name + "." + method + ": " + e.InnerException); }
 			return true;
-		}
-
-		internal static Type FindType(string name)
-		{
-			Type t;
-			if (s_types.TryGetValue(name, out t)) return t;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				t = a.GetType(name) ?? a.GetType("UnityEngine." + name);
-				if (t != null && typeof(Component).IsAssignableFrom(t)) break;
-				t = null;
-			}
-			s_types[name] = t;
-			return t;
 		}
 
 		internal static GameObject Prefab(string path)

@@ -16,8 +16,6 @@ namespace UnityEngine
 		public Texture2D(int width, int height) { this.width = width; this.height = height; }
 	}
 
-	public class Font : Object { }
-
 	public class GUIElement : Behaviour
 	{
 		/// <summary>The element's rect in screen pixels, origin bottom left.</summary>
@@ -55,7 +53,6 @@ namespace UnityEngine
 		public int fontSize { get { return m_fontSize; } set { m_fontSize = value; } }
 		public Vector2 pixelOffset { get { return m_pixelOffset; } set { m_pixelOffset = value; } }
 		public Material material { get { return m_material; } set { m_material = value; } }
-		public Font font { get; set; }
 		/// <summary>The text's box, its upper left corner at the offset; a character is about 0.6 of the font size wide.</summary>
 		public override Rect GetScreenRect()
 		{
@@ -91,8 +88,6 @@ namespace UnityEngine
 	public class GUISkin : Object
 	{
 		public GUIStyle textArea = new GUIStyle();
-		public GUIStyle label = new GUIStyle();
-		public GUIStyle button = new GUIStyle();
 	}
 
 	public static class GUI

@@ -39,7 +39,6 @@ namespace UnityEngine
 	}
 
 	[AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-	[AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
 
 	public sealed class GameObject : Object
 	{
@@ -59,7 +58,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)m_components[0]; } }
 		public GameObject gameObject { get { return this; } }
-		public bool activeSelf { get { return m_activeSelf; } }
 		public bool activeInHierarchy
 		{
 			get { Transform p = transform.parent; return m_activeSelf && !m_destroyed && (p == null || p.gameObject.activeInHierarchy); }
@@ -86,7 +84,6 @@ namespace UnityEngine
 			Engine.ComponentAdded(c);
 			return c;
 		}
-		public Component AddComponent(string className) { return AddComponent(Engine.FindType(className)); }
 
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public Component GetComponent(Type type)
@@ -144,7 +141,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 	}
 
 	public class Component : Object
@@ -157,11 +153,7 @@ namespace UnityEngine
 		public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
 		public T GetComponent<T>() where T : Component { return m_gameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 		public Component GetComponent(string type) { return m_gameObject.GetComponent(type); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return m_gameObject.GetComponentsInChildren<T>(); }
-		public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 
 		public GUITexture guiTexture { get { return m_gameObject.guiTexture; } }
 		public GUIText guiText { get { return m_gameObject.guiText; } }
@@ -170,7 +162,6 @@ namespace UnityEngine
 		public ParticleSystem particleSystem { get { return m_gameObject.particleSystem; } }
 		public Camera camera { get { return m_gameObject.camera; } }
 		public Collider collider { get { return m_gameObject.collider; } }
-		public AudioSource audio { get { return m_gameObject.audio; } }
 	}
 
 	public class Behaviour : Component

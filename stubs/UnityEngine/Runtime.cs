@@ -13,7 +13,7 @@ namespace UnityEngine
 		public static float time { get; internal set; }
 	}
 
-	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, LinuxPlayer }
+	public enum RuntimePlatform { OSXWebPlayer, WindowsWebPlayer, LinuxPlayer }
 
 	public class AsyncOperation
 	{

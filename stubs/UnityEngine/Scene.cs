@@ -8,7 +8,6 @@ namespace UnityEngine
 	public sealed class Camera : Behaviour
 	{
 		[SerializeField] float m_fieldOfView = 60f;
-		public float fieldOfView { get { return m_fieldOfView; } set { m_fieldOfView = value; } }
 		public static Camera main
 		{
 			get
@@ -50,16 +49,6 @@ namespace UnityEngine
 		[SerializeField] bool m_enabled = true;
 		public bool enabled { get { return m_enabled; } set { m_enabled = value; } }
 		internal virtual float Radius() { return 0.5f; }
-	}
-	public sealed class SphereCollider : Collider
-	{
-		public float radius = 0.5f;
-		internal override float Radius() { return radius; }
-	}
-	public sealed class BoxCollider : Collider
-	{
-		public Vector3 size = Vector3.one;
-		internal override float Radius() { return Mathf.Max(size.x, size.z) * 0.5f; }
 	}
 	public sealed class MeshCollider : Collider
 	{
@@ -161,7 +150,7 @@ namespace UnityEngine
 		public string text = "";
 	}
 
-	public enum WrapMode { Default, Once, Loop, PingPong, ClampForever }
+	public enum WrapMode { Once, Loop }
 
 	public class AnimationState { }
 
@@ -171,8 +160,6 @@ namespace UnityEngine
 		public WrapMode wrapMode;
 		public AnimationState this[string name] { get { return null; } }
 		public bool isPlaying { get { return false; } }
-		public bool Play() { return false; }
-		public bool Play(string animation) { return false; }
 		public void CrossFade(string animation) { }
 		public void Stop() { }
 	}

@@ -45,7 +45,7 @@ namespace Game.Tests
 			Run("wait 0.5");
 			Assert.Equal(62, jester.GetHP());
 			Assert.Equal(62f / 70f, jester.transform.Find("HP/hpBar").localScale.x, 3);
-			while (jester.gameObject.activeSelf) Run("wait 0.1");
+			while (jester.gameObject.active) Run("wait 0.1");
 			Assert.InRange(Time.time - firstAttack, 8 * 1.2f + 0.2f, 8 * 1.2f + 0.4f);
 			Assert.NotNull(GameObject.Find("OneTimeEffect35_35"));
 			Assert.DoesNotContain(jester, CardManager.GetAllCards());
