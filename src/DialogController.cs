@@ -98,13 +98,8 @@ public class DialogController : PopUpBase {
         // Unknown ids do nothing: no popup opens and the game is not paused.
         if (dc.dialogList.ContainsKey(id) == true)
 		{
-            // A dialog already showing has opened the popup and paused the game; pausing again
-            // would make resumeGame restore the paused state.
-            if (dc.currDialog == null)
-            {
-                PopUpManager.showPopUp((int)Enum.PopType.POP_DIALOG);
-                GameFlow.pauseGame();
-            }
+            PopUpManager.showPopUp((int)Enum.PopType.POP_DIALOG);
+            GameFlow.pauseGame();
             dc.StartShowDialog(id);
         }
     }

@@ -63,20 +63,22 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void UnitTargetsTheNearestEnemyFirstAndAnHqCanBeDestroyed()
+		public void UnitTargetsTheNearestEnemyFirstAndOfEquallyNearOnesTheWeakest()
 		{
 			StartWithoutAi();
 			Run("click CardSlot3/CardSlotCover", "click CardSlot3/Soldier", "tile 28", "wait 0.5");
 			CardObjects jester = PlaceAi(27, 2);
 			Run("wait 2.5");
 			Assert.Same(Unit(28), jester.GetAttackTarget());
-			CardObjects hq = Unit(11);
-			Assert.Same(jester, hq.GetAttackTarget());
-			hq.Damage(hq.GetHP());
-			Run("wait 1");
-			Assert.Null(Unit(11));
-			Assert.Equal("AI Win!", GameFlow.getWinner());
-			Assert.False(GameFlow.isGameRunning());
+			Assert.Same(jester, Unit(11).GetAttackTarget());
+
+			Run("click CardSlot4/CardSlotCover", "click CardSlot4/Soldier", "tile 21");
+			CardObjects weaker = PlaceAi(20, 2);
+			PlaceAi(22, 2);
+			Run("wait 0.1");
+			weaker.Damage(20);
+			Run("wait 3");
+			Assert.Same(weaker, Unit(21).GetAttackTarget());
 		}
 
 		[Fact]

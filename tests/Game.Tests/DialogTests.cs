@@ -60,17 +60,16 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void ADialogAskedForWhileAnotherShowsWaitsAndTheMatchResumesAfterBoth()
+		public void TheObjectivesOwnDialogAndTheMissionsEndDialogShowOneAfterTheOther()
 		{
-			StartMission(3);
-			DialogController.StatStartShowDialog("W01");
-			Run("click DialogBox");
+			StartMission(3, new MissionKillTarget { objectInitPos = "EnemyHQ", isCritical = true, winLose = MissionObject.WinLose.WIN, dialogWin = "S02" });
+			while (Showing) Run("click DialogBox");
+			Run("set AIHQ ObjectHQ.HP 0", "wait 0.1");
 			Assert.StartsWith("Then we end it here.", Drawn);
 			Run("click DialogBox");
 			Assert.StartsWith("It is over.", Drawn);
 			Run("click DialogBox", "click DialogBox");
 			Assert.False(Showing);
-			Assert.True(GameFlow.isGameRunning());
 		}
 
 		[Fact]

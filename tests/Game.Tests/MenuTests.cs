@@ -80,9 +80,13 @@ namespace Game.Tests
 		public void UnknownPreviousQuickPlayMapFallsBackToTheFirst()
 		{
 			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 99 });
-			Start(5);
-			Run("wait 0.1");
-			Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
+			try
+			{
+				Start(5);
+				Run("wait 0.1");
+				Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
+			}
+			finally { GameFlow.resetLastPlayRecord(); }
 		}
 
 		[Fact]

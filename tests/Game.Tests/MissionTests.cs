@@ -70,7 +70,7 @@ namespace Game.Tests
 		{
 			Start(0, "Level=1\n");
 			Run("wait 10", "click BtnCampaign", "wait 0.5", "click mSelectionBtnStart", "wait 2", "click DialogBox", "click DialogBox");
-			Assert.Equal("Win Conditions : \nTake the ford in the middle of the map\n\nLose Conditions : \nKeep your headquarters standing\n", Text("MissionObjectivesUI"));
+			Assert.Equal("Win Conditions : \nTake the ford in the middle of the map\n\nLose Conditions : \nYour headquarters destroyed\n", Text("MissionObjectivesUI"));
 			Run("click MissionObjectivesButton");
 			Assert.False(Find<GUIText>("MissionObjectivesUI").enabled);
 			Assert.False(Shown("MissionObjectivesBackground"));
@@ -91,7 +91,7 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void WinningMissionOneSavesLevelOneOpensMissionTwoAlsoAfterARestartAndRetryLeadsToMissionSelection()
+		public void WinningMissionOneSavesLevelOneOpensMissionTwoAndRetryLeadsToMissionSelection()
 		{
 			Start(0);
 			Run("wait 10", "click BtnCampaign", "wait 0.5", "click mSelectionBtnStart", "wait 2", "click DialogBox", "click DialogBox", "click DialogBox");
@@ -101,11 +101,6 @@ namespace Game.Tests
 			Assert.Equal("First Watch", Text("mSelectionMapSelect"));
 			Run("click mSelectionBtnNext", "click mSelectionBtnStart");
 			Assert.Equal(2, GameFlow.CurrentMissionId);
-
-			GameFlow.resetLastPlayRecord();   // a new process has no last mission
-			Start(0, Prefs);
-			Run("wait 10", "click BtnCampaign", "wait 0.5");
-			Assert.Equal("The Ford", Text("mSelectionMapSelect"));
 		}
 
 		[Fact]

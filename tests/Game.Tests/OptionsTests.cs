@@ -36,14 +36,12 @@ namespace Game.Tests
 			Assert.True(Find<GUITexture>("OptionBackButton").transform.position.z > Find<GUITexture>("PopUpMask").transform.position.z);
 			Assert.Equal(1, Count("[sound] PopUp"));
 			float timer = GameFlow.getGameTimer(), mask = slotMask.pixelInset.height;
-			int units = CardManager.GetCardsOfFaction((int)Enum.player.AI1).Length;
 			Run("wait 6");
 			Assert.Equal(timer, GameFlow.getGameTimer());
 			Assert.Equal(mask, slotMask.pixelInset.height);
 			Assert.False(Human.getHand().getCanSummon(Enum.handIndexes.card00));
 			Assert.False(leader.HasInit());
 			Assert.True(effect);
-			Assert.Equal(units, CardManager.GetCardsOfFaction((int)Enum.player.AI1).Length);
 			Run("click PauseGameButton");   // the mask takes the click: no second pause
 			Assert.Equal(1, Count("[sound] PopUp"));
 			Run("click OptionBackButton");

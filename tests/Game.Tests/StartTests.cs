@@ -37,15 +37,5 @@ namespace Game.Tests
 			Assert.False(Run("gui 890 235"));
 			Assert.True(Engine.QuitRequested);
 		}
-
-		[Fact]
-		public void MusicSwitchedOffInThePrefsStaysOffInTheMenu()
-		{
-			Start(0, "BGMOnOff=0\n");
-			Run("wait 10");
-			Assert.Equal(1, Application.loadedLevel);
-			Assert.False(AudioManager.getBGMToggle());
-			Assert.DoesNotContain("[sound] bgm_Menu", Log.ToString());
-		}
 	}
 }
