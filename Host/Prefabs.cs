@@ -51,13 +51,14 @@ namespace Host
 				Engine.RegisterPrefab("Sound/BGM/Prefab/" + name, () => SoundObject(name));
 		}
 
-		/// <summary>A card: its *Card class (by unit type), a GUITexture, the child Cost (GUIText), tag Card.</summary>
+		/// <summary>A card: its *Card class (by unit type), a GUITexture, a touch listener, the child Cost (GUIText), tag Card.</summary>
 		static GameObject Card(Unit unit)
 		{
 			GameObject go = new GameObject(unit.name + "Card");
 			go.tag = "Card";
 			GUITexture tex = go.AddComponent<GUITexture>();
 			tex.pixelInset = new Rect(0, 0, 96, 128);
+			go.AddComponent<TouchListener>();
 			Card card = (Card)go.AddComponent(s_cardClasses[unit.type]);
 			card.deckBuilderCardTexture = Scenes.Placeholder("deckBuilderCardTexture", 192, 256);
 			card.cardTexture = Scenes.Placeholder(unit.name + "Card.cardTexture", 96, 128);

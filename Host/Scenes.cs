@@ -179,7 +179,7 @@ namespace Host
 			Camera cam = Shared();
 			cam.transform.position = new Vector3(0.02f, 0.15f, -0.05f);
 			cam.transform.rotation = Quaternion.Euler(65, 45, 0);
-			cam.gameObject.AddComponent<MouseCameraControl>();
+			if (!s_touch) cam.gameObject.AddComponent<MouseCameraControl>();
 			if (s_touch) Touches(cam); else Input(cam);
 			Obj("CameraController", null, typeof(CameraController));
 			Obj("Cursor", null, typeof(Cursor));

@@ -94,7 +94,8 @@ namespace UnityEngine
 		}
 		public Component GetComponent(string type)
 		{
-			foreach (Component c in m_components) if (!c.m_destroyed && c.GetType().Name == type) return c;
+			foreach (Component c in m_components)   // a script is found by its class name or by a class it derives from
+				for (Type t = c.GetType(); t != null && !c.m_destroyed; t = t.BaseType) if (t.Name == type) return c;
 			return null;
 		}
 		public T[] GetComponentsInChildren<T>() where T : Component { return GetComponentsInChildren<T>(false); }

@@ -18,11 +18,11 @@ namespace Game.Tests
 		}
 
 		/// <summary>Starts the match (scene 2) as quick play on a map; the human gets these card types if given.</summary>
-		protected void StartMatch(string map = "Map01", int[] humanCards = null, int seed = 1)
+		protected void StartMatch(string map = "Map01", int[] humanCards = null, int seed = 1, bool touch = false)
 		{
 			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 1, mapName = map, mapBGMName = "bgm_DrumOfWar", mapBestTime = 120, mapBestTimeMultipler = 2 });
 			GameFlow.setSelectedCards(humanCards == null ? null : new[] { new CardSet { playerId = "8", cards = humanCards, legendaryId = 22 } });
-			Start(2, seed: seed);
+			Start(2, touch: touch, seed: seed);
 			Run("wait 1");
 		}
 

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// Touch play (--touch): the touch deck builder, scene 3, and panning the match's board by touch.
+	// Touch play (--touch): the touch deck builder, scene 3, and the match by touch: the legendary weapon and panning the board.
 	public class TouchTests : HostTest
 	{
 		/// <summary>The hands built here are static: the deck builder's outlive its scene, and the other matches start with the default hands.</summary>
@@ -51,6 +51,19 @@ namespace Game.Tests
 		{
 			Vector2 p = Host.Program.FindElement(card).GetScreenRect().center;
 			Run("touch " + p.x + " " + p.y + " began", "wait 0.3", "touch " + p.x + " " + p.y + " ended", "wait 0.1");
+		}
+
+		[Fact]
+		public void ATouchCarriesTheLegendaryWeaponToATileAndAMouseClickStartsNoError()
+		{
+			StartMatch(touch: true);
+			Human.AddEvoPoints(30);
+			Vector2 weapon = Host.Program.FindElement("LegendaryWeapon").GetScreenRect().center;
+			Vector3 tile = Camera.main.WorldToScreenPoint(HexGrid.GetTileGO(19).transform.position);
+			Run("wait 0.1", "touch " + weapon.x + " " + weapon.y + " began", "touch " + tile.x + " " + tile.y + " moved", "touch " + tile.x + " " + tile.y + " ended", "click PauseGameButton", "wait 0.1");
+			Assert.Equal("Legendary", HexGrid.GetTile(19).unitInTile.name);
+			Assert.Equal(0, Human.GetEvoPoints());
+			Assert.DoesNotContain("Exception", Log.ToString());
 		}
 
 		[Fact]
