@@ -179,8 +179,8 @@ namespace Host
 			Camera cam = Shared();
 			cam.transform.position = new Vector3(0.02f, 0.15f, -0.05f);
 			cam.transform.rotation = Quaternion.Euler(65, 45, 0);
-			if (!s_touch) cam.gameObject.AddComponent<MouseCameraControl>();
-			if (s_touch) Touches(cam); else Input(cam);
+			if (s_touch) Touches(cam);
+			else { cam.gameObject.AddComponent<MouseCameraControl>(); Input(cam); }
 			Obj("CameraController", null, typeof(CameraController));
 			Obj("Cursor", null, typeof(Cursor));
 
