@@ -61,9 +61,8 @@ public class AIPrvList
 	
 	public void setPrv( int _key, int _value )
 	{
-		// Stores the default plus _value in the added part, so getPRVPoint counts the default
-		// twice.
-		m_prvList[ _key ] = ( HexGrid.getTileDefaultPrv( _key ) )  + _value;
+		// Stores _value as the added part, so getPRVPoint gives the default plus _value.
+		m_prvList[ _key ] = _value;
 	}
     
     /// <summary>
@@ -85,7 +84,7 @@ public class AIPrvList
 				result.Add( i );
 				currentHighestValue = prvValue;
 			}
-			else if( prvValue == currentHighestValue )
+			else if( prvValue == currentHighestValue && prvValue > 0 )
 			{				
 				result.Add( i );	
 			}

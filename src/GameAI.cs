@@ -186,13 +186,13 @@ public class GameAI: MonoBehaviour
 			}
 			else { //no enemy around to force fighting, consider going close to their territory instead
 
-				int _eyNearestDistance = 0;
+				int _eyNearestDistance = -1;
 
 				for (int _p = 0; _p < playerTerritoryList.Length; _p++) {
 					int _currNearestVal = 0;
 					if (_p != aiGamePlay [0] [i].GetFaction ()) {
 						_currNearestVal = GameAICommon.GetNearestDistance (aiGamePlay [0] [i].gameObject.transform.position, playerTerritoryList[_p]);
-						if (_currNearestVal <= _eyNearestDistance) {
+						if (_currNearestVal != -1 && (_eyNearestDistance == -1 || _currNearestVal <= _eyNearestDistance)) {
 							_eyNearestDistance = _currNearestVal;
 						}
 					}
@@ -272,12 +272,12 @@ public class GameAI: MonoBehaviour
 				}						
 			}
 			else {
-				int _owNearestDistance = 0;
+				int _owNearestDistance = -1;
 				for (int _p = 0; _p < playerTerritoryList.Length; _p++) {
 					int _currNearestVal = 0;
 					if (_p != aiGamePlay [1] [i].GetFaction ()) {
 						_currNearestVal = GameAICommon.GetNearestDistance (aiGamePlay [1][i].gameObject.transform.position, playerTerritoryList [_p]);
-						if (_currNearestVal <= _owNearestDistance) {
+						if (_currNearestVal != -1 && (_owNearestDistance == -1 || _currNearestVal <= _owNearestDistance)) {
 							_owNearestDistance = _currNearestVal;
 						}
 					}
@@ -345,14 +345,14 @@ public class GameAI: MonoBehaviour
 			int _prvValue = 0;
 
 			int _owRelicNearestDistance = 0;
-			int _eyRelicNearestDistance = 0;
+			int _eyRelicNearestDistance = -1;
 
 			int _p = 0;
 			while(_p < playerTerritoryList.Length){
 				int _currNearestVal = 0;
 				if (_p != m_AI.getPlayer ()) {
 					_currNearestVal = GameAICommon.GetNearestDistance (aiGamePlay [2][i].gameObject.transform.position, playerTerritoryList [_p]);
-					if (_currNearestVal <= _eyRelicNearestDistance) {
+					if (_currNearestVal != -1 && (_eyRelicNearestDistance == -1 || _currNearestVal <= _eyRelicNearestDistance)) {
 						_eyRelicNearestDistance = _currNearestVal;
 					}
 				} else {
@@ -481,9 +481,10 @@ public class GameAI: MonoBehaviour
 						// When no free tile is found, the whole entry is dropped along with its
 						// remaining cards.
 						m_cardMovementStack.RemoveAt (i);
+						i--;
 					}
 					else{
-						int summonIndex = _summonableTile [UnityEngine.Random.Range (0, _summonableTile.Length - 1)];
+						int summonIndex = _summonableTile [UnityEngine.Random.Range (0, _summonableTile.Length)];
 						GameFlow.placeCardOnMap (m_AI, summonIndex, stackTile.m_StackCards [0].handIndex);
                         
                         if (m_AI.getHand().getCardObjectType(stackTile.m_StackCards[0].handIndex) == (int)Enum.objectType.OBJECT_LEGEND)

@@ -136,7 +136,7 @@ public class GameAICommon {
 							emptyTiles.Add(tile);
 							closestDist = currDist;
 						}
-					} else if (closestDist == -1) {
+					} else if (closestDist == -1 && currDist >= minRange) {
 						emptyTiles.Add(tile);
 						closestDist = currDist;
 					}

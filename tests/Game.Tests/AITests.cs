@@ -99,6 +99,18 @@ namespace Game.Tests
 		}
 
 		[Fact]
+		public void TheAnalysisScoresUnitsAndRelicsByTheirDistanceToTheOtherSidesTerritory()
+		{
+			StartMatch();
+			System.Func<int, string> prv = t => GameObject.Find("prvIndicator" + t).GetComponent<TextMesh>().text;
+			// Relic 36, one step from both sides: default 10, neutral 40, 15 for the human's territory, 20 for the AI's.
+			Assert.Equal("85", prv(36));
+			// The AI's soldier on 52 and the human HQ on 11 lie 2 to 5 steps from the other side's territory: 3 and 5 of their totals.
+			Assert.Equal("17", prv(52));
+			Assert.Equal("38", prv(11));
+		}
+
+		[Fact]
 		public void Top5TilesAreTheFiveHighestTotalsThenNearestOwnTerritory()
 		{
 			StartMatch();
@@ -139,6 +151,8 @@ namespace Game.Tests
 			// Round tile 44: relic 36, obstacle 45, the preset soldier on 52 and free 53 are all one step away, 60 two.
 			Vector3 pos = HexGrid.GetTileGO(44).transform.position;
 			Assert.Equal(new[] { 53 }, GameAICommon.GetEmptyTilesClosestToPoint(pos, new[] { 36, 45, 52, 53, 60 }));
+			// With a minimum range of 2, the nearer 53 is no baseline: 60 is the closest that qualifies.
+			Assert.Equal(new[] { 60 }, GameAICommon.GetEmptyTilesClosestToPoint(pos, new[] { 53, 60 }, 2));
 		}
 	}
 }
