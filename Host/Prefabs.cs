@@ -147,7 +147,7 @@ namespace Host
 				case 6: Ability<AbilityFirstStrike>(go); break;
 				case 7: Ability<AbilityAdvClassSynergy>(go); break;
 				case 8: Ability<AbilityEvasion>(go); break;
-				case 9: Ability<AbilityLinkPain>(go, Enum.EffectType.ATTACK_PROJECTILE); break;
+				case 9: Ability<AbilityLinkPain>(go, Enum.EffectType.ATTACK_PROJECTILE).splashFrac = 0.5f; break;
 				case 10: Ability<AbilityFrenzy>(go, Stay); break;
 				case 11: Ability<AbilityRagingRoar>(go); Ability<AbilityGloat>(go); break;
 				case 12: Ability<AuraLeadershipAura>(go, Stay).range = 2; break;

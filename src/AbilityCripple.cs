@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Weakens the current attack target after every attackNum hits on it. The penalty stacks until the
-/// target changes.
+/// Weakens the current attack target after every attackNum hits on it. The penalty stacks down to
+/// dmgCap until the target changes.
 /// </summary>
 public class AbilityCripple : BaseAbilityController
 {
@@ -61,16 +61,16 @@ public class AbilityCripple : BaseAbilityController
     {
         if (dmgPenalty < 0 || currPenalty < dmgCap)
         {
-            currPenalty += dmgPenalty;
+            currPenalty = Mathf.Max(dmgCap, currPenalty + dmgPenalty);
 
             VisualEffectBase visE = null;
             if (effect != null)
             {
                 if (currTarget.RemoveEffect(effect))
                 {
-                    // Rebuilds the penalty from the stored effect. For example, an effect at -2
-                    // with dmgPenalty -1 gives -3.
-                    currPenalty = effect.dmgMod + dmgPenalty;
+                    // Rebuilds the penalty from the stored effect, down to dmgCap. For example, an
+                    // effect at -2 with dmgPenalty -1 gives -3.
+                    currPenalty = Mathf.Max(dmgCap, effect.dmgMod + dmgPenalty);
                 }
 
                 if (effect.visualEffect != null)

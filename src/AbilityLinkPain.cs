@@ -62,8 +62,8 @@ public class AbilityLinkPain : BaseAbilityController
             }
             if(addDmg)
             {
-                // The amount reaches the target only as the effect's first parameter.
-                m_targetEffectStruct.initEffects(cardObject, list[i], new string[] { damage.ToString(), "false" });
+                // The splashFrac share of the amount reaches the target as the effect's first parameter.
+                m_targetEffectStruct.initEffects(cardObject, list[i], new string[] { Mathf.RoundToInt(damage * splashFrac).ToString(), "false" });
                 EffectsManager.addEffects(m_targetEffectStruct);
             }
         }

@@ -71,7 +71,7 @@ public class AbilityProximitySkin : BaseAbilityController {
             cardObject.RemoveEffect(effect);
             visE = effect.visualEffect;
         }
-        else
+        if (visE == null)
         {
             m_targetEffectStruct.initEffects(cardObject, cardObject);
             visE = EffectsManager.addEffects(m_targetEffectStruct);

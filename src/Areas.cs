@@ -292,7 +292,7 @@ public class Areas
 						surr.Add(idx + mapWidth + 1);//bottom right
 				}
 			}else{
-				if(isWidthEven && !rowEven)
+				if(isWidthEven && rowEven)
 				{
 					if(!((GameObject)HexGrid.HexTiles[idx + mapWidth]).GetComponent<Tile>().isObstacle)
 						surr.Add(idx + mapWidth);//bottom right
@@ -334,7 +334,7 @@ public class Areas
 						surr.Add(idx - mapWidth + 1);//top right
 				}
 			}else{
-				if(isWidthEven && !rowEven)
+				if(isWidthEven && rowEven)
 				{
 					if(!((GameObject)HexGrid.HexTiles[idx - mapWidth]).GetComponent<Tile>().isObstacle)
 						surr.Add(idx - mapWidth);//top right

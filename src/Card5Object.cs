@@ -8,6 +8,6 @@ public class Card5Object : CardObjects {
 		this.territoryRange = 1;
 		this.attackRange = 1;
 		this.sightRange = 2;
-		this.id = 1;
+		this.id = 5;
 	}
 }

@@ -393,6 +393,7 @@ public partial class CardObjects : MonoBehaviour {
 					if(current != null) current.OnBidLose();
 					m.OnBidWin();
 					auraEffects[aura] = m;
+					current = m;
 				}
 			}
 		}

@@ -11,10 +11,10 @@ public class EftDmgRedModFrac : BaseEffectClass {
 	
 	public override void OnAdd () {
 		if (dmgRedModFrac != 0) {
-			// Nonzero fractions are pushed to a magnitude of at least one, so any positive power
-			// becomes 1; the stored value is what removal subtracts.
-			if (dmgRedModFrac > 0) dmgRedModFrac = Mathf.Max (1, dmgRedModFrac);
-			else dmgRedModFrac = Mathf.Min (-1, dmgRedModFrac);
+			// Fractions are kept to a magnitude of at most one, so a power of 0.2 stays 0.2; the
+			// stored value is what removal subtracts.
+			if (dmgRedModFrac > 0) dmgRedModFrac = Mathf.Min (1, dmgRedModFrac);
+			else dmgRedModFrac = Mathf.Max (-1, dmgRedModFrac);
 		}
 		co.IncreaseDmgRedFrac (dmgRedModFrac);
 	}

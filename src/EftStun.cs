@@ -1,10 +1,10 @@
 using UnityEngine;
 
 public class EftStun : BaseEffectClass {
-	public EftStun () : base() {}
+	public EftStun () : base() { EftPlusFrac (); }
 	
 	/// <summary>
-	/// Name, timer and useTimer are set only here, not in the constructor.
+	/// Sets name, timer and useTimer; the constructor calls it.
 	/// </summary>
 	public void EftPlusFrac () {
 		this.eftName = "Stun";

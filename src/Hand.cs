@@ -205,7 +205,7 @@ public class Hand : MonoBehaviour
     }
     public float getCardCoolDownRemain(Enum.handIndexes handIndex)
     {
-        return cardCooldownInfoList[(int)handIndex].cooldownTime;
+        return Mathf.Max(0f, cardCooldownInfoList[(int)handIndex].handCooldownRefreshTime);
     }
     public int getCardTerritoryRange(Enum.handIndexes handIndex)
     {        
@@ -246,7 +246,7 @@ public class Hand : MonoBehaviour
         returnCard.handTerritoryRange   = tmpCard.getTerritoryRange();
         returnCard.handIndex            = handIndex;
         returnCard.objectType           = tmpCard.objectType();
-        returnCard.remainCoolDown       = cardCooldownInfoList[(int)handIndex].cooldownTime;
+        returnCard.remainCoolDown       = getCardCoolDownRemain(handIndex);
         // The summon cooldown reported to the UI is always 3 seconds, whatever the card.
         returnCard.summonCoolDown       = 3f;
         return returnCard;
@@ -396,10 +396,11 @@ public class Hand : MonoBehaviour
         int cardCode = theCard.GetComponent<Card>().getCardCode();
 
         tempStruct = new cardCDStruct();
-        tempStruct.canSummon = true;
+        tempStruct.canSummon = tier != 2 && tier != 3;
         tempStruct.cooldownTime = 0;
         tempStruct.handCooldownRefreshTime = 0;
-        // New slots start summonable, with no cooldown remaining.
+        // New slots start with no cooldown remaining, summonable unless their tier starts locked;
+        // mainUpdate makes them summonable once unlocked.
         cardCooldownInfoList.Add(tempStruct);
 
         theCardComponent = theNewCard.GetComponent<Card>();
@@ -520,8 +521,8 @@ public class Hand : MonoBehaviour
             Destroy(theNewCard); 
         }
 
-        // Cards whose instance is named "HQCard" are not counted in handSize.
-        if (theNewCard.name != "HQCard")
+        // Copies of the card named "HQCard" (named "HQCard(Clone)" and so on) are not counted in handSize.
+        if (!theNewCard.name.StartsWith("HQCard"))
             handSize++;
     }
 

@@ -58,13 +58,17 @@ namespace Game.Tests
 		}
 
 		[Fact]
-		public void CrippleStacksOnTheTargetsDamageAndWearsOff()
+		public void CrippleStacksOnTheTargetsDamageDownToItsCapAndWearsOff()
 		{
 			StartWithoutAi();
 			CardObjects sniper = Place(Human, 24, 17), soldier = Place(Ai, 40, 1);
+			sniper.GetComponent<AbilityCripple>().dmgCap = -2;
 			Until(() => sniper.GetCounterValue("atkCt") == 1);
 			Assert.Equal(7, soldier.GetModdedAttackDmg());
 			Until(() => sniper.GetCounterValue("atkCt") == 2);
+			Assert.Equal(6, soldier.GetModdedAttackDmg());
+			Until(() => sniper.GetCounterValue("atkCt") == 4);
+			Run("wait 0.1");
 			Assert.Equal(6, soldier.GetModdedAttackDmg());
 			Kill(sniper);
 			Run("wait 2.1");
@@ -110,7 +114,7 @@ namespace Game.Tests
 			Assert.Equal(92, jester.GetHP());
 			Assert.Equal(100, far.GetHP());
 			Run("wait 0.8");
-			Assert.Equal(92, far.GetHP());
+			Assert.Equal(96, far.GetHP());
 		}
 
 		[Fact]
@@ -174,6 +178,7 @@ namespace Game.Tests
 			Run("wait 0.1");
 			Human.AddEvoPoints(24);
 			hand.upgradeCard(Enum.handIndexes.card32);
+			Run("wait 0.1");
 			Assert.True(GameFlow.placeCardOnMap(Human, 19, Enum.handIndexes.card32));
 			Run("wait 7.1");
 			Assert.Equal(7f, hand.getHandCooldown());

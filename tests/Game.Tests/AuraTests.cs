@@ -36,7 +36,8 @@ namespace Game.Tests
 		{
 			StartWithoutAi();
 			CardObjects soldier = Place(Human, 16, 1);
-			AuraLeadershipAura weak = Place(Human, 24, 12).GetComponent<AuraLeadershipAura>();
+			Place(Human, 24, 12);
+			Place(Human, 8, 12);
 			Run("wait 0.1");
 			Assert.Equal(9, soldier.GetModdedAttackDmg());
 			CardObjects strong = Summon(Human, 17, 12);
@@ -44,13 +45,15 @@ namespace Game.Tests
 			Until(strong.HasInit);
 			Run("wait 0.1");
 			Assert.Equal(12, soldier.GetModdedAttackDmg());
-			BaseEffectClass[] both = soldier.GetAbilityEffectsByName("AuraDmgPlusFrac");
-			Assert.Equal(2, both.Length);
-			foreach (BaseAuraEffectClass eft in both)
-				Assert.Equal(eft.source != weak, eft.inPower);
+			BaseEffectClass[] all = soldier.GetAbilityEffectsByName("AuraDmgPlusFrac");
+			Assert.Equal(3, all.Length);
+			foreach (BaseAuraEffectClass eft in all)
+				Assert.Equal(eft.source.cardObject == strong, eft.inPower);
+			// Of the two weak auras left, one wins the bid.
 			Kill(strong);
 			Run("wait 0.7");
 			Assert.Equal(9, soldier.GetModdedAttackDmg());
+			Assert.Equal(1.2f * 100 / 115, soldier.GetModdedAttackSpeed(), 4);
 		}
 	}
 }

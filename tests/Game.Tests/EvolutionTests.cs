@@ -35,6 +35,7 @@ namespace Game.Tests
 			Card leader2 = hand.getCard(Enum.handIndexes.card01), leader3 = hand.getCard(Enum.handIndexes.card02);
 			GUITexture star = GameObject.Find("CardSlot0").transform.Find("CardSlotStar1").guiTexture;
 			Assert.False(star.enabled);
+			Assert.False(hand.getCanSummon(Enum.handIndexes.card01));
 			Human.AddEvoPoints(12);
 			Assert.Equal(Enum.cardState.readyToUnlock, leader2.getCardState());
 			Run("wait 0.3");

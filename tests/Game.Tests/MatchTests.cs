@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,8 @@ namespace Game.Tests
 			Run("wait 3");
 			Assert.True(leader.HasInit());
 			Assert.True(Human.PlayerTerritoryCount > territory);
+			float cooldown = hand.getCard(Enum.handIndexes.card00).getCardCooldown();
+			Assert.InRange(hand.getCardCoolDownRemain(Enum.handIndexes.card01), cooldown - 3.5f, cooldown - 3f);
 		}
 
 		[Fact]
@@ -93,6 +96,15 @@ namespace Game.Tests
 			Assert.Equal(GameplayController.inradius, below.x - first.x, 5);
 			Assert.Equal(GameplayController.spaceBetweenTilesVertical, below.z - first.z, 5);
 			Assert.Equal(GameplayController.spaceBetweenTilesHorizontal, HexGrid.GetTileGO(1).transform.position.x - first.x, 5);
+		}
+
+		[Fact]
+		public void ATileOnTheRightEdgeNeighboursTheTilesAboveAndBelowItOnce()
+		{
+			StartMatch();
+			// 23 ends an even row, so 15 and 31 lie straight above and below it; 31 ends an odd row.
+			Assert.Equal(new[] { 14, 15, 22, 30, 31 }, Areas.GetSurroundingTileIdx(23, false).OrderBy(t => t));
+			Assert.Equal(new[] { 23, 30, 39 }, Areas.GetSurroundingTileIdx(31, false).OrderBy(t => t));
 		}
 
 		[Fact]
