@@ -15,6 +15,7 @@ public class AudioSoundEffect : MonoBehaviour {
 	public void setSoundEffect(AudioSource _audio){
 		// Null is ignored and keeps the current sound.
 		if (_audio != null) {
+			if (m_soundEffect != null) Destroy (m_soundEffect.gameObject);
 			m_soundEffect = (AudioSource)Instantiate (_audio);
 			m_soundEffect.gameObject.transform.parent = gameObject.transform;
 		}

@@ -85,8 +85,8 @@ public class CameraController : MonoBehaviour {
 		float deltaX = horizontalSpeed * Input.GetAxis("Mouse X");
 		float deltaZ = verticalSpeed * Input.GetAxis("Mouse Y");
 		Debug.LogWarning("mouse pass in data:" + verticalSpeed + "," + horizontalSpeed);
-		deltaMousePos.x *= 0.0002f;
-		deltaMousePos.z = deltaMousePos.y * 0.0002f;
+		deltaMousePos.x = deltaX;
+		deltaMousePos.z = deltaZ;
 		deltaMousePos.y = 0;
 		Camera.mainCamera.transform.position = Camera.mainCamera.transform.position + deltaMousePos;
 		

@@ -52,7 +52,7 @@ public class CardDeckUi : MonoBehaviour {
 		tmpRect_2.x					= (screenSize.x - tmpRect_2.width) * CommonLib.GameScreenRatio.x;
 		// The cancel button sits above the deck bar with a 100-unit gap, scaled to the screen
 		// ratio.
-		tmpRect_2.y					= tmpRect_1.y + (tmpRect_1.height + 100) * CommonLib.GameScreenRatio.y;
+		tmpRect_2.y					= tmpRect_1.y + tmpRect_1.height + 100 * CommonLib.GameScreenRatio.y;
 		tmpRect_2.width				= tmpRect_2.width * CommonLib.GameScreenRatio.x;
 		tmpRect_2.height			= tmpRect_2.height * CommonLib.GameScreenRatio.y;
 		m_cancelButton.guiTexture.pixelInset = tmpRect_2;

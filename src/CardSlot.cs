@@ -208,6 +208,7 @@ public class CardSlot : MonoBehaviour {
 
 	// ready to use the card with the color changes
 	public void setReadyUseCard(){
+		if(updateDelegate != null) return; // the card was used again before this delayed call
 		updateDelegate = null;
 		m_slotImageMask.gameObject.active = false;
 		m_slotImageMask.color = m_maskColor;

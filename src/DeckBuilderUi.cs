@@ -248,6 +248,7 @@ public class DeckBuilderUi : MonoBehaviour {
 		for(int i = 0;i<tempid.Length;i++)
 		{
 			GameObject tempCardSource = UnitDataReader.getCardResource(UnitDataReader.getCardTree(tempid[i]).getUnit().id);
+			if(tempCardSource == null) continue; // a unit without a card resource leaves its slot empty
 			GameObject tempCard = (GameObject)GameObject.Instantiate(tempCardSource);
 			addCardToSelectedList(tempCard,i);
 		}

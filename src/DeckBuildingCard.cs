@@ -29,6 +29,15 @@ public class DeckBuildingCard : MonoBehaviour {
 			deckBuildingCardEnumList = new System.Collections.Generic.List<Enum.card>();
 	}
 	
+	// Leaving the deck builder destroys the source cards, which drop the hand, so it starts empty
+	// when the deck builder is loaded again.
+	private void OnDestroy(){
+		if(!isSelected){
+			selectedCards = null;
+			deckBuildingCardEnumList = null;
+		}
+	}
+	
 	// Update is called once per frame
 	void Update () {
 		// Touch toggles the state once a touch, on the frame the touch begins.

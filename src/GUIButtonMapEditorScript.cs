@@ -142,7 +142,8 @@ public class GUIButtonMapEditorScript : MonoBehaviour {
             CardObjects card = units[idx].GetComponent<CardObjects>();                  //sets the cardObject from the unit
             int tileIndex = unit.getLandedTileIndex();                                  //find the index from finding the tile this unit landed on
             int owner = unit.getUnitOwner();                                            //find the owner
-            // A unit not standing on a tile gives index -1, which is out of range for this array.
+            // A unit not standing on a tile gives index -1 and is left out of the map.
+            if(tileIndex == -1) continue;
             mapData.maps[0].tiles[tileIndex].unitOwner = owner;                         //assign the unitOwner as an index of the tile in tiles[]
             mapData.maps[0].tiles[tileIndex].unitId = card.unitIdForMapEditor;          //assign the unitId using the cardObject on the unit
         }

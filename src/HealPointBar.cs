@@ -26,7 +26,7 @@ public class HealPointBar : MonoBehaviour {
 		// The full health width is the bar's initial x scale. Widths from here on are in those
 		// scale units.
 		MaxBar = healthBar.transform.localScale.x;
-		currentFloat = nextFloat = 1f;
+		currentFloat = nextFloat = MaxBar;
 	}
 	
 	// set the bar color by faction
@@ -52,13 +52,13 @@ public class HealPointBar : MonoBehaviour {
 	protected void mainHPUpdate(){
 		// hp indicator turn
 		if(nextFloat < currentFloat){
-			currentFloat -= floatSpeed;
+			currentFloat = Mathf.Max(currentFloat - floatSpeed, nextFloat);
 			healthBarBase.transform.localScale = new Vector3(currentFloat, healthBarBase.transform.localScale.y, healthBarBase.transform.localScale.z);
 			// x is shifted by 5 per unit of missing scale, so the bar shrinks toward one side
 			// instead of the middle. This assumes a 10-unit-wide mesh.
 			healthBarBase.transform.localPosition = new Vector3((currentFloat - MaxBar) * 5f, healthBarBase.transform.localPosition.y, healthBarBase.transform.localPosition.z);
 		}else{
-			currentFloat += floatSpeed;
+			currentFloat = Mathf.Min(currentFloat + floatSpeed, nextFloat);
 			healthBar.transform.localScale = new Vector3(currentFloat, healthBar.transform.localScale.y, healthBar.transform.localScale.z);
 			healthBar.transform.localPosition = new Vector3((currentFloat - MaxBar) * 5f, healthBar.transform.localPosition.y, healthBar.transform.localPosition.z);
 		}
@@ -66,8 +66,8 @@ public class HealPointBar : MonoBehaviour {
 
 	protected void updateSummoningTime(){
 		if(GameFlow.isGameRunning()){
-			healthBarBase.transform.localScale = new Vector3(cardObject.getSummonRatioTime(), healthBarBase.transform.localScale.y, healthBarBase.transform.localScale.z);
-			healthBarBase.transform.localPosition = new Vector3((cardObject.getSummonRatioTime() - MaxBar) * 5f, healthBarBase.transform.localPosition.y, healthBarBase.transform.localPosition.z);
+			healthBarBase.transform.localScale = new Vector3(cardObject.getSummonRatioTime() * MaxBar, healthBarBase.transform.localScale.y, healthBarBase.transform.localScale.z);
+			healthBarBase.transform.localPosition = new Vector3((cardObject.getSummonRatioTime() * MaxBar - MaxBar) * 5f, healthBarBase.transform.localPosition.y, healthBarBase.transform.localPosition.z);
 		}
 	}
 	// --------------- $$ update loop -------------------

@@ -186,7 +186,7 @@ public class HexHighlighter : MonoBehaviour {
         worldPosition = gObject.transform.TransformDirection(placeDirection);
         
         //y value will always be 0 since placedirection set to fwd
-        finalLocation = new Vector3(worldPosition.x,0f,worldPosition.y);//temp keeps the vector normalized to 1
+        finalLocation = new Vector3(worldPosition.x,0f,worldPosition.z);//temp keeps the vector normalized to 1
         return finalLocation;//if range 1, this is added to existing object position
     }
 

@@ -32,7 +32,7 @@ public class MapEditorUnits : MonoBehaviour {
         string hexIndex = string.Empty;
         
         
-        if(hitResult.transform.gameObject.tag == "Tile")
+        if(hitResult.transform != null && hitResult.transform.gameObject.tag == "Tile")
         {
             fullHexObjectName = hitResult.transform.gameObject.name;
         }else{

@@ -46,6 +46,7 @@ public class StringTableManager
 			return;
 		}
 
+		StringTable.curr = null; // a load that fails leaves no table from an earlier load behind
 		XmlManager.LoadInstanceAsXml("Data/"+tablename, typeof(StringTable));
 		StringTable newStringTable = StringTable.curr;
 		if( newStringTable == null )

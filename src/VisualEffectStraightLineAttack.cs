@@ -86,17 +86,17 @@ public class VisualEffectStraightLineAttack : VisualEffectBase {
 				m_EffectStruct.startObject().AddKillCount();
 			}
 		}
-		// The impact uses the pre-step prefab, Y offset and time, not the post ones.
-		if(m_EffectStruct.m_PreEffect == null){
+		// The impact uses the post-step prefab, Y offset and time.
+		if(m_EffectStruct.m_PostEffect == null){
 			checkNextStep();
 			return;
 		}
-		m_currentEffects = Instantiate(m_EffectStruct.m_PreEffect) as GameObject;
+		m_currentEffects = Instantiate(m_EffectStruct.m_PostEffect) as GameObject;
 		m_currentEffects.transform.parent = this.gameObject.transform;
 		m_currentEffects.transform.localPosition = new Vector3(0, 0, 0);
 		m_currentEffects.gameObject.transform.position = m_EffectStruct.targetObject().gameObject.transform.position;
-		m_currentEffects.gameObject.transform.position += new Vector3(0, m_EffectStruct.m_PreYAxis, 0);
-		float tmpDuration = m_EffectStruct.m_PreTime;
+		m_currentEffects.gameObject.transform.position += new Vector3(0, m_EffectStruct.m_PostYAxis, 0);
+		float tmpDuration = m_EffectStruct.m_PostTime;
 		if(m_currentEffects.gameObject.GetComponent<ParticleSystem>() != null){
 			tmpDuration = m_currentEffects.gameObject.GetComponent<ParticleSystem>().duration;
 		}

@@ -103,6 +103,16 @@ namespace Game.Tests
 			Assert.Equal(8, unit.getUnitOwner());
 			unit.owner_player1 = unit.owner_ai1 = false;
 			Assert.Equal(8, unit.getUnitOwner());
+			// Off the board no tile lies below it, and the map is saved without it.
+			unit.transform.position = new Vector3(1000, 0, 0);
+			Run("wait 0.1");
+			Assert.Equal(-1, unit.getLandedTileIndex());
+			try
+			{
+				Save();
+				Assert.All(Load("MyMap").tiles, t => Assert.Equal(-1, t.unitId));
+			}
+			finally { File.Delete(Saved); }
 		}
 	}
 }

@@ -50,6 +50,7 @@ namespace Game.Tests
 			Assert.False(Cursor.isCursorAttached());
 			Run("wait 3");
 			Assert.True(leader.HasInit());
+			Assert.Equal(1f, leader.transform.Find("HP/hpBar").localScale.x, 4);
 			Assert.True(Human.PlayerTerritoryCount > territory);
 			float cooldown = hand.getCard(Enum.handIndexes.card00).getCardCooldown();
 			Assert.InRange(hand.getCardCoolDownRemain(Enum.handIndexes.card01), cooldown - 3.5f, cooldown - 3f);

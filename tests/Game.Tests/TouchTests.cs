@@ -33,6 +33,11 @@ namespace Game.Tests
 			Enum.handIndexes[] slots = { Enum.handIndexes.card00, Enum.handIndexes.card10, Enum.handIndexes.card20, Enum.handIndexes.card30, Enum.handIndexes.card40 };
 			Assert.Equal(new[] { 1, 5, 6, 7, 4 }, System.Array.ConvertAll(slots, i => (int)Human.getHand().getCard(i).getParentCategory()));
 			Assert.Equal(22, GameFlow.getLegendaryWeaponId((int)Enum.player.player1));
+			// Opened again, the deck builder starts with an empty hand row.
+			Application.LoadLevel(3);
+			Run("wait 0.1", "tap HealerCard");
+			Assert.Equal(new[] { Enum.card.healer }, DeckBuildingCard.deckBuildingCardEnumList);
+			Assert.Equal(new Rect(0, 0, 128, 160), Find<GUITexture>("HealerCard(Clone)").pixelInset);
 		}
 
 		[Fact]
