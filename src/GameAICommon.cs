@@ -11,9 +11,9 @@ public class GameAICommon {
 	public static int CompareCardListValueThenTerritoryThenCoolDown(handCardStruct _a, handCardStruct _b){		
 		// Highest value first, then smaller territory, then shorter cooldown. The cooldown
 		// difference is truncated to int, so gaps under one count as equal.
-		int tier = (_b.cardValue - _a.cardValue);
-		if (tier != 0)
-			return tier;
+		int _valueCompare = (_b.cardValue - _a.cardValue);
+		if (_valueCompare != 0)
+			return _valueCompare;
         int _rangeCompare = _a.handTerritoryRange - _b.handTerritoryRange;
         if (_rangeCompare != 0)
             return _rangeCompare;
@@ -23,9 +23,9 @@ public class GameAICommon {
 
 
 	public static int CompareCardListValueThenCoolDownThenTerritory(handCardStruct _a, handCardStruct _b){		
-		int tier = (_b.cardValue - _a.cardValue);
-		if (tier != 0)
-			return tier;
+		int _valueCompare = (_b.cardValue - _a.cardValue);
+		if (_valueCompare != 0)
+			return _valueCompare;
 		int _coolDownCompare = (int)(_a.remainCoolDown - _b.remainCoolDown);
 		if (_coolDownCompare != 0)
 			return _coolDownCompare;
@@ -113,8 +113,6 @@ public class GameAICommon {
 	/// array means none qualified.
 	/// </summary>
 	public static int[] GetEmptyTilesClosestToPoint(Vector3 pos, int[] tiles, int minRange = 0){
-		int[] returnTiles;
-
 		List<int> emptyTiles = new List<int>();
 
 		int closestDist = -1;
@@ -144,9 +142,7 @@ public class GameAICommon {
 			}
 		}
 
-		returnTiles = emptyTiles.ToArray();
-
-		return returnTiles;
+		return emptyTiles.ToArray();
 	}
 
 	/// <summary>
