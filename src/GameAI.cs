@@ -369,7 +369,7 @@ public class GameAI: MonoBehaviour
 				_prvValue += (int)CommonLib.return_according_difference (_owRelicNearestDistance, m_AIPersonality.relicNeutralOwTerriDist);
 			}
 			else if ((aiGamePlay [2] [i] as RelicObject).GetContested ()) {
-				_prvValue += (int)m_AIPersonality.relicContested;
+				_prvValue += m_AIPersonality.relicContested;
 			}
 			else if((aiGamePlay[2][i] as RelicObject).GetCurrOwner() == m_AI.getPlayer()) {
 				_prvValue += m_AIPersonality.owHasRelic;
@@ -446,10 +446,10 @@ public class GameAI: MonoBehaviour
 					GameAIStack stackTile = m_cardMovementStack[i];
 					handCardStruct currCard = stackTile.m_StackCards[0];
 
-					// Key holds the path distance from the target tile to this AI's generator;
-					// Value is not used here.
-					KeyValuePair<int, int> GeneratorResult = GameAIManager.getPathDistance (_targetTileIndex, GeneratorIndex (), AiFaction (), true);// get the distance to own generator
-					int GeneratorDist = GeneratorResult.Key;
+					// Key holds the tile where the path from the target tile to this AI's generator
+					// first reaches its territory; Value, the distance, is not used here.
+					KeyValuePair<int, int> GeneratorResult = GameAIManager.getPathDistance (_targetTileIndex, GeneratorIndex (), AiFaction (), true);// get the nearest own territory tile on the way to own generator
+					int nearestTerritoryIndex = GeneratorResult.Key;
 
 					// calculate valid tiles within summonable area for a unit
 					// if there is an enemy unit on tile, modifier is attack range of card - 1
@@ -466,11 +466,10 @@ public class GameAI: MonoBehaviour
 						_attackRangeModifier = currCard.handAttackRange - 1;	
 					}
 
-					int[] _arrayIndexDist = new int[1];
-					_arrayIndexDist[0] = GeneratorDist;
-					// Territory tiles within the card's territory range, measured around the
-					// generator distance.
-					int[] _moveableTiles = Territory.GetTerritoriesInRange(_arrayIndexDist, currCard.handTerritoryRange);
+					int[] _seedIndex = new int[1];
+					_seedIndex[0] = nearestTerritoryIndex;
+					// Tiles within the card's territory range around that territory tile.
+					int[] _moveableTiles = Territory.GetTerritoriesInRange(_seedIndex, currCard.handTerritoryRange);
 					int[] _summonableTile = GameAICommon.GetEmptyTilesClosestToPoint(currentTile.transform.position, _moveableTiles, _attackRangeModifier);
 
 
@@ -521,8 +520,8 @@ public class GameAI: MonoBehaviour
 	 */
 	protected bool check_card_ready() {
 		// Every hand index except the last enum value is checked.
-		for (int cardObject = 0; cardObject < System.Enum.GetValues (typeof(Enum.handIndexes)).Length - 1; cardObject++) {
-			if (m_AI.getHand ().getCanSummon ((Enum.handIndexes)cardObject)) { 
+		for (int handIndex = 0; handIndex < System.Enum.GetValues (typeof(Enum.handIndexes)).Length - 1; handIndex++) {
+			if (m_AI.getHand ().getCanSummon ((Enum.handIndexes)handIndex)) { 
 				return true;
 			}
 		}
@@ -536,24 +535,24 @@ public class GameAI: MonoBehaviour
 	protected List<handCardStruct> get_hand_cardList(){
 		List<handCardStruct> _handCards = new List<handCardStruct> ();
 
-		for (int cardObject = 0; cardObject < System.Enum.GetValues (typeof(Enum.handIndexes)).Length-1; cardObject++) {
-			if (m_AI.getHand ().isCardAvailable ((Enum.handIndexes)cardObject)) { 
-				Card _k = m_AI.getHand ().getCard ((Enum.handIndexes)cardObject);
+		for (int handIndex = 0; handIndex < System.Enum.GetValues (typeof(Enum.handIndexes)).Length-1; handIndex++) {
+			if (m_AI.getHand ().isCardAvailable ((Enum.handIndexes)handIndex)) { 
+				Card _card = m_AI.getHand ().getCard ((Enum.handIndexes)handIndex);
 
 				handCardStruct _temp = new handCardStruct ();
-				_temp.handIndex = (Enum.handIndexes)cardObject;
-				_temp.handTerritoryRange = _k.getTerritoryRange ();
-				_temp.handAttackRange = _k.getAttackRange ();
-				_temp.remainCoolDown = m_AI.getHand ().getCardCoolDownRemain ((Enum.handIndexes)cardObject);
-				_temp.objectType = _k.objectType ();
-                _temp.slotIndex = _k.getSlotIndex();
-                _temp.tier      = _k.tier;
+				_temp.handIndex = (Enum.handIndexes)handIndex;
+				_temp.handTerritoryRange = _card.getTerritoryRange ();
+				_temp.handAttackRange = _card.getAttackRange ();
+				_temp.remainCoolDown = m_AI.getHand ().getCardCoolDownRemain ((Enum.handIndexes)handIndex);
+				_temp.objectType = _card.objectType ();
+                _temp.slotIndex = _card.getSlotIndex();
+                _temp.tier      = _card.tier;
                 
                 // A non-primary card is offered only when its tier is below the global unlock and
                 // exactly one below the AI tier; for example, AI tier 3 offers tier-2 cards.
                 // Otherwise, any available card, including the primary, is offered while a
                 // legendary shot is pending.
-                if (cardObject != (int)Enum.handIndexes.cardLegendary && _temp.tier < GameFlow.tierUnlock && _temp.tier == m_tempAIUnlockTier - 1){
+                if (handIndex != (int)Enum.handIndexes.cardLegendary && _temp.tier < GameFlow.tierUnlock && _temp.tier == m_tempAIUnlockTier - 1){
                     _handCards.Add(_temp);
                 }
                 else if (GameFlow.LegendaryOn && m_shootLegend == true){
