@@ -48,7 +48,7 @@ public class AIPrvList
         for( int i = 0 ; i < HexGrid.HexTiles.Count ; ++i )
         {
             m_prvDefaultList.Add( HexGrid.getTileDefaultPrv(i) );
-           	m_prvList.Add( 0 );
+           	m_prvList.Add( DEFAULT_PRV );
         }  
     }
 	
@@ -180,7 +180,7 @@ public class AIPrvList
 
     public void clear_prv( int _tileIndex )
     {
-        m_prvList[ _tileIndex ] = 0;
+        m_prvList[ _tileIndex ] = DEFAULT_PRV;
     }
 	
 	public int getPRVPoint( int _index )
@@ -195,7 +195,7 @@ public class AIPrvList
     {
         for (int i = 0; i < m_prvList.Count; i++)
         {
-            m_prvList[i] = 0;
+            m_prvList[i] = DEFAULT_PRV;
             HexGrid.GetTile(i).changePrvIndicator(m_prvList[i] + m_prvDefaultList[i]);
         }
     }
