@@ -67,9 +67,9 @@ public class CardManager : MonoBehaviour {
 		foreach (CardObjects co in cardManager.cardObjects) {
 			// Type is checked before faction, so decks and HQs are never counted as either side's
 			// units.
-			if (co.objectType() == 3) {
+			if (co.objectType() == (int)Enum.objectType.OBJECT_RELIC) {
 				deck.Add(co);
-			}else if(co.objectType() == 2){
+			}else if(co.objectType() == (int)Enum.objectType.OBJECT_LOREHUB){
 				hq.Add(co);
 			}else if (co.GetFaction () == aiFaction) {
 				myCards.Add(co);

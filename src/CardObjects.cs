@@ -97,7 +97,7 @@ public partial class CardObjects : MonoBehaviour {
 			
 		// Level 7 only attaches the map editor component; no runtime state is built there, so
 		// counters and effect lists stay null for units placed in that level.
-		if(Application.loadedLevel != 7)
+		if(Application.loadedLevel != (int)Enum.scene.mapEditor)
 		{
 			CardManager.AddCard(this);
 			
@@ -155,7 +155,7 @@ public partial class CardObjects : MonoBehaviour {
 			if(m_objectType != (int)Enum.objectType.OBJECT_RELIC && m_objectType != (int)Enum.objectType.OBJECT_HQ)
 			{
 				
-				if(faction == 8)
+				if(faction == (int)Enum.player.player1)
 				{
 					//If spawned by boss faction AI, don't set texture and so is uninteractable
 				}
@@ -199,7 +199,7 @@ public partial class CardObjects : MonoBehaviour {
 			if(m_objectType != (int)Enum.objectType.OBJECT_RELIC)
 			{
 				Vector3 rotatedEuler = transform.eulerAngles;
-				if(faction == 8)
+				if(faction == (int)Enum.player.player1)
 				{
 					// Faction 8 faces the opposite way from the other factions, a 180 degree
 					// difference.
@@ -278,7 +278,7 @@ public partial class CardObjects : MonoBehaviour {
 				EffectsManager.addEffects(m_unitSummonedEffect);
 			}else{
 				// When a faction 8 generator appears, the main camera is placed just beside it.
-				if(faction == 8){
+				if(faction == (int)Enum.player.player1){
 					MouseCameraControl scriptHandle = (Camera.mainCamera.GetComponent<MouseCameraControl>());
 					Vector3 goPosition = gameObject.transform.position;
 					Camera.mainCamera.transform.position = new Vector3(goPosition.x - 0.05f, gameObject.transform.position.y + 0.15f, gameObject.transform.position.z - 0.05f);

@@ -40,31 +40,31 @@ public class EffectsManager : MonoBehaviour {
 		VisualEffectBase visualEffect = null;
 		switch( _tempStruct.m_Type )
 		{
-		case 0:
+		case (int)Enum.EffectType.ATTACK_PROJECTILE:
 			visualEffect = go.AddComponent<VisualEffectAttackProjecTile>();
 			break;
-		case 1:
+		case (int)Enum.EffectType.ATTACK_TELEPORT:
 			visualEffect = go.AddComponent<VisualEffectAttackTeleport>();
 			break;
-		case 2:
+		case (int)Enum.EffectType.AURA:
 			visualEffect = go.AddComponent<VisualEffectAura>();
 			break;
-		case 3:
+		case (int)Enum.EffectType.ONE_TILE:
 			visualEffect = go.AddComponent<VisualEffectOneTimeEffect>();
 			break;
-		case 4:
+		case (int)Enum.EffectType.ONE_TILE_EXPAND_AURA:
 			visualEffect = go.AddComponent<VisualEffectAuraOneTileEffect>();
 			break;
-		case 5:
+		case (int)Enum.EffectType.ONE_TILE_STAY_EFFECT:
 			visualEffect = go.AddComponent<VisualEffectStayOneTimeEffect>();
 			break;
-		case 6:
+		case (int)Enum.EffectType.ONE_TILE_STAY_EFFECT_GROW:
 			visualEffect = go.AddComponent<VisualEffectStayOneTimeEffectGrow>();
 			break;
-		case 7:
+		case (int)Enum.EffectType.ATTACK_LINE:
 			visualEffect = go.AddComponent<VisualEffectStraightLineAttack>();
 			break;
-		case 8:
+		case (int)Enum.EffectType.ATTACK_LINE_STAY:
 			visualEffect = go.AddComponent<VisualEffectStraightLineAttack>();
 			break;
 		default: 

@@ -568,7 +568,7 @@ public class GameFlow : MonoBehaviour {
                 player.placeCardObjectOnMap(tileIndex, tempCard.unit, tempCard.objectType(), tempCard.getCardCode());
                 // Only player type 1 updates the cursor and card slot cooldown UI; the hand's card
                 // is used for every player type.
-                if (player.getPlayerType() == 1)
+                if (player.getPlayerType() == (int)Enum.playerType.player)
                 {
                     Cursor.clearCursor();
                     CardDeckUi.useCardSetSlotCD(tempCard.getSlotIndex(), tempCard);

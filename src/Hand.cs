@@ -511,7 +511,7 @@ public class Hand : MonoBehaviour
 
         // Only player type 1 shows the card in the deck UI. For other types the card is unlocked
         // outright and its instantiated object is destroyed.
-        if (playerType == 1)
+        if (playerType == (int)Enum.playerType.player)
         {
             CardDeckUi.addCardTreeToDeckUi(slotIndex, theNewCard, tier);
         }
@@ -628,7 +628,7 @@ public class Hand : MonoBehaviour
 
         // Only player type 1 shows the weapon on the evo bar. For other types the instantiated
         // object is destroyed.
-        if (playerType == 1)
+        if (playerType == (int)Enum.playerType.player)
         {
             EvoBarUi.addLegendaryWeapon(defaultCard);
         }

@@ -274,7 +274,7 @@ public class HexGrid : MonoBehaviour {
 						// Scene index 7 is the map editor. Only there are preset units
 						// instantiated on the tile, with an owner flag set for the Human and Alien
 						// factions.
-						if (Application.loadedLevel == 7) { /* Map Editor */
+						if (Application.loadedLevel == (int)Enum.scene.mapEditor) { /* Map Editor */
 							GameObject tmpUnit = (GameObject)Instantiate((GameObject)UnitDataReader.getGameObjectResource(tmpPreSetUnit.unitId));	
 							tmpUnit.transform.parent = tile.transform;
 							tmpUnit.name = "UnitId" + tmpPreSetUnit.unitId;
@@ -298,7 +298,7 @@ public class HexGrid : MonoBehaviour {
 					// Rotate tile.
 					t.rotate(currentMap.tiles[tileCounter].rotation);
 					
-					if (Application.loadedLevel == 7) { /* Map Editor */
+					if (Application.loadedLevel == (int)Enum.scene.mapEditor) { /* Map Editor */
 						tile.AddComponent<MapEditorTileVars>();						
 						var mapTile = currentMap.tiles[tileCounter];
 						// One hidden reference copy per tile type is kept in the scene, found by
@@ -339,7 +339,7 @@ public class HexGrid : MonoBehaviour {
 
 		// Scene index 2 is the single-game level. facingDirection is the yaw in degrees from the
 		// player generator tile toward the AI generator tile; atan2(x, z) measures 0 along +z.
-		if (Application.loadedLevel == 2) { /* Single Game Level Controller */
+		if (Application.loadedLevel == (int)Enum.scene.gamePlay) { /* Single Game Level Controller */
 			Vector3 dirVector = GetTile(getCurrentMapAIGeneratorLocation()).transform.position - GetTile(getCurrentMapPlayerGeneratorLocation()).transform.position;
 			facingDirection = Mathf.Atan2(dirVector.x , dirVector.z) * Mathf.Rad2Deg;
 		}
@@ -538,7 +538,7 @@ public class HexGrid : MonoBehaviour {
 						
 					// In the editor, the loaded map's size is written back so the editor UI starts
 					// from the same dimensions.
-					if (Application.loadedLevel == 7) { /* Map Editor */
+					if (Application.loadedLevel == (int)Enum.scene.mapEditor) { /* Map Editor */
 						GameObject refTile = GameObject.Find("MapInitialize");
 						MapEditorVars tmpMapEditorVars = refTile.GetComponent<MapEditorVars>();
 						tmpMapEditorVars.mapRow = Height;

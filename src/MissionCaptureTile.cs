@@ -25,8 +25,8 @@ public class MissionCaptureTile : MissionObject {
 		// A numeric strWho is used as is; "player" maps to 8 and "ai" to 0, the same ids
 		// MissionController uses for win and lose. Any other text leaves who at 0.
 		if(int.TryParse(strWho, out who)){}
-		else if(strWho == "player"){ who = 8; } 
-		else if(strWho == "ai"){ who = 0; }
+		else if(strWho == "player"){ who = (int)Enum.player.player1; } 
+		else if(strWho == "ai"){ who = (int)Enum.player.AI1; }
 		
 		int _tileIdx = 0;
 		if(int.TryParse(tileIdx, out _tileIdx)){}

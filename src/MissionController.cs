@@ -54,9 +54,9 @@ public class MissionController : MonoBehaviour {
 		if(mo.GetIsCritical())
 		{	
 			if(mo.GetWinLose() == MissionObject.WinLose.WIN){
-				tmpWinLose = 8;
+				tmpWinLose = (int)Enum.player.player1;
 			}else{ // mo.GetWinLose() == MissionObject.WinLose.LOSE
-				tmpWinLose = 0;
+				tmpWinLose = (int)Enum.player.AI1;
 			}
 		} 
 		
@@ -70,9 +70,9 @@ public class MissionController : MonoBehaviour {
 		// no critical mission resolved, it counts as a win (8).
 		if(mc.updateDelegate == null || tmpWinLose != -1){
 			if(tmpWinLose == -1){
-				tmpWinLose = 8;
+				tmpWinLose = (int)Enum.player.player1;
 			}
-			if(tmpWinLose == 8){
+			if(tmpWinLose == (int)Enum.player.player1){
 				DialogController.StatStartShowDialog(mc.dialogWin);
 			}else{
 				DialogController.StatStartShowDialog(mc.dialogLose);

@@ -24,8 +24,8 @@ public class MissionKillNumber : MissionObject {
 	protected void InitVals(){
 		Debug.Log("Initing mission MissionKillNumber : " + description);
 		if(int.TryParse(strWho, out who)){}
-		else if(strWho == "player"){ who = 8; } 
-		else if(strWho == "ai"){ who = 0; }
+		else if(strWho == "player"){ who = (int)Enum.player.player1; } 
+		else if(strWho == "ai"){ who = (int)Enum.player.AI1; }
 		
 		// The lookup is retried every frame until the player exists.
 		playerObj = PlayerManager.getPlayer(who);

@@ -212,7 +212,7 @@ public class Player : MonoBehaviour {
 		
 		if (description.tag == "HQ") {
 			// Override name for faster identification...
-			if (getPlayerType() == 1) {
+			if (getPlayerType() == (int)Enum.playerType.player) {
 				description.name = "PlayerHQ";
 			}
 			else {

@@ -44,7 +44,7 @@ public class PlayerManager : MonoBehaviour {
 			if(i == (int) Enum.player.player1){ // Human Player.
 				GameObject HQ = UnitDataReader.getGameObjectResource(generatorType);
 
-				player.placeCardObjectOnMap(HexGrid.getCurrentMapGeneratorLocationAccordingToPlayer(i), HQ, 1, generatorType);
+				player.placeCardObjectOnMap(HexGrid.getCurrentMapGeneratorLocationAccordingToPlayer(i), HQ, (int)Enum.objectType.OBJECT_HQ, generatorType);
 				player.setActive(true);
 				Deck.populateDeck(player);
 				EvoBarUi.setEvoPlayer(player);
@@ -52,7 +52,7 @@ public class PlayerManager : MonoBehaviour {
 			}else if(i == (int) Enum.player.AI1 && GameFlow.AIOn == true){ // AI Player.
 
 				GameObject HQ = UnitDataReader.getGameObjectResource(generatorType);
-				player.placeCardObjectOnMap(HexGrid.getCurrentMapGeneratorLocationAccordingToPlayer(i), HQ, 1, generatorType);
+				player.placeCardObjectOnMap(HexGrid.getCurrentMapGeneratorLocationAccordingToPlayer(i), HQ, (int)Enum.objectType.OBJECT_HQ, generatorType);
 				player.setActive(true);
 				Deck.populateDeck(player);
 				player.setAI(true);

@@ -63,7 +63,7 @@ public class RelicObject : CardObjects {
 			tile.tileOccupied = true;
 		}
 		// Tile state 2 counts as contested: points stop but the owner is kept.
-		if(tile.tileState == 2)
+		if(tile.tileState == (int)Enum.tileState.contested)
 		{
 			contested = true;
 		}else{

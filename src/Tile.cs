@@ -45,7 +45,7 @@ public class Tile : MonoBehaviour
 		tileOwner = -1;
 		tileIndex = -1;
 		
-		tileState = 0;
+		tileState = (int)Enum.tileState.neutral;
 	
 		loreHub = false;
 		walkable = true;
@@ -101,7 +101,7 @@ public class Tile : MonoBehaviour
 		unitsInfluencing.Remove(co);
 		// A removal can only change the result if the tile was contested or the unit belonged to
 		// the owner.
-		if(tileState == 2 || this.tileOwner == co.GetFaction())
+		if(tileState == (int)Enum.tileState.contested || this.tileOwner == co.GetFaction())
 		{
 			ownershipChanged = true;	
 		}
@@ -138,14 +138,14 @@ public class Tile : MonoBehaviour
 	{
 		Color ownerColor = Color.gray;
 		switch (tileOwner) {
-		case 8:		// Owned by Player
+		case (int)Enum.player.player1:		// Owned by Player
 			ownerColor = CommonLib.PlayerTileColor;
 			break;
-		case 0:		// Owned by NPCs, may also be obstacles
+		case (int)Enum.player.AI1:		// Owned by NPCs, may also be obstacles
 			ownerColor = CommonLib.NonPlayerTileColor;
 			break;
 		default:
-			if (tileState == 0)	// Really Neutral
+			if (tileState == (int)Enum.tileState.neutral)	// Really Neutral
 				ownerColor = Color.gray;
 			else
 				ownerColor = CommonLib.ContestedTileColor;
