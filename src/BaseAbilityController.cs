@@ -40,12 +40,12 @@ public class BaseAbilityController : MonoBehaviour {
     /// </summary>
     protected int GetCoCounterValInt(string key)
     {
-        int currKey = 0;
+        int origVal = 0;
         int newVal = 0;
-        counterRef.TryGetValue(key, out currKey);
+        counterRef.TryGetValue(key, out origVal);
 
-        newVal = cardObject.GetCounterValue(key) - currKey;
-        counterRef[key] = newVal + currKey;
+        newVal = cardObject.GetCounterValue(key) - origVal;
+        counterRef[key] = newVal + origVal;
 
         return newVal;
     }

@@ -60,28 +60,28 @@ public class CardManager : MonoBehaviour {
 	public static CardObjects[][] GetAICalcInfo(int aiFaction){
 		List<CardObjects> myCards = new List<CardObjects>();
 		List<CardObjects> otherCards = new List<CardObjects>();
-		List<CardObjects> deck = new List<CardObjects>();
-		List<CardObjects> hq = new List<CardObjects>();
+		List<CardObjects> relics = new List<CardObjects>();
+		List<CardObjects> loreHubs = new List<CardObjects>();
 		List<CardObjects> towers = new List<CardObjects>();
 		List<CardObjects[]> retVal = new List<CardObjects[]>();
 		foreach (CardObjects co in cardManager.cardObjects) {
-			// Type is checked before faction, so decks and HQs are never counted as either side's
+			// Type is checked before faction, so relics and lore hubs are never counted as either side's
 			// units.
 			if (co.objectType() == (int)Enum.objectType.OBJECT_RELIC) {
-				deck.Add(co);
+				relics.Add(co);
 			}else if(co.objectType() == (int)Enum.objectType.OBJECT_LOREHUB){
-				hq.Add(co);
+				loreHubs.Add(co);
 			}else if (co.GetFaction () == aiFaction) {
 				myCards.Add(co);
 			}else {
 				otherCards.Add(co);
 			}
 		}
-		// Order matters to callers: own units, others, decks, HQs.
+		// Order matters to callers: own units, others, relics, lore hubs.
 		retVal.Add(myCards.ToArray());
 		retVal.Add(otherCards.ToArray());
-		retVal.Add(deck.ToArray());
-		retVal.Add(hq.ToArray());
+		retVal.Add(relics.ToArray());
+		retVal.Add(loreHubs.ToArray());
 		
 		return retVal.ToArray ();
 	}

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 public class EftStun : BaseEffectClass {
-	public EftStun () : base() { EftPlusFrac (); }
+	public EftStun () : base() { InitStun (); }
 	
 	/// <summary>
 	/// Sets name, timer and useTimer; the constructor calls it.
 	/// </summary>
-	public void EftPlusFrac () {
+	public void InitStun () {
 		this.eftName = "Stun";
 		this.timer = 5f;
 		this.useTimer = true;

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class Hand : MonoBehaviour
 {
     public ArrayList hand;
-    Dictionary<Enum.handIndexes, Card> hand2;
+    Dictionary<Enum.handIndexes, Card> handCards;
     public int handSize;
     float cooldownTime;
     bool isPendingForCooldownReduce;
@@ -51,7 +51,7 @@ public class Hand : MonoBehaviour
     void Awake ()
     {
         hand = new ArrayList();
-        hand2 = new Dictionary<Enum.handIndexes, Card>();
+        handCards = new Dictionary<Enum.handIndexes, Card>();
         isPendingForCooldownReduce = false;
         canSummon = true;
         m_legendaryWeapon = null;
@@ -94,13 +94,13 @@ public class Hand : MonoBehaviour
                 Card theCard = null;
                 Card prevTreeCard = null;
 
-                hand2.TryGetValue((Enum.handIndexes)i, out theCard);
+                handCards.TryGetValue((Enum.handIndexes)i, out theCard);
                 // Only tier 2 cards are promoted here. Slot i-1 is the tier 1 card of the same
                 // tree, so a tier 2 card moves from cantBeUnlocked to locked once its tree's tier
                 // 1 card is unlocked, and on to readyToUnlock at once if the points held cover it.
                 if (theCard.tier == 2)
                 {
-                    hand2.TryGetValue((Enum.handIndexes)(i - 1), out prevTreeCard);
+                    handCards.TryGetValue((Enum.handIndexes)(i - 1), out prevTreeCard);
                     if (prevTreeCard.getCardState() == Enum.cardState.unlocked && theCard.getCardState() == Enum.cardState.cantBeUnlocked)
                     {
                         theCard.setCardState(Enum.cardState.locked);
@@ -230,12 +230,12 @@ public class Hand : MonoBehaviour
     public Card getCard(Enum.handIndexes handIndex)
     {        
         Card theCard = null;       
-        hand2.TryGetValue(handIndex, out theCard);
+        handCards.TryGetValue(handIndex, out theCard);
         return theCard;
     }
     public bool isCardAvailable(Enum.handIndexes handIndex)
     {        
-        return hand2.ContainsKey(handIndex);        
+        return handCards.ContainsKey(handIndex);        
     }
     //used for UI 
     public handCardStruct getCardObjectDetailInfo(Enum.handIndexes handIndex)
@@ -273,10 +273,10 @@ public class Hand : MonoBehaviour
     //return false: cannot upgrade
     public bool upgradeCard(Enum.handIndexes cardIndex)
     {
-        Card card01 = getCard(cardIndex);
-        if (card01.getCardState() == Enum.cardState.readyToUnlock)
+        Card card = getCard(cardIndex);
+        if (card.getCardState() == Enum.cardState.readyToUnlock)
         {
-            card01.unlock((Enum.player)playerNum);
+            card.unlock((Enum.player)playerNum);
             theOwner.increaseTechUpgradeCount();
             return true;
         }
@@ -316,15 +316,15 @@ public class Hand : MonoBehaviour
     /// </summary>
     public void useCard(Enum.handIndexes cardIndex, int playerType)
     {
-        Card card01 = null;
-        hand2.TryGetValue(cardIndex, out card01);
+        Card card = null;
+        handCards.TryGetValue(cardIndex, out card);
 
-        cardsUsed.Add(card01.getCardCode());
+        cardsUsed.Add(card.getCardCode());
 
         cardCDStruct tmpCardStruct = new cardCDStruct();
         // The hand-wide cooldown is overwritten with the last used card's cooldown rather than
         // added to it.
-        cooldownTime = card01.getCardCooldown();
+        cooldownTime = card.getCardCooldown();
         tmpCardStruct.cooldownTime = getCard(cardIndex).getCardCooldown();        
         tmpCardStruct.canSummon = false;        
         tmpCardStruct.handCooldownRefreshTime = getCard(cardIndex).getCardCooldown();
@@ -507,7 +507,7 @@ public class Hand : MonoBehaviour
         theCardComponent.setSlotIndex(slotIndex);
         theCardComponent.setHandIndex(newCardIndex);
         // Dictionary.Add throws if the same slot and tier are added twice.
-        hand2.Add(newCardIndex, theCardComponent);
+        handCards.Add(newCardIndex, theCardComponent);
 
         // Only player type 1 shows the card in the deck UI. For other types the card is unlocked
         // outright and its instantiated object is destroyed.
@@ -557,19 +557,19 @@ public class Hand : MonoBehaviour
     {
         Card theCard = null;
 
-        hand2.TryGetValue(Enum.handIndexes.card02, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card02, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card12, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card12, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card22, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card22, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card32, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card32, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card42, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card42, out theCard);
         refreshCardState(theCard);
     }
 
@@ -577,19 +577,19 @@ public class Hand : MonoBehaviour
     {
         Card theCard = null;
 
-        hand2.TryGetValue(Enum.handIndexes.card01, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card01, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card11, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card11, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card21, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card21, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card31, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card31, out theCard);
         refreshCardState(theCard);
 
-        hand2.TryGetValue(Enum.handIndexes.card41, out theCard);
+        handCards.TryGetValue(Enum.handIndexes.card41, out theCard);
         refreshCardState(theCard);
     }
 
@@ -618,7 +618,7 @@ public class Hand : MonoBehaviour
         m_legendaryWeapon = defaultCard.GetComponent<Card>();
         m_legendaryWeapon.setHandIndex(Enum.handIndexes.cardLegendary);
         m_legendaryWeapon.setSlotIndex(-1);
-        hand2.Add(Enum.handIndexes.cardLegendary, m_legendaryWeapon);
+        handCards.Add(Enum.handIndexes.cardLegendary, m_legendaryWeapon);
 
         tempStruct = new cardCDStruct();
         tempStruct.canSummon = false;

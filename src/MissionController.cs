@@ -50,13 +50,13 @@ public class MissionController : MonoBehaviour {
 			DialogController.StatStartShowDialog(mo.dialogLose);
 		}
 		
-		int tmpWinLose = -1;
+		int winner = -1;
 		if(mo.GetIsCritical())
 		{	
 			if(mo.GetWinLose() == MissionObject.WinLose.WIN){
-				tmpWinLose = (int)Enum.player.player1;
+				winner = (int)Enum.player.player1;
 			}else{ // mo.GetWinLose() == MissionObject.WinLose.LOSE
-				tmpWinLose = (int)Enum.player.AI1;
+				winner = (int)Enum.player.AI1;
 			}
 		} 
 		
@@ -68,17 +68,17 @@ public class MissionController : MonoBehaviour {
 		
 		// The game ends when a critical mission resolves or no missions remain. If none remain and
 		// no critical mission resolved, it counts as a win (8).
-		if(mc.updateDelegate == null || tmpWinLose != -1){
-			if(tmpWinLose == -1){
-				tmpWinLose = (int)Enum.player.player1;
+		if(mc.updateDelegate == null || winner != -1){
+			if(winner == -1){
+				winner = (int)Enum.player.player1;
 			}
-			if(tmpWinLose == (int)Enum.player.player1){
+			if(winner == (int)Enum.player.player1){
 				DialogController.StatStartShowDialog(mc.dialogWin);
 			}else{
 				DialogController.StatStartShowDialog(mc.dialogLose);
 			}
 			
-			GameFlow.endGame(tmpWinLose);			
+			GameFlow.endGame(winner);			
 		}
 		updateCount++;
 	}

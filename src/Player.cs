@@ -198,10 +198,10 @@ public class Player : MonoBehaviour {
 		}
 
 		Tile mapTile = HexGrid.GetTile(tileIndex);
-		GameObject description = Instantiate(placeCardObject, mapTile.transform.position, Quaternion.identity) as GameObject;
-		description.transform.eulerAngles = new Vector3(0f, 180f, 0f);
-		description.transform.parent = mapTile.transform;
-		CardObjects cardObject = description.GetComponent<CardObjects>();
+		GameObject placedObject = Instantiate(placeCardObject, mapTile.transform.position, Quaternion.identity) as GameObject;
+		placedObject.transform.eulerAngles = new Vector3(0f, 180f, 0f);
+		placedObject.transform.parent = mapTile.transform;
+		CardObjects cardObject = placedObject.GetComponent<CardObjects>();
 		cardObject.init(cardId);
 		ArrayList territoryIndexes = HexHighlighter.getHighlightIndexes(mapTile.gameObject, cardObject.getTerritoryRange());
 		cardObject.setTileIndexForUnit(tileIndex);
@@ -210,13 +210,13 @@ public class Player : MonoBehaviour {
         cardObject.setTerritoryIndexes(territoryIndexes);
         cardObject.setManipulationCalc();
 		
-		if (description.tag == "HQ") {
+		if (placedObject.tag == "HQ") {
 			// Override name for faster identification...
 			if (getPlayerType() == (int)Enum.playerType.player) {
-				description.name = "PlayerHQ";
+				placedObject.name = "PlayerHQ";
 			}
 			else {
-				description.name = "AIHQ";
+				placedObject.name = "AIHQ";
 			}
 			set_generator(cardObject as ObjectHQ, tileIndex);
 		}
