@@ -518,7 +518,7 @@ public partial class CardObjects : MonoBehaviour {
 	public void setTileIndexForUnit(int index)
 	{
 		unitBelongedToTileIndex = index;
-		HexGrid.GetTile(index).unitInTile = (CardObjects)this;
+		HexGrid.GetTile(index).unitInTile = this;
 	}
 	
 	public int getTileIndexForUnit()
@@ -877,7 +877,7 @@ public partial class CardObjects : MonoBehaviour {
 		{
 			if(sames[i].GetFaction() != faction && sames[i].IsAttackable())
 			{
-				int rangeToCard = CardManager.GetRangeBetweenCards((CardObjects)this, sames[i]);
+				int rangeToCard = CardManager.GetRangeBetweenCards(this, sames[i]);
 				int cHP = sames[i].GetHP();
 				// Picks the nearest target; at equal distance the one with the least HP.
 				if(leastDist == -1 || rangeToCard <= leastDist)

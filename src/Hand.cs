@@ -276,7 +276,7 @@ public class Hand : MonoBehaviour
         Card card = getCard(cardIndex);
         if (card.getCardState() == Enum.cardState.readyToUnlock)
         {
-            card.unlock((Enum.player)playerNum);
+            card.unlock(playerNum);
             theOwner.increaseTechUpgradeCount();
             return true;
         }

@@ -275,7 +275,7 @@ public class HexGrid : MonoBehaviour {
 						// instantiated on the tile, with an owner flag set for the Human and Alien
 						// factions.
 						if (Application.loadedLevel == (int)Enum.scene.mapEditor) { /* Map Editor */
-							GameObject tmpUnit = (GameObject)Instantiate((GameObject)UnitDataReader.getGameObjectResource(tmpPreSetUnit.unitId));	
+							GameObject tmpUnit = (GameObject)Instantiate(UnitDataReader.getGameObjectResource(tmpPreSetUnit.unitId));	
 							tmpUnit.transform.parent = tile.transform;
 							tmpUnit.name = "UnitId" + tmpPreSetUnit.unitId;
 

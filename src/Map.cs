@@ -18,8 +18,7 @@ public class Map : MonoBehaviour {
 	//make the tile program easily accessable by tileIndex only
 	public Tile getTile(int tileIndex)
 	{
-        Tile tempTile = new Tile();
-		return tempTile;
+        return new Tile();
 	}
 	
 	//make the tile program easily editable by tileIndex only

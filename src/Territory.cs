@@ -36,7 +36,6 @@ public class Territory{
 	//and returns list of the territory added
 	public int[] UpdateTerritoryInfluence(ArrayList newInfluenceIndexes)
 	{
-		ArrayList newInfluenceIndices = newInfluenceIndexes;
 		List<int> newAdded = new List<int>();
 		
 		if(territoryList == null){
@@ -48,9 +47,9 @@ public class Territory{
 		if(territoryList.Count == 0)
 		{
 			//then just add, adding all the new territory
-			territoryList.AddRange(newInfluenceIndices);
+			territoryList.AddRange(newInfluenceIndexes);
 			// Throws if the input holds anything other than boxed ints.
-			newAdded.AddRange((int[])newInfluenceIndices.ToArray(typeof(int)));
+			newAdded.AddRange((int[])newInfluenceIndexes.ToArray(typeof(int)));
 
 			return newAdded.ToArray();//early exit
 		}
@@ -58,12 +57,12 @@ public class Territory{
 		//for anything that's still new, just add, adding all the new territory
 		//round about way to keep logging of added separately
 		//suspicious of ArrayList.Contains and Sort()
-		for(int iii = 0; iii < newInfluenceIndices.Count; ++iii)
+		for(int iii = 0; iii < newInfluenceIndexes.Count; ++iii)
 		{
 			//if the last matching index between all indexes, doesn't exist in previous then it's new
-			if(territoryList.LastIndexOf(newInfluenceIndices[iii]) == -1){
-				territoryList.Add(newInfluenceIndices[iii]);
-				newAdded.Add((int)newInfluenceIndices[iii]);
+			if(territoryList.LastIndexOf(newInfluenceIndexes[iii]) == -1){
+				territoryList.Add(newInfluenceIndexes[iii]);
+				newAdded.Add((int)newInfluenceIndexes[iii]);
 			}
 		}
 		return newAdded.ToArray();
