@@ -30,7 +30,7 @@ public class ButtonScript : MonoBehaviour {
 						for(int i=0; i<cardSet.cards.Length; ++i)
 							cardSet.cards[i] = (int)DeckBuildingCard.deckBuildingCardEnumList[i];
 						GameFlow.setSelectedCards(new CardSet[] { cardSet });
-						Application.LoadLevelAsync(2);  //Loading the gameplay staus
+						Application.LoadLevelAsync((int)Enum.scene.gamePlay);  //Loading the gameplay staus
 						// Touch is turned off after loading starts so more taps do not load the
 						// scene again.
 						listener.disableTouch();
@@ -44,6 +44,6 @@ public class ButtonScript : MonoBehaviour {
 		
 	}
 	public void loadGameplayScene(){
-		Application.LoadLevelAsync(2);  //Loading the gameplay staus
+		Application.LoadLevelAsync((int)Enum.scene.gamePlay);  //Loading the gameplay staus
 	}
 }

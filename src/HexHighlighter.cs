@@ -27,7 +27,7 @@ public class HexHighlighter : MonoBehaviour {
 			placable = ((Tile)centerHex.GetComponent(typeof(Tile))).unitInTile == null;
 		}
 		
-		if(playerNum == 8)
+		if(playerNum == (int)Enum.player.player1)
 		{
 			// Restores the previous highlight to its ownership colour before painting the new one.
 			if(highlightIndexes != null)
@@ -41,17 +41,17 @@ public class HexHighlighter : MonoBehaviour {
 					{
 					if(who == -1)
 					{//neutral
-						if(t.tileState != 2)
+						if(t.tileState != (int)Enum.tileState.contested)
 						{//neutral but not contested
 							t.SetTileColor(Color.gray);//back to neutral color
 						}else{
 							//reset the color to the contested color
 							t.SetTileColor(CommonLib.ContestedTileColor);
 						}
-					}else if(who == 8){//player
+					}else if(who == (int)Enum.player.player1){//player
 						//reset the color to only player color
 						t.SetTileColor(CommonLib.PlayerTileColor);
-					}else if(who == 0){//ai
+					}else if(who == (int)Enum.player.AI1){//ai
 						t.SetTileColor(CommonLib.NonPlayerTileColor);
 					}
 					}
@@ -87,7 +87,7 @@ public class HexHighlighter : MonoBehaviour {
 					}
 				}
 			}
-		}else if(playerNum == 0){
+		}else if(playerNum == (int)Enum.player.AI1){
 			highlightIndexes = getHighlightIndexes(centerHex, range);
 			if(highlightIndexes != null)
 			{
@@ -100,16 +100,16 @@ public class HexHighlighter : MonoBehaviour {
 					{
 					if(who == -1)
 					{//neutral
-						if(t.tileState != 2)
+						if(t.tileState != (int)Enum.tileState.contested)
 						{//neutral but not contested
 							t.SetTileColor(Color.gray);//back to neutral color
 						}else{
 							//reset the color to the contested color
 							t.SetTileColor(CommonLib.ContestedTileColor);
 						}
-					}else if(who == 0){//ai
+					}else if(who == (int)Enum.player.AI1){//ai
 						t.SetTileColor(CommonLib.NonPlayerTileColor);
-					}else if(who == 8){//player
+					}else if(who == (int)Enum.player.player1){//player
 						t.SetTileColor(CommonLib.PlayerTileColor);
 					}
 					}
@@ -126,7 +126,7 @@ public class HexHighlighter : MonoBehaviour {
 				{
 					if(who == -1)
 					{//neutral
-						if(t.tileState != 2)
+						if(t.tileState != (int)Enum.tileState.contested)
 						{//neutral but not contested
 							t.SetTileColor(Color.gray);//back to neutral color
 						}

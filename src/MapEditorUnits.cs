@@ -56,10 +56,10 @@ public class MapEditorUnits : MonoBehaviour {
     {
         if(owner_player1 == true)
         {
-            return 8;//player
+            return (int)Enum.player.player1;//player
         }else if(owner_ai1 == true){
-            return 0;//ai
+            return (int)Enum.player.AI1;//ai
         }
-        return 8;//player
+        return (int)Enum.player.player1;//player
     }
 }

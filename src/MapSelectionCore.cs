@@ -76,7 +76,7 @@ public class MapSelectionCore : MonoBehaviour {
 		GameFlow.setQuickPlayMapSelection(m_mapDataList.m_types[m_selectedMapIndex]);
 		InitMissions(m_mapDataList.m_types[m_selectedMapIndex].missionObjects);
 		
-		CommonLib.prepareLoadScene(3);
+		CommonLib.prepareLoadScene((int)Enum.scene.deckBuilder);
 		
 		return true;
 	}

@@ -72,7 +72,7 @@ public class MissionSelectionCore : MonoBehaviour {
 			GameFlow.setMissionSelection(m_missionSelection.m_missionDataList.m_types[m_missionSelection.m_selectedMisIndex]);
 			InitMissions(m_missionSelection.m_missionDataList.m_types[m_missionSelection.m_selectedMisIndex].missionObjects);
 			
-			CommonLib.prepareLoadScene(2);
+			CommonLib.prepareLoadScene((int)Enum.scene.gamePlay);
 			
 			return true;
 		}else{

@@ -24,6 +24,6 @@ public class PauseGameButton : MonoBehaviour {
 	{
 		// 999 is passed as the winner before a scene is prepared through CommonLib.
 		GameFlow.setWinner(999);
-		CommonLib.prepareLoadScene(1);
+		CommonLib.prepareLoadScene((int)Enum.scene.menu);
 	}
 }

@@ -105,7 +105,7 @@ public class SplashScreen : MonoBehaviour
 
     private void LoadStartGame()
     {
-		CommonLib.prepareLoadScene(1);
+		CommonLib.prepareLoadScene((int)Enum.scene.menu);
     }
 
 }

@@ -22,7 +22,7 @@ public class StartGameGUI : MonoBehaviour {
         // before the level replaces it.
         if(GUI.Button(new Rect(Screen.width - 200f, 120, 140, 70), "Play")) {
             isLoading = true;
-            Application.LoadLevel(2);
+            Application.LoadLevel((int)Enum.scene.gamePlay);
         }
 
         // Web player builds cannot quit, so the Quit button is not drawn there.

@@ -128,7 +128,7 @@ public class TouchInput : MonoBehaviour {
 			// Touching a card while nothing is on the cursor prepares it for summoning and takes
 			// control away from the camera.
 			if(objectHit1.guiTexture!=null && objectHit1.tag=="Card" && !Cursor.isCursorAttached()){
-				PlayerManager.getPlayer(8).getHand().prepareToSummonCard(getCardIndex(objectHit1.guiTexture));
+				PlayerManager.getPlayer((int)Enum.player.player1).getHand().prepareToSummonCard(getCardIndex(objectHit1.guiTexture));
 				cameraTakingControl=false;
 			}
 			
@@ -148,7 +148,7 @@ public class TouchInput : MonoBehaviour {
 				if(objectHit1.transform.gameObject.tag=="Tile" && Cursor.isCursorAttached()){
 					// Player 8 is the local player, matching the player colour case in the tile
 					// code.
-					GameFlow.placeCardOnMap(PlayerManager.getPlayer(8),objectHit1.transform.gameObject.GetComponent<Tile>().tileIndex,Cursor.GetCurrentHandCardIndex());
+					GameFlow.placeCardOnMap(PlayerManager.getPlayer((int)Enum.player.player1),objectHit1.transform.gameObject.GetComponent<Tile>().tileIndex,Cursor.GetCurrentHandCardIndex());
 				}
 				///// HQ Hand Summoning
 				else if(objectHit1.transform.gameObject.tag=="HQ"){

@@ -31,8 +31,8 @@ public class VisualEffectBase : MonoBehaviour {
 	{
 		m_EffectStruct   = null;
 		m_currentEffects = null;
-		m_currentState   = 0;
-		m_prevState      = 0;
+		m_currentState   = (int)Enum.EffectProgress.EFFECT_NONE;
+		m_prevState      = (int)Enum.EffectProgress.EFFECT_NONE;
 		
 		m_waitingTime = 0;
 		m_bolWait     = false;
@@ -65,8 +65,8 @@ public class VisualEffectBase : MonoBehaviour {
 			return;
 		}
 		
-		m_currentState = 0;
-		m_prevState    = 0;
+		m_currentState = (int)Enum.EffectProgress.EFFECT_NONE;
+		m_prevState    = (int)Enum.EffectProgress.EFFECT_NONE;
 		// States 0 to 3 run pre, middle, post and finish in turn; 4 means done and 5 means paused.
 		checkNextStep();
 	}
@@ -92,27 +92,27 @@ public class VisualEffectBase : MonoBehaviour {
 		
 		switch( m_currentState )
 		{
-			case 0:
+			case (int)Enum.EffectProgress.EFFECT_NONE:
 				// The state moves on before the step runs, because a step with nothing to show
 				// calls checkNextStep again straight away.
-				m_currentState = 1;
+				m_currentState = (int)Enum.EffectProgress.EFFECT_PRE;
 				preStepExecution();
 				// The sound plays after the step, so when a step advances at once, the next
 				// stage's sound plays before this one's.
 				AudioManager.playThisSound( m_EffectStruct.PreSoundEffect);
 				break;
-			case 1:
-				m_currentState = 2;
+			case (int)Enum.EffectProgress.EFFECT_PRE:
+				m_currentState = (int)Enum.EffectProgress.EFFECT_MIDDLE;
 				middleStepExecution();
 				AudioManager.playThisSound( m_EffectStruct.ProSoundEffect);
 				break;
-			case 2:
-				m_currentState = 3;
+			case (int)Enum.EffectProgress.EFFECT_MIDDLE:
+				m_currentState = (int)Enum.EffectProgress.EFFECT_POST;
 				postStepExecution();
 				AudioManager.playThisSound( m_EffectStruct.PosSoundEffect);
 				break;
-			case 3:
-				m_currentState = 4;
+			case (int)Enum.EffectProgress.EFFECT_POST:
+				m_currentState = (int)Enum.EffectProgress.EFFECT_FINISH;
 				finishEffectsExecution();
 				break;
 			default:
@@ -203,7 +203,7 @@ public class VisualEffectBase : MonoBehaviour {
 		}
 		
 		// State 5 means paused
-		if( m_bolWait == false || m_currentState == 5  )
+		if( m_bolWait == false || m_currentState == (int)Enum.EffectProgress.EFFECT_PAUSE  )
 		{
 			return;
 		}
@@ -229,7 +229,7 @@ public class VisualEffectBase : MonoBehaviour {
 		m_prevState    = m_currentState;
 		// State 5 holds the timer in effectUpdate; m_prevState keeps the stage to return to on
 		// resume.
-		m_currentState = 5;
+		m_currentState = (int)Enum.EffectProgress.EFFECT_PAUSE;
 		
 		if( m_currentEffects )
 		{
