@@ -10,7 +10,7 @@ public class Cursor : MonoBehaviour {
 	private static GUITexture cardImage;
 	private static Rect cardSize = new Rect(0,0,50,65);
 	
-	private static Enum.handIndexes cardIndexx;
+	private static Enum.handIndexes attachedCardIndex;
 	private static int cardId;
 	private static Card cardAttached;
 	private static int cardTerritoryRange;
@@ -21,7 +21,7 @@ public class Cursor : MonoBehaviour {
 	
 	// Use this for initialization
 	public void Awake () {
-		cardIndexx = Enum.handIndexes.cardNull;
+		attachedCardIndex = Enum.handIndexes.cardNull;
 	}
 	
 	public void Update() {
@@ -60,7 +60,7 @@ public class Cursor : MonoBehaviour {
 	public static bool attachToCursor(Enum.handIndexes cardIndex) {
 		if(PlayerManager.getPlayer((int)Enum.player.player1).getHand().getCanSummon(cardIndex)) {
 			if(cardAttached == null) {
-				cardIndexx = cardIndex;
+				attachedCardIndex = cardIndex;
 				
 				// Zero x/y scale so the GUITexture is drawn only by its pixelInset.
 				Vector3 scale = new Vector3(0f,0f,1f);
@@ -100,7 +100,7 @@ public class Cursor : MonoBehaviour {
 	/// </summary>
 	public static void clearCursor() {
 		if( cursorObject != null ) {
-			cardIndexx = Enum.handIndexes.cardNull;
+			attachedCardIndex = Enum.handIndexes.cardNull;
 			Destroy(cursorObject);
 			cursorObject = null;
 			cardAttached = null;
@@ -116,13 +116,13 @@ public class Cursor : MonoBehaviour {
 	}
 	
 	public static Enum.handIndexes GetCurrentHandCardIndex() {
-		return cardIndexx;
+		return attachedCardIndex;
 	}
 	
 	/// <summary>
 	/// Based on the index, not the object, so it stays in step with clearCursor resetting cardNull.
 	/// </summary>
 	public static bool isCursorAttached () {
-		return (cardIndexx != Enum.handIndexes.cardNull);
+		return (attachedCardIndex != Enum.handIndexes.cardNull);
 	}
 }

@@ -8,12 +8,12 @@ public class DeckBuilderCore : MonoBehaviour {
 	protected static DeckBuilderCore	m_deckBuilderCore;
 	public int[]	m_availableCardTypes;
 	protected int	m_selectedCardTypeIndex;
-	protected System.Collections.Generic.List<int> m_selectedCardIds;
+	protected System.Collections.Generic.List<int> m_selectedCardTypes;
 	
 	private void Start()
 	{
 		m_deckBuilderCore = this;
-		m_selectedCardIds = new System.Collections.Generic.List<int>();
+		m_selectedCardTypes = new System.Collections.Generic.List<int>();
 		
 		//init global and start generating the UI
 		UnitDataReader.loadUnitData();
@@ -53,12 +53,12 @@ public class DeckBuilderCore : MonoBehaviour {
 		DeckBuilderUi.loadCardTree( UnitDataReader.getCardTree( m_availableCardTypes[ m_selectedCardTypeIndex ] ) );
 	}
 	
-	protected bool addCurrentSelectedCardIndex()
+	protected bool addCurrentSelectedCardType()
 	{
 		// Stores the type, not a card id; the same type may be picked more than once until the
 		// hand is full.
-		if(m_selectedCardIds.Count < GlobalDefinition.maxHandSize) {
-			m_selectedCardIds.Add( m_availableCardTypes[ m_selectedCardTypeIndex ] );
+		if(m_selectedCardTypes.Count < GlobalDefinition.maxHandSize) {
+			m_selectedCardTypes.Add( m_availableCardTypes[ m_selectedCardTypeIndex ] );
 			Debug.Log("Added Selected Card Id: "+m_availableCardTypes[ m_selectedCardTypeIndex ]);
 			
 			//refresh current UI
@@ -73,7 +73,7 @@ public class DeckBuilderCore : MonoBehaviour {
 	{
 		// An out-of-range index is turned into a false return instead of an exception.
 		try {
-			m_selectedCardIds.RemoveAt(_index);
+			m_selectedCardTypes.RemoveAt(_index);
 			//refresh current UI
 			DeckBuilderUi.repopulateCard();
 		} catch (System.Exception) {
@@ -85,7 +85,7 @@ public class DeckBuilderCore : MonoBehaviour {
 	protected bool tryStartTheGame()
 	{
 		// The game starts only with a full hand.
-		if(m_selectedCardIds.Count < GlobalDefinition.maxHandSize)
+		if(m_selectedCardTypes.Count < GlobalDefinition.maxHandSize)
 			return false;
 		
 		System.Collections.Generic.List<CardSet> cardSets = new System.Collections.Generic.List<CardSet>();
@@ -94,7 +94,7 @@ public class DeckBuilderCore : MonoBehaviour {
 		cardSet = new CardSet();
 		cardSet.playerId = ((int)Enum.player.player1).ToString();
 		cardSet.legendaryId = 22;
-		cardSet.cards = m_selectedCardIds.ToArray();
+		cardSet.cards = m_selectedCardTypes.ToArray();
 		
 		cardSets.Add(cardSet);
 		
@@ -133,12 +133,12 @@ public class DeckBuilderCore : MonoBehaviour {
 	
 	public static int[] currentSelectedDeckList
 	{
-		get { return m_deckBuilderCore.m_selectedCardIds.ToArray(); }
+		get { return m_deckBuilderCore.m_selectedCardTypes.ToArray(); }
 	}
 	
 	public static bool SelectCurrentCard()
 	{
-		return m_deckBuilderCore.addCurrentSelectedCardIndex();
+		return m_deckBuilderCore.addCurrentSelectedCardType();
 	}
 	
 	public static bool RemoveSelectedCard( int slotIndex )

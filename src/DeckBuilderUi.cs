@@ -221,8 +221,8 @@ public class DeckBuilderUi : MonoBehaviour {
 		theCard.transform.localPosition = new Vector3(0,0,1.2f);
 		theCard.transform.localScale = new Vector3(0,0,1);
 		theCard.tag = "CardSelection";
-		Card cardScrpt = theCard.GetComponent<Card>();
-		cardScrpt.setToCardSelectionType(slotIndex, getSelectedSlotRect(slotIndex));
+		Card card = theCard.GetComponent<Card>();
+		card.setToCardSelectionType(slotIndex, getSelectedSlotRect(slotIndex));
 		m_selectedCards.Add(theCard);
 	}
 	
@@ -244,10 +244,10 @@ public class DeckBuilderUi : MonoBehaviour {
 	protected void repopulateCardSelected(){
 		
 		clearOldSelectedCards();
-		int[] tempid = DeckBuilderCore.currentSelectedDeckList;
-		for(int i = 0;i<tempid.Length;i++)
+		int[] selectedTypes = DeckBuilderCore.currentSelectedDeckList;
+		for(int i = 0;i<selectedTypes.Length;i++)
 		{
-			GameObject tempCardSource = UnitDataReader.getCardResource(UnitDataReader.getCardTree(tempid[i]).getUnit().id);
+			GameObject tempCardSource = UnitDataReader.getCardResource(UnitDataReader.getCardTree(selectedTypes[i]).getUnit().id);
 			if(tempCardSource == null) continue; // a unit without a card resource leaves its slot empty
 			GameObject tempCard = (GameObject)GameObject.Instantiate(tempCardSource);
 			addCardToSelectedList(tempCard,i);

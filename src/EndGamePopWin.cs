@@ -146,9 +146,9 @@ public class EndGamePopWin : PopUpBase
             m_appearList[0].enabled = true;
             iTween.FadeFrom( m_appearList[0].gameObject, iTween.Hash( "alpha", 1.0f, "amount", 0.0f, "time", 0.8f, "oncomplete", "showAppearList", "oncompletetarget", gameObject, "easeType", iTween.EaseType.linear) );
             
-            AudioSoundEffect m_audio = m_appearList[0].gameObject.GetComponent< AudioSoundEffect >();
-            if( m_audio )
-                m_audio.PlayTheSound();
+            AudioSoundEffect soundEffect = m_appearList[0].gameObject.GetComponent< AudioSoundEffect >();
+            if( soundEffect )
+                soundEffect.PlayTheSound();
             
             // Removed after the tween is started, so the next callback sees the following element.
             m_appearList.RemoveAt(0);

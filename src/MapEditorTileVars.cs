@@ -22,9 +22,9 @@ public class MapEditorTileVars : MonoBehaviour {
         UnitDataReader.cardTreeInit();  //init
     }
     
-    public void setTileIndex(int indexx)
+    public void setTileIndex(int tileIndex)
     {
-        index = indexx;
+        index = tileIndex;
     }
     
     public int getTileIndex()

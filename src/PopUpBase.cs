@@ -49,9 +49,9 @@ public class PopUpBase : MonoBehaviour
             iTween.FadeFrom(child.gameObject, ht);
         }
 
-        AudioSoundEffect m_audio = gameObject.GetComponent< AudioSoundEffect >();
-        if( m_audio )
-            m_audio.PlayTheSound();
+        AudioSoundEffect soundEffect = gameObject.GetComponent< AudioSoundEffect >();
+        if( soundEffect )
+            soundEffect.PlayTheSound();
     }
     
     public virtual void hidePop()

@@ -22,10 +22,10 @@ public class TopPart : MonoBehaviour
         r.height *= CommonLib.GameScreenRatio.y;
         m_background.pixelInset = r;
 
-        GameObject m_pauseButton = gameObject.transform.Find( "PauseGameButton" ).gameObject;
-        PauseGameButton m_buttonController = m_pauseButton.GetComponent< PauseGameButton >();
+        GameObject pauseButton = gameObject.transform.Find( "PauseGameButton" ).gameObject;
+        PauseGameButton buttonController = pauseButton.GetComponent< PauseGameButton >();
         // The pause button is placed from the bar's scaled corner.
-        m_buttonController.showButton( r.x, r.y );
+        buttonController.showButton( r.x, r.y );
 
         
         m_timerText = gameObject.transform.Find( "GamePlayTimerUi" ).gameObject.guiText;

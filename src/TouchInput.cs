@@ -120,9 +120,9 @@ public class TouchInput : MonoBehaviour {
 			 objectHit1=getHitObject(0);
 		}
 		if (objectHit1!=null){
-			TouchListener listner=objectHit1.GetComponent<TouchListener>();
+			TouchListener listener=objectHit1.GetComponent<TouchListener>();
 			// Assumes every object hit carries a TouchListener.
-			listner.updateTouchInfo(touch1);
+			listener.updateTouchInfo(touch1);
 			if(objectHit1.tag!="Card")
 				cameraTakingControl=true;
 			// Touching a card while nothing is on the cursor prepares it for summoning and takes
