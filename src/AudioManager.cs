@@ -60,16 +60,14 @@ public class AudioManager : MonoBehaviour {
 
 	public static void setBGM(bool check){
 		m_bgmToggle = check;
-		int check2 = (check)?1:0;
 		// Saved as 1 or 0 so initAudioPrefs can restore it next session.
-		PlayerPrefs.SetInt (GlobalDefinition.BGMControl,check2);
+		PlayerPrefs.SetInt (GlobalDefinition.BGMControl,(check)?1:0);
 		// Needs a live manager; applies the change to the current track at once.
 		m_audioManager.showBGM ();
 	}
 	public static void setSound(bool check){
 		m_soundToggle = check;
-		int check2 = (check)?1:0;
-		PlayerPrefs.SetInt (GlobalDefinition.SoundControl,check2);
+		PlayerPrefs.SetInt (GlobalDefinition.SoundControl,(check)?1:0);
 	}
 	public static void ToggleBGM(){
 		setBGM (! m_bgmToggle);
@@ -111,7 +109,7 @@ public class AudioManager : MonoBehaviour {
 	public static void initAudioPrefs(){
 		if (PlayerPrefs.HasKey (GlobalDefinition.BGMControl)) {
 			// Any stored value other than 1 means off; a missing key defaults to on.
-			bool check = (PlayerPrefs.GetInt(GlobalDefinition.BGMControl) == 1)?true:false;
+			bool check = PlayerPrefs.GetInt(GlobalDefinition.BGMControl) == 1;
 			// Goes through setBGM, so the manager must already exist.
 			setBGM(check);
 		}else{
@@ -119,7 +117,7 @@ public class AudioManager : MonoBehaviour {
 		}
 
 		if (PlayerPrefs.HasKey (GlobalDefinition.SoundControl)) {
-			bool check = (PlayerPrefs.GetInt(GlobalDefinition.SoundControl) == 1)?true:false;
+			bool check = PlayerPrefs.GetInt(GlobalDefinition.SoundControl) == 1;
 			setSound(check);
 		}else{
 			setSound(true);

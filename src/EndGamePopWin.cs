@@ -103,7 +103,7 @@ public class EndGamePopWin : PopUpBase
     {
         // Example: 3 kills, 10 tiles, 2 tech with per-unit scores 100, 10, 50 and multiplier 1.5
         // gives (300+100+100)*1.5 = 750; the cast truncates toward zero.
-        int totalScore = (int)( ( (float)enemyKillCount * CommonLib.ScorePerKill + tilesCaptured * CommonLib.ScorePerTile + techBonus * CommonLib.ScorePerTech ) * timeMultiplier );
+        int totalScore = (int)( ( enemyKillCount * CommonLib.ScorePerKill + tilesCaptured * CommonLib.ScorePerTile + techBonus * CommonLib.ScorePerTech ) * timeMultiplier );
         
         // Rows are queued from index 4 down to 0, so the total appears last and the stars follow
         // it.

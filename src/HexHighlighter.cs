@@ -162,15 +162,12 @@ public class HexHighlighter : MonoBehaviour {
     
     static public ArrayList getHighlightIndexes(GameObject centerHex, int range)
     {
-        ArrayList indexesToHighlight = new ArrayList();
         Tile tile = (Tile)centerHex.GetComponent(typeof(Tile));
 		int[] tIdx = new int[1];
 		tIdx[0] = tile.tileIndex;
 		// Tiles within range hex steps of the centre, including it, sorted with duplicates
 		// removed.
-		indexesToHighlight = new ArrayList(Territory.GetTerritoriesInRange(tIdx, range));
-		
-		return indexesToHighlight;
+		return new ArrayList(Territory.GetTerritoriesInRange(tIdx, range));
     }
     
     //pick a placement vector for a hex tile that is specified as a rotation from forward in the y axis    

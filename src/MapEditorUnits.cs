@@ -42,8 +42,7 @@ public class MapEditorUnits : MonoBehaviour {
             hexIndex = fullHexObjectName.Remove(0, 4);
         if(hexIndex != string.Empty)
         {
-            int index = System.Convert.ToInt32(hexIndex);
-            return index;
+            return System.Convert.ToInt32(hexIndex);
         }else{
             return -1;
         }

@@ -151,8 +151,7 @@ public class UnitDataReader
 		CardTree tmpCardTree = getCardTree(_type);
 		if (tmpCardTree != null) {
 			ArrayList idList = new ArrayList();
-			int[] retrunValue = tmpCardTree.getAllChildId(idList);
-			return retrunValue;
+			return tmpCardTree.getAllChildId(idList);
 		}
 		return null;
 	}
