@@ -71,7 +71,7 @@ namespace Game.Tests
 				missionTierUnlock = 3, missionBestTime = 120, missionBestTimeMultipler = 2 });
 			try
 			{
-				Start(2);
+				Start((int)Enum.scene.gamePlay);
 				Run("wait 10");
 				Assert.False(AI.isAI());
 				Assert.Null(GameObject.Find("GameAI0"));
@@ -92,7 +92,7 @@ namespace Game.Tests
 			Assert.Equal(new KeyValuePair<int, int>(68, 7), GameAIManager.getPathDistance(11, 68, 0, false));
 			// Until territory: the search ends on the first tile the AI owns, or at once inside it.
 			KeyValuePair<int, int> edge = GameAIManager.getPathDistance(11, 68, 0);
-			Assert.Equal(0, HexGrid.GetTile(edge.Key).GetOwner());
+			Assert.Equal((int)Enum.player.AI1, HexGrid.GetTile(edge.Key).GetOwner());
 			Assert.Equal(GameAIManager.getPathDistance(11, edge.Key, 0, false), edge);
 			Assert.InRange(edge.Value, 1, 6);
 			Assert.Equal(new KeyValuePair<int, int>(60, 0), GameAIManager.getPathDistance(60, 68, 0));

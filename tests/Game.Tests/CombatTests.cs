@@ -12,7 +12,7 @@ namespace Game.Tests
 			GameFlow.setMissionSelection(new MissionType { missionAIOn = false, missionMapName = "Map01", missionBGMName = "bgm_DrumOfWar",
 				missionTierUnlock = 3, missionLegendUnlock = true, missionObjects = new MissionObject[0],
 				dialogPath = "Xml/Dialogs/Mission1", dialogStart = "", dialogWin = "", dialogLose = "" });
-			Start(2);
+			Start((int)Enum.scene.gamePlay);
 			Run("wait 1");
 		}
 
@@ -28,7 +28,7 @@ namespace Game.Tests
 		protected static CardObjects Unit(int tile) { return HexGrid.GetTile(tile).unitInTile; }
 	}
 
-	// The match, part 2: combat and territory.
+	// The match: combat and territory.
 	public class CombatTests : MatchWithoutAiTest
 	{
 		[Fact]
@@ -51,7 +51,7 @@ namespace Game.Tests
 			Assert.DoesNotContain(jester, CardManager.GetAllCards());
 			Assert.Null(Unit(35));
 			Assert.False(HexGrid.GetTile(35).tileOccupied);
-			Assert.Equal(8, HexGrid.GetTile(35).tileOwner);
+			Assert.Equal((int)Enum.player.player1, HexGrid.GetTile(35).tileOwner);
 			Assert.Equal(1, soldier.GetCounterValue("killCt"));
 			Assert.Equal(1, soldier.getKillCount());
 			Assert.Equal(1, Human.GetCounterValue("killCt"));
@@ -94,15 +94,15 @@ namespace Game.Tests
 			Assert.Equal(-1, contested.tileOwner);
 			Assert.Equal((int)Enum.tileState.contested, contested.tileState);
 			Assert.Equal(CommonLib.ContestedTileColor, contested.GetTileColor());
-			Assert.Equal(0, lost.tileOwner);
+			Assert.Equal((int)Enum.player.AI1, lost.tileOwner);
 			Assert.Equal(CommonLib.NonPlayerTileColor, lost.GetTileColor());
-			Assert.Equal(8, HexGrid.GetTile(27).tileOwner);
+			Assert.Equal((int)Enum.player.player1, HexGrid.GetTile(27).tileOwner);
 			Assert.True(Human.PlayerTerritoryCount < owned);
-			Assert.Equal(OwnedBy(8), Human.PlayerTerritoryCount);
+			Assert.Equal(OwnedBy((int)Enum.player.player1), Human.PlayerTerritoryCount);
 			rival.Damage(rival.GetHP());
 			Run("wait 0.5");
-			Assert.Equal(8, contested.tileOwner);
-			Assert.Equal(0, lost.tileOwner);
+			Assert.Equal((int)Enum.player.player1, contested.tileOwner);
+			Assert.Equal((int)Enum.player.AI1, lost.tileOwner);
 			Assert.Equal(owned, Human.PlayerTerritoryCount);
 		}
 
@@ -118,17 +118,17 @@ namespace Game.Tests
 			Tile tile = HexGrid.GetTile(70);
 			int count = Human.PlayerTerritoryCount;
 			tile.AddInfluencingUnit(Unit(52));
-			Owns(tile, 0, count);
+			Owns(tile, (int)Enum.player.AI1, count);
 			tile.AddInfluencingUnit(leader);
-			Owns(tile, 8, count + 1);
+			Owns(tile, (int)Enum.player.player1, count + 1);
 			tile.AddInfluencingUnit(rival);
 			Owns(tile, -1, count);
 			tile.AddInfluencingUnit(hq);
-			Owns(tile, 8, count + 1);
+			Owns(tile, (int)Enum.player.player1, count + 1);
 			tile.RemoveInfluencingUnit(hq);
 			Owns(tile, -1, count);
 			tile.RemoveInfluencingUnit(rival);
-			Owns(tile, 8, count + 1);
+			Owns(tile, (int)Enum.player.player1, count + 1);
 		}
 
 		[Fact]

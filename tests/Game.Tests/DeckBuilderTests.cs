@@ -12,7 +12,7 @@ namespace Game.Tests
 		[Fact]
 		public void FiveChosenTypesWithOneRemovedAndReplacedAreHandedToTheHuman()
 		{
-			Start(3);
+			Start((int)Enum.scene.deckBuilder);
 			Run("wait 0.1");
 			Assert.Equal("Soldier", Shown("DbuilderCardName"));
 			Assert.StartsWith("A steady foot soldier in plain armour. \nCheap", Shown("DbuilderDescription"));
@@ -34,7 +34,7 @@ namespace Game.Tests
 			Assert.Equal(22, GameFlow.getLegendaryWeaponId((int)Enum.player.player1));
 			// In the match the human's five slots hold exactly the chosen trees.
 			Run("wait 1.5");
-			Assert.Equal(2, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.gamePlay, Application.loadedLevel);
 			Enum.handIndexes[] slots = { Enum.handIndexes.card00, Enum.handIndexes.card10, Enum.handIndexes.card20, Enum.handIndexes.card30, Enum.handIndexes.card40 };
 			Assert.Equal(new[] { 1, 3, 4, 5, 5 }, System.Array.ConvertAll(slots, i => (int)Human.getHand().getCard(i).getParentCategory()));
 		}
@@ -42,7 +42,7 @@ namespace Game.Tests
 		[Fact]
 		public void SixthSelectStartUnderFiveAndRemovalOfABadIndexAreRefused()
 		{
-			Start(3);
+			Start((int)Enum.scene.deckBuilder);
 			Run("wait 0.1", "click DbuilderBtnSelect", "click DbuilderBtnStart", "wait 0.5");
 			Assert.Contains("[sound] Error", Log.ToString());
 			Assert.Null(GameObject.Find("LoadingMask"));

@@ -14,7 +14,7 @@ namespace Game.Tests
 			GameFlow.setMissionSelection(new MissionType { missionID = n, missionAIOn = true, missionMapName = "Map01", missionBGMName = "bgm_DrumOfWar",
 				missionTierUnlock = 3, missionBestTime = 120, missionBestTimeMultipler = 2, missionObjects = missions,
 				dialogPath = "Xml/Dialogs/Mission" + n, dialogStart = "S01", dialogWin = "W01", dialogLose = "L01" });
-			Start(2);
+			Start((int)Enum.scene.gamePlay);
 			Run("wait 1");
 		}
 

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The match, part 2: evolution points from relics, upgrades and the legendary weapon.
+	// The match: evolution points from relics, upgrades and the legendary weapon.
 	public class EvolutionTests : MatchWithoutAiTest
 	{
 		[Fact]
@@ -14,7 +14,7 @@ namespace Game.Tests
 			Run("wait 10");
 			Assert.Equal(0, Human.GetEvoPoints());
 			Run("click CardSlot0/CardSlotCover", "click CardSlot0/Leader", "tile 27", "wait 3");
-			Assert.Equal(8, relic.GetCurrOwner());
+			Assert.Equal((int)Enum.player.player1, relic.GetCurrOwner());
 			Run("wait 9.5");
 			Assert.Equal(0, Human.GetEvoPoints());
 			Run("wait 0.6");

@@ -22,7 +22,7 @@ namespace Game.Tests
 		{
 			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 1, mapName = map, mapBGMName = "bgm_DrumOfWar", mapBestTime = 120, mapBestTimeMultipler = 2 });
 			GameFlow.setSelectedCards(humanCards == null ? null : new[] { new CardSet { playerId = "8", cards = humanCards, legendaryId = 22 } });
-			Start(2, touch: touch, seed: seed);
+			Start((int)Enum.scene.gamePlay, touch: touch, seed: seed);
 			Run("wait 1");
 		}
 

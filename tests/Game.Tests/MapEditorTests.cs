@@ -29,7 +29,7 @@ namespace Game.Tests
 		public void BlankMapWithChangedTilesIsSavedAndAMatchIsBuiltFromIt()
 		{
 			GameFlow.setMapName(string.Empty);
-			Start(7);
+			Start((int)Enum.scene.mapEditor);
 			Assert.Equal(80, HexGrid.HexTiles.Count);
 			try
 			{
@@ -55,7 +55,7 @@ namespace Game.Tests
 				Assert.Equal("PlayerHQ", HexGrid.GetTile(11).unitInTile.name);
 				Assert.Equal("AIHQ", HexGrid.GetTile(68).unitInTile.name);
 				Assert.Equal("LavaRock", HexGrid.GetTile(36).unitInTile.name);
-				Assert.Equal(0, HexGrid.GetTile(52).unitInTile.GetFaction());
+				Assert.Equal((int)Enum.player.AI1, HexGrid.GetTile(52).unitInTile.GetFaction());
 			}
 			finally
 			{
@@ -68,7 +68,7 @@ namespace Game.Tests
 		public void LoadedMapIsSavedWithItsTilesRelicPropAndPresetUnit()
 		{
 			GameFlow.setMapName("Map01");
-			Start(7);
+			Start((int)Enum.scene.mapEditor);
 			Run("wait 0.1");
 			Assert.Equal(HexGrid.GetTileGO(52).transform, GameObject.Find("UnitId1").transform.parent);
 			try
@@ -92,17 +92,17 @@ namespace Game.Tests
 		public void UnitTakesTheIndexOfTheTileBelowFromItsNameAndThePlayerFlagWinsTheOwner()
 		{
 			GameFlow.setMapName("Map01");
-			Start(7);
+			Start((int)Enum.scene.mapEditor);
 			MapEditorUnits unit = Find<MapEditorUnits>("UnitId1");
 			unit.transform.position = HexGrid.GetTileGO(20).transform.position + new Vector3(0, 0.01f, 0);
 			Run("wait 0.1");
 			GameFlow.setMapName(string.Empty);
 			Assert.Equal(20, unit.getLandedTileIndex());
-			Assert.Equal(0, unit.getUnitOwner());
+			Assert.Equal((int)Enum.player.AI1, unit.getUnitOwner());
 			unit.owner_player1 = true;
-			Assert.Equal(8, unit.getUnitOwner());
+			Assert.Equal((int)Enum.player.player1, unit.getUnitOwner());
 			unit.owner_player1 = unit.owner_ai1 = false;
-			Assert.Equal(8, unit.getUnitOwner());
+			Assert.Equal((int)Enum.player.player1, unit.getUnitOwner());
 			// Off the board no tile lies below it, and the map is saved without it.
 			unit.transform.position = new Vector3(1000, 0, 0);
 			Run("wait 0.1");

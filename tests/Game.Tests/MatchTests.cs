@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	// The match, part 1: the board from Map01, the HQs, the hand and placing cards, run in the host's scene 2.
+	// The match: the board from Map01, the HQs, the hand and placing cards, run in the host's scene 2.
 	public class MatchTests : HostTest
 	{
 		[Fact]
@@ -16,11 +16,11 @@ namespace Game.Tests
 			Assert.False(HexGrid.GetTileGO(0).renderer.enabled);
 			Assert.IsType<RelicObject>(HexGrid.GetTile(36).unitInTile);
 			Assert.Equal("BigProp", GameObject.Find("3tip_rock_01").tag);
-			Assert.Equal(0, HexGrid.GetTile(52).unitInTile.GetFaction());
+			Assert.Equal((int)Enum.player.AI1, HexGrid.GetTile(52).unitInTile.GetFaction());
 			Assert.Equal("PlayerHQ", HexGrid.GetTile(11).unitInTile.name);
 			Assert.Equal("AIHQ", HexGrid.GetTile(68).unitInTile.name);
-			Assert.Equal(8, HexGrid.GetTile(12).tileOwner);
-			Assert.Equal(0, HexGrid.GetTile(67).tileOwner);
+			Assert.Equal((int)Enum.player.player1, HexGrid.GetTile(12).tileOwner);
+			Assert.Equal((int)Enum.player.AI1, HexGrid.GetTile(67).tileOwner);
 			// The quick-play hand: slot 0 holds the leader tree, tier 1 castable, the upgrades locked.
 			Hand hand = Human.getHand();
 			Assert.Equal(new[] { 4, 12, 13 }, new[] { hand.getCard(Enum.handIndexes.card00).getCardCode(), hand.getCard(Enum.handIndexes.card01).getCardCode(), hand.getCard(Enum.handIndexes.card02).getCardCode() });
@@ -39,7 +39,7 @@ namespace Game.Tests
 			int territory = Human.PlayerTerritoryCount;
 			Run("click CardSlot0/CardSlotCover", "click CardSlot0/Leader", "tile 19");
 			CardObjects leader = HexGrid.GetTile(19).unitInTile;
-			Assert.Equal(8, leader.GetFaction());
+			Assert.Equal((int)Enum.player.player1, leader.GetFaction());
 			Assert.False(leader.HasInit());
 			Assert.Contains("[sound] PlaceCard", Log.ToString());
 			Hand hand = Human.getHand();

@@ -12,22 +12,22 @@ namespace Game.Tests
 		[Fact]
 		public void CampaignStepsThroughMissionsRefusesALockedOneAndStartsTheFirst()
 		{
-			Start(0);   // the splash reads LevelLock 0 from the empty prefs
+			Start((int)Enum.scene.splash);   // the splash reads LevelLock 0 from the empty prefs
 			Run("wait 10", "click BtnCampaign", "wait 0.5");
-			Assert.Equal(4, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.missionSelection, Application.loadedLevel);
 			Assert.Equal("First Watch", Shown("mSelectionMapSelect"));
 			Assert.Null(Picture("mSelectionMissionPic"));
 			Run("click mSelectionBtnNext", "click mSelectionBtnStart", "wait 0.5");
 			Assert.Equal("m_missionLockedTexture", Picture("mSelectionMissionPic"));
 			Assert.Contains("[sound] Error", Log.ToString());
-			Assert.Equal(4, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.missionSelection, Application.loadedLevel);
 			Assert.Equal(-1, GameFlow.CurrentMissionId);
 			Run("click mSelectionBtnNext", "click mSelectionBtnNext");
 			Assert.Equal("First Watch", Shown("mSelectionMapSelect"));
 			Run("click mSelectionBtnPrev");
 			Assert.Equal("Last Stand", Shown("mSelectionMapSelect"));
 			Run("click mSelectionBtnBack", "wait 0.5");
-			Assert.Equal(1, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.menu, Application.loadedLevel);
 
 			Run("click BtnCampaign", "wait 0.5", "click mSelectionBtnStart");
 			Assert.Equal(1, GameFlow.CurrentMissionId);
@@ -40,7 +40,7 @@ namespace Game.Tests
 		[Fact]
 		public void MissionIsOpenUpToOneAboveLevelLockAndTheScreenOpensOnTheNewest()
 		{
-			Start(0, "Level=1\n");
+			Start((int)Enum.scene.splash, "Level=1\n");
 			Run("wait 10", "click BtnCampaign", "wait 0.5");
 			Assert.Equal("The Ford", Shown("mSelectionMapSelect"));
 			Assert.Null(Picture("mSelectionMissionPic"));
@@ -57,9 +57,9 @@ namespace Game.Tests
 		[Fact]
 		public void QuickPlayStepsThroughMapsStartsTheShownOneAndReopensOnIt()
 		{
-			Start(1);
+			Start((int)Enum.scene.menu);
 			Run("wait 0.1", "click BtnAction2", "wait 0.5");
-			Assert.Equal(5, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.mapSelect, Application.loadedLevel);
 			Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
 			Run("click QPlayBtnNext", "click QPlayBtnNext");
 			Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
@@ -69,11 +69,11 @@ namespace Game.Tests
 			Assert.Equal(-1, GameFlow.CurrentMissionId);
 
 			Run("wait 0.5");
-			Assert.Equal(3, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.deckBuilder, Application.loadedLevel);
 			Run("click DbuilderBtnBack", "wait 0.5");
 			Assert.Equal("River Ford", Shown("QPlayMapSelect"));
 			Run("click QPlayBtnBack", "wait 0.5");
-			Assert.Equal(1, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.menu, Application.loadedLevel);
 		}
 
 		[Fact]
@@ -82,7 +82,7 @@ namespace Game.Tests
 			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 99 });
 			try
 			{
-				Start(5);
+				Start((int)Enum.scene.mapSelect);
 				Run("wait 0.1");
 				Assert.Equal("Long Valley", Shown("QPlayMapSelect"));
 			}
@@ -92,9 +92,9 @@ namespace Game.Tests
 		[Fact]
 		public void HowToPlayPagesWrapBothWaysAndBackReturnsToTheMenu()
 		{
-			Start(1);
+			Start((int)Enum.scene.menu);
 			Run("wait 0.1", "click BtnAbout", "wait 0.5");
-			Assert.Equal(6, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.howToPlay, Application.loadedLevel);
 			Assert.Equal("m_howToTextureList0", Picture("HowToContent"));
 			Run("click HowToBtnNext", "click HowToBtnNext");
 			Assert.Equal("m_howToTextureList2", Picture("HowToContent"));
@@ -103,7 +103,7 @@ namespace Game.Tests
 			Run("click HowToBtnPrev");
 			Assert.Equal("m_howToTextureList2", Picture("HowToContent"));
 			Run("click HowToBtnBack", "wait 0.5");
-			Assert.Equal(1, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.menu, Application.loadedLevel);
 		}
 	}
 }

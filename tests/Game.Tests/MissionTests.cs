@@ -19,14 +19,14 @@ namespace Game.Tests
 		{
 			GameFlow.setMissionSelection(new MissionType { missionID = id, missionMapName = "Map01", missionBGMName = "bgm_DrumOfWar", missionTierUnlock = 3,
 				missionBestTime = 120, missionBestTimeMultipler = 2, missionObjects = missions, dialogPath = "Xml/Dialogs/Mission1", dialogStart = "", dialogWin = "", dialogLose = "" });
-			Start(2, prefs);
+			Start((int)Enum.scene.gamePlay, prefs);
 			Run("wait 1");
 		}
 
 		[Fact]
 		public void QuickPlayWinStopsTheMatchThenShowsTheScoresAndStarsOneByOneAndNextLeadsToMapSelection()
 		{
-			Start(5);
+			Start((int)Enum.scene.mapSelect);
 			Run("wait 0.1", "click QPlayBtnStart", "wait 0.5");
 			for (int i = 0; i < 5; i++) Run("click DbuilderBtnSelect");
 			Run("click DbuilderBtnStart", "wait 2", "click CardSlot0/CardSlotCover", "click CardSlot0/Soldier", "tile 19");
@@ -68,7 +68,7 @@ namespace Game.Tests
 		[Fact]
 		public void CampaignFordIsTakenThenSixKillsWinAndTheObjectivesPanelTogglesAndListsThem()
 		{
-			Start(0, "Level=1\n");
+			Start((int)Enum.scene.splash, "Level=1\n");
 			Run("wait 10", "click BtnCampaign", "wait 0.5", "click mSelectionBtnStart", "wait 2", "click DialogBox", "click DialogBox");
 			Assert.Equal("Win Conditions : \nTake the ford in the middle of the map\n\nLose Conditions : \nYour headquarters destroyed\n", Text("MissionObjectivesUI"));
 			Run("click MissionObjectivesButton");
@@ -77,7 +77,7 @@ namespace Game.Tests
 			Run("click MissionObjectivesButton");
 			Assert.True(Find<GUIText>("MissionObjectivesUI").enabled && Shown("MissionObjectivesBackground"));
 			Run("click CardSlot2/CardSlotCover", "click CardSlot2/Leader", "tile 20", "wait 6");
-			Assert.Equal(8, HexGrid.GetTile(36).tileOwner);
+			Assert.Equal((int)Enum.player.player1, HexGrid.GetTile(36).tileOwner);
 			Assert.StartsWith("Win Conditions : \nTake the ford in the middle of the map SUCCESS\nDefeat six enemy units\n\n", Text("MissionObjectivesUI"));
 			while (Human.GetCounterValue("killCt") < 5) Unit(20).AddKillCount();   // what a killing blow calls
 			Run("wait 0.1");
@@ -93,7 +93,7 @@ namespace Game.Tests
 		[Fact]
 		public void WinningMissionOneSavesLevelOneOpensMissionTwoAndRetryLeadsToMissionSelection()
 		{
-			Start(0);
+			Start((int)Enum.scene.splash);
 			Run("wait 10", "click BtnCampaign", "wait 0.5", "click mSelectionBtnStart", "wait 2", "click DialogBox", "click DialogBox", "click DialogBox");
 			Run("set AIHQ ObjectHQ.HP 0", "wait 0.1", "click DialogBox", "click DialogBox", "wait 3.1");
 			Assert.Contains("Level=1", Prefs);
@@ -175,7 +175,7 @@ namespace Game.Tests
 		[Fact]
 		public void LevelLockOnlyRisesAndOnceEveryMissionIsWonTheCampaignOpensOnTheLast()
 		{
-			Start(0, "Level=2\n");
+			Start((int)Enum.scene.splash, "Level=2\n");
 			Run("wait 0.1");
 			StartMission(1, Prefs);
 			GameFlow.endGame((int)Enum.player.player1);
@@ -188,7 +188,7 @@ namespace Game.Tests
 			Assert.Contains("Level=3", Prefs);
 
 			GameFlow.resetLastPlayRecord();
-			Start(0, Prefs);
+			Start((int)Enum.scene.splash, Prefs);
 			Run("wait 10", "click BtnCampaign", "wait 0.5");
 			Assert.Equal("Last Stand", Text("mSelectionMapSelect"));
 		}

@@ -73,7 +73,7 @@ namespace Game.Tests
 			// The next start (the splash) reads them back; the options show them and switch both on again.
 			AudioManager.setBGM(true);   // as in a new process, both start on
 			AudioManager.setSound(true);
-			Start(0, prefs);
+			Start((int)Enum.scene.splash, prefs);
 			Run("wait 0.1");
 			Assert.False(AudioManager.getBGMToggle() || AudioManager.getSoundToggle());
 			from = Log.ToString().Length;
@@ -128,7 +128,7 @@ namespace Game.Tests
 		public void TheChosenMapsMusicPlays()
 		{
 			GameFlow.setQuickPlayMapSelection(new QuickPlayType { mapId = 1, mapName = "Map01", mapBGMName = "bgm_Menu", mapBestTime = 120, mapBestTimeMultipler = 2 });
-			Start(2);
+			Start((int)Enum.scene.gamePlay);
 			AudioManager.setBGM(true);
 			Run("wait 1");
 			Assert.Equal("bgm_Menu", Bgm.clip.name);

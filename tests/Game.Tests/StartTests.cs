@@ -9,16 +9,16 @@ namespace Game.Tests
 		[Fact]
 		public void SplashShowsEachEntryThenLoadsTheMenuWithinItsSummedTimes()
 		{
-			Start(0);
+			Start((int)Enum.scene.splash);
 			Run("wait 1.4");
 			float alpha = Find<GUITexture>("SplashScreen").color.a;
 			Assert.InRange(alpha, 0.001f, 0.49f);   // fading in
 			Run("wait 7.4");
-			Assert.Equal(0, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.splash, Application.loadedLevel);
 			Assert.Contains("current Splash : 1", Log.ToString());
 			// 0.9 s before the first entry, 4 s an entry, 0.3 s of loading bar.
 			Run("wait 1");
-			Assert.Equal(1, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.menu, Application.loadedLevel);
 			Assert.Contains("current Splash : 2", Log.ToString());
 			Assert.NotNull(GameObject.Find("BtnCampaign"));
 		}
@@ -26,7 +26,7 @@ namespace Game.Tests
 		[Fact]
 		public void MenuForegroundFadesInAndOutAndQuitEndsTheProgram()
 		{
-			Start(1);
+			Start((int)Enum.scene.menu);
 			Run("wait 3.1");
 			GUITexture foreground = Find<GUITexture>("Foreground");
 			Assert.InRange(foreground.color.a, 0.45f, 0.5f);

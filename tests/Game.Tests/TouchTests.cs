@@ -18,23 +18,23 @@ namespace Game.Tests
 		[Fact]
 		public void TappedCardsFillTheHandRowAndPlayHandsAFullHandToTheMatch()
 		{
-			Start(3, touch: true);
+			Start((int)Enum.scene.deckBuilder, touch: true);
 			Run("wait 0.1", "tap SoldierCard", "tap JesterCard", "tap TankerCard", "tap JesterCard(Clone)");
 			Assert.Equal(new[] { Enum.card.soldier, Enum.card.tanker }, DeckBuildingCard.deckBuildingCardEnumList);
 			Assert.Equal(new Rect(128, 0, 128, 160), Find<GUITexture>("TankerCard(Clone)").pixelInset);
 			Assert.Null(GameObject.Find("JesterCard(Clone)"));
 			Run("tap Play", "wait 0.2");
-			Assert.Equal(3, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.deckBuilder, Application.loadedLevel);
 			Run("tap SniperCard", "tap HealerCard", "tap LeaderCard", "tap BerserkerCard");
 			Assert.Equal(5, DeckBuildingCard.deckBuildingCardEnumList.Count);
 			Assert.Null(GameObject.Find("BerserkerCard(Clone)"));
 			Run("tap Play", "wait 1.5");
-			Assert.Equal(2, Application.loadedLevel);
+			Assert.Equal((int)Enum.scene.gamePlay, Application.loadedLevel);
 			Enum.handIndexes[] slots = { Enum.handIndexes.card00, Enum.handIndexes.card10, Enum.handIndexes.card20, Enum.handIndexes.card30, Enum.handIndexes.card40 };
 			Assert.Equal(new[] { 1, 5, 6, 7, 4 }, System.Array.ConvertAll(slots, i => (int)Human.getHand().getCard(i).getParentCategory()));
 			Assert.Equal(22, GameFlow.getLegendaryWeaponId((int)Enum.player.player1));
 			// Opened again, the deck builder starts with an empty hand row.
-			Application.LoadLevel(3);
+			Application.LoadLevel((int)Enum.scene.deckBuilder);
 			Run("wait 0.1", "tap HealerCard");
 			Assert.Equal(new[] { Enum.card.healer }, DeckBuildingCard.deckBuildingCardEnumList);
 			Assert.Equal(new Rect(0, 0, 128, 160), Find<GUITexture>("HealerCard(Clone)").pixelInset);
@@ -43,7 +43,7 @@ namespace Game.Tests
 		[Fact]
 		public void AHeldTouchAddsOneCopyOfACardAndOnACopyRemovesThatOneOnly()
 		{
-			Start(3, touch: true);
+			Start((int)Enum.scene.deckBuilder, touch: true);
 			Run("wait 0.1", "tap JesterCard");
 			Hold("SoldierCard");
 			Assert.Equal(new[] { Enum.card.jester, Enum.card.soldier }, DeckBuildingCard.deckBuildingCardEnumList);
@@ -74,7 +74,7 @@ namespace Game.Tests
 		[Fact]
 		public void OneFingerDragOnTheBoardPansTheCameraOnlyWhileTheFingerMoves()
 		{
-			Start(2, touch: true);
+			Start((int)Enum.scene.gamePlay, touch: true);
 			Run("wait 1");
 			Vector3 before = Camera.main.transform.position;
 			Run("touch 500 400 began", "touch 550 425 moved", "touch 600 450 moved");
