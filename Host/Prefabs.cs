@@ -26,22 +26,19 @@ namespace Host
 			UnitData units = (UnitData)XmlManager.LoadInstanceAsXml("Xml/UnitData", typeof(UnitData));
 			foreach (Unit unit in units.units)
 			{
-				Unit u = unit;
-				Engine.RegisterPrefab("Prefab/Card/" + u.name + "Card", () => Card(u));
-				Engine.RegisterPrefab("Prefab/CardObjects/" + u.name, () => Unit(u));
+				Engine.RegisterPrefab("Prefab/Card/" + unit.name + "Card", () => Card(unit));
+				Engine.RegisterPrefab("Prefab/CardObjects/" + unit.name, () => Unit(unit));
 			}
 			foreach (string name in new[] { "HexTile", "HexTile2", "Tile001", "Tile002", "Tile003", "Tile004", "Tile005", "Tile006",
 				"Tile007", "Tile008", "Tile009", "Tile010", "Tile011", "Tile012", "Tile013", "Tile014" })
 			{
-				string n = name;
-				Engine.RegisterPrefab("Prefab/Tile/" + n, () => Tile(n));
+				Engine.RegisterPrefab("Prefab/Tile/" + name, () => Tile(name));
 			}
 			Engine.RegisterPrefab("Prefab/Tile/TileGlow", () => Model("TileGlow"));
 			Engine.RegisterPrefab("Prefab/Relics/LavaRock", Relic);
 			foreach (string name in s_props)
 			{
-				string n = name;
-				Engine.RegisterPrefab("Prefab/Props/" + n, () => Model(n));
+				Engine.RegisterPrefab("Prefab/Props/" + name, () => Model(name));
 			}
 			Engine.RegisterPrefab("Particles/Prefab/DefaultAttack", () => Model("DefaultAttack"));
 			Engine.RegisterPrefab("Particles/Prefab/DefaultAura", () => Model("DefaultAura"));

@@ -19,7 +19,7 @@ namespace Host
 
 		public static int Main(string[] args)
 		{
-			int scene = 0;
+			int scene = (int)Enum.scene.splash;
 			bool touch = false;
 			int? seed = null;
 			string prefs = null;
@@ -130,7 +130,7 @@ namespace Host
 			s_touch = position;
 			s_heldTouch = new Touch { fingerId = 0, position = position, deltaPosition = delta, deltaTime = Time.deltaTime, tapCount = 1, phase = phase };
 			Frame(s_mouse, false);
-			s_heldTouch = phase == TouchPhase.Ended ? (Touch?)null : new Touch { fingerId = 0, position = position, deltaTime = Time.deltaTime, tapCount = 1, phase = TouchPhase.Stationary };
+			s_heldTouch = phase == TouchPhase.Ended ? null : new Touch { fingerId = 0, position = position, deltaTime = Time.deltaTime, tapCount = 1, phase = TouchPhase.Stationary };
 		}
 
 		/// <summary>Clicks at the screen point of HexGrid tile N.</summary>
@@ -150,7 +150,7 @@ namespace Host
 			{
 				Tile t = HexGrid.GetTile(i);
 				CardObjects u = t.unitInTile;
-				if (u == null && t.tileOwner == -1 && t.tileState == 0) continue;
+				if (u == null && t.tileOwner == -1 && t.tileState == (int)Enum.tileState.neutral) continue;
 				string unit = u == null ? "" : "  " + u.name + " faction " + u.GetFaction() + " HP " + u.GetHP() + "/" + u.GetHPMax() + (u.HasInit() ? "" : " (summoning)");
 				Say("  tile " + i + " owner " + t.tileOwner + " state " + (Enum.tileState)t.tileState + unit);
 			}

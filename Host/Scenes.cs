@@ -239,7 +239,7 @@ namespace Host
 			deckUi.startPosition = 212;
 			deckUi.m_deckBgTexture = Placeholder("m_deckBgTexture", 600, 40);
 			deckUi.m_cancelButtonTexture = Placeholder("m_cancelButtonTexture", 96, 48);
-			for (int i = 0; i < 5; i++)
+			for (int i = 0; i < GlobalDefinition.maxHandSize; i++)
 			{
 				GameObject slot = Obj("CardSlot" + i, deck.transform);
 				slot.transform.position = new Vector3(0, 0, 2);

@@ -45,11 +45,8 @@ public class iTween : MonoBehaviour
 		List<Func<float>> alphas = new List<Func<float>>();
 		List<Action<float>> setters = new List<Action<float>>();
 		List<float> rests = new List<float>();
-		foreach (GUITexture t in target.GetComponentsInChildren<GUITexture>(true))
-		{
-			GUITexture e = t;
+		foreach (GUITexture e in target.GetComponentsInChildren<GUITexture>(true))
 			Add(e, () => e.color.a, a => { Color c = e.color; c.a = a; e.color = c; }, alphas, setters, rests);
-		}
 		List<Material> materials = new List<Material>();
 		foreach (GUIText t in target.GetComponentsInChildren<GUIText>(true)) materials.Add(t.material);
 		foreach (Renderer r in target.GetComponentsInChildren<Renderer>(true)) materials.Add(r.material);

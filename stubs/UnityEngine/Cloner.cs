@@ -35,7 +35,7 @@ namespace UnityEngine
 			if (position.HasValue) copy.transform.position = position.Value;
 			if (rotation.HasValue) copy.transform.rotation = rotation.Value;
 			if (!s_cloning) Engine.WakeHierarchy(copy);
-			return original is GameObject ? (Object)copy : map[original];
+			return original is GameObject ? copy : map[original];
 		}
 
 		static GameObject CopyHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> map)

@@ -131,7 +131,7 @@ namespace UnityEngine
 		public static void Label(Rect position, string text, GUIStyle style) { Record("label", position, text); }
 		public static string TextField(Rect position, string text, int maxLength)
 		{
-			if (Input.GetMouseButtonDown(0)) s_focus = position.Contains(Mouse()) ? (Rect?)position : null;
+			if (Input.GetMouseButtonDown(0)) s_focus = position.Contains(Mouse()) ? position : null;
 			if (s_typed != null && s_focus.HasValue && s_focus.Value.Equals(position))
 			{
 				text = s_typed.Length > maxLength ? s_typed.Substring(0, maxLength) : s_typed;
